@@ -1,0 +1,34 @@
+# Sourced by the start scripts and the test command: brings up the local Firebird 3 server
+# (SYSDBA / masterkey, the default the programs read) and offers helpers for databases and registry values.
+export MONO_IOMAP=all
+ROOT="$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)"
+DATA="${SUITE_DATA:-/var/tmp/suite}"
+mkdir -p "$DATA" && chmod 777 "$DATA"
+
+pgrep -x firebird >/dev/null || /usr/sbin/fbguard -daemon -forever
+for i in $(seq 50); do (echo > /dev/tcp/127.0.0.1/3050) 2>/dev/null && break; sleep 0.2; done
+if ! gsec -user SYSDBA -password masterkey -display SYSDBA >/dev/null 2>&1; then
+  . /etc/firebird/3.0/SYSDBA.password
+  gsec -user SYSDBA -password "$ISC_PASSWORD" -modify SYSDBA -pw masterkey
+fi
+
+# mkdb FILE SCHEMA...: creates the database FILE from the schema scripts unless it exists.
+mkdb() {
+  local f="$1"; shift
+  [ -f "$f" ] && return 0
+  { echo "create database 'localhost:$f' user 'SYSDBA' password 'masterkey' default character set UTF8;"; cat "$@"; echo "commit;"; } \
+    | isql-fb -q -bail -user SYSDBA -password masterkey
+}
+
+# regset KEY NAME VALUE [NAME VALUE...]: writes string values under HKCU\KEY (HKLM\... when KEY starts with HKLM\).
+regset() {
+  local key="$1" hive="CurrentUser" code=""; shift
+  case "$key" in HKLM\\*) hive="LocalMachine"; key="${key#HKLM\\}";; esac
+  while [ $# -ge 2 ]; do code="$code k.SetValue(\"$1\", \"$2\");"; shift 2; done
+  csharp -e "var k = Microsoft.Win32.Registry.$hive.CreateSubKey(\"${key//\\/\\\\}\"); $code k.Close();" >/dev/null
+}
+
+# run EXE [ARGS]: starts a Windows Forms program under Mono, on the X display or else on a virtual one.
+run() {
+  if [ -n "$DISPLAY" ]; then mono "$@"; else xvfb-run -a mono "$@"; fi
+}
