@@ -584,6 +584,76 @@ namespace MBOXServer
         }
 
 
+        // Чтение/запись параметра программы (без подраздела формы)
+        public static String ReadFromReg(string paramName, String defValue)
+        {
+            return ReadFromReg(paramName, defValue, "");
+        }
 
+        public static void WriteToReg(string paramName, string paramValue)
+        {
+            WriteToReg(paramName, paramValue, "");
+        }
+
+        // Политика запуска только разрешённых программ: флаг RestrictRun (1 - вкл, 0 - выкл) и список в подразделе RestrictRun
+        private const string RestrictKey = "Microsoft\\Windows\\CurrentVersion\\Policies\\Explorer";
+
+        public static bool regWriteRestrictRun(string paramValue)
+        {
+            try
+            {
+                RegistryKey SubKey = Registry.CurrentUser.OpenSubKey("Software", true);
+                RegistryKey newkey = SubKey.CreateSubKey(RestrictKey);
+                newkey.SetValue("RestrictRun", Convert.ToInt32(paramValue), RegistryValueKind.DWord);
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        public static int regReadRestrictRun()
+        {
+            try
+            {
+                RegistryKey newkey = Registry.CurrentUser.OpenSubKey("Software\\" + RestrictKey);
+                if (newkey == null) return 0;
+                return Convert.ToInt32(newkey.GetValue("RestrictRun", 0));
+            }
+            catch
+            {
+                return -1;
+            }
+        }
+
+        public static bool regDeleteRestricts()
+        {
+            try
+            {
+                RegistryKey SubKey = Registry.CurrentUser.OpenSubKey("Software", true);
+                SubKey.DeleteSubKeyTree(RestrictKey + "\\RestrictRun", false);
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        public static bool regWriteRestricts(string paramName, string paramValue)
+        {
+            try
+            {
+                RegistryKey SubKey = Registry.CurrentUser.OpenSubKey("Software", true);
+                RegistryKey newkey = SubKey.CreateSubKey(RestrictKey + "\\RestrictRun");
+                newkey.SetValue(paramName, paramValue);
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
     }
 }
