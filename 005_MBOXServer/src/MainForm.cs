@@ -263,7 +263,7 @@ namespace MBOXServer
       // 
       // ilLog
       // 
-      this.ilLog.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("ilLog.ImageStream")));
+      this.ilLog.Images.AddRange(new System.Drawing.Image[] { (System.Drawing.Image)resources.GetObject("ilLog.Image0"), (System.Drawing.Image)resources.GetObject("ilLog.Image1"), (System.Drawing.Image)resources.GetObject("ilLog.Image2"), (System.Drawing.Image)resources.GetObject("ilLog.Image3") });
       this.ilLog.TransparentColor = System.Drawing.Color.Transparent;
       this.ilLog.Images.SetKeyName(0, "Chat 2.bmp");
       this.ilLog.Images.SetKeyName(1, "Symbol Idea.bmp");
@@ -339,7 +339,7 @@ namespace MBOXServer
       // 
       // ilClientsLarge
       // 
-      this.ilClientsLarge.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("ilClientsLarge.ImageStream")));
+      this.ilClientsLarge.Images.AddRange(new System.Drawing.Image[] { (System.Drawing.Image)resources.GetObject("ilClientsLarge.Image0"), (System.Drawing.Image)resources.GetObject("ilClientsLarge.Image1") });
       this.ilClientsLarge.TransparentColor = System.Drawing.Color.Transparent;
       this.ilClientsLarge.Images.SetKeyName(0, "monitor_48.png");
       this.ilClientsLarge.Images.SetKeyName(1, "monitor_48.png");
@@ -470,7 +470,7 @@ namespace MBOXServer
       // 
       // ilTracks
       // 
-      this.ilTracks.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("ilTracks.ImageStream")));
+      this.ilTracks.Images.AddRange(new System.Drawing.Image[] { (System.Drawing.Image)resources.GetObject("ilTracks.Image0") });
       this.ilTracks.TransparentColor = System.Drawing.Color.Transparent;
       this.ilTracks.Images.SetKeyName(0, "mp3_16.png");
       // 

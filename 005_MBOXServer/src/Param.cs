@@ -30,7 +30,7 @@ namespace MBOXServer
         {
             // An empty password field leaves the stored password unchanged.
             if (txtDBPass.Text.Length > 0)
-                Global.WritePassToReg(txtDBPass.Text, MainForm.APP_TYPE);
+                Global.WritePassToReg(txtDBPass.Text, MainForm.get_APP_TYPE());
 
             Global.WriteToReg("dbUser", txtDBUser.Text , "");
             Global.WriteToReg("dbPath", txtDBPath.Text, "");
