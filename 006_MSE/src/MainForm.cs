@@ -112,8 +112,16 @@ namespace MSE
         /// </summary>
         public int halt(bool RSh, bool Force)
             {
-            SetPriv();
-            return InitiateSystemShutdown(null, null, 0, Force, RSh);
+            try
+            {
+                SetPriv();
+                return InitiateSystemShutdown(null, null, 0, Force, RSh);
+            }
+            catch
+            {
+                // No shutdown API (not Windows): nothing was started.
+                return 0;
+            }
             }
 
         /// <summary>

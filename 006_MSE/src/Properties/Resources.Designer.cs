@@ -122,7 +122,7 @@ namespace MSE.Properties {
         }
         
         /// <summary>
-        ///   Ищет локализованную строку, похожую на Ограничения выключены.
+        ///   Ищет локализованную строку, похожую на Выключены.
         /// </summary>
         internal static string RestrictsOff {
             get {
@@ -131,7 +131,7 @@ namespace MSE.Properties {
         }
         
         /// <summary>
-        ///   Ищет локализованную строку, похожую на Ограничения включены.
+        ///   Ищет локализованную строку, похожую на Включены.
         /// </summary>
         internal static string RestrictsOn {
             get {
