@@ -503,12 +503,12 @@ namespace gcfg
             // A missing element throws here or below. The exception reaches GetKeyList and is
             // returned as Error.
             int IsBroken = Convert.ToInt32(license.Element("isBroken").Value);
-            // A broken key is recorded with only its number, taken from the licenseId attribute.
+            // A broken key is recorded with only its number, taken from its licenseId element.
             if (IsBroken == 1)
             {
                 k = new Key()
                 {
-                    KeyNum = Convert.ToUInt64(license.Attribute("licenseId").Value),
+                    KeyNum = Convert.ToUInt64(license.Element("licenseId").Value),
                     IsBroken = true
                 };
                 keys.Add(k);
