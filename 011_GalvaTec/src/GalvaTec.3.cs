@@ -753,7 +753,7 @@ namespace GalvaTec
         }
 
         // лог
-        public void toLog(string _mess, string _messType, string _partType, string _channel)
+        public void toLog(string _mess, string _messType, string _partType, string _channel = "")
         {
             // Until openLog succeeds, nothing is written to the file or to the in-memory list.
             if (LogWriter == null) return;

@@ -912,6 +912,91 @@ namespace GalvaTec
             }
             return false;
         }
+        // Прием кадра от другого MSS: "GET /mss?frame=<кадр hex> HTTP/1.1", ответ 200 - передан своему клиенту, 404 - клиента нет
+        public void mssClientThreadExecute(TcpClient _client)
+        {
+            string clientIP = "";
+            string clientPort = "";
+            string request = "";
+            byte[] buffer = new byte[httpBuffSize];
+            int i;
+            try
+            {
+                clientIP = (_client.Client.RemoteEndPoint as IPEndPoint).Address.ToString();
+                clientPort = (_client.Client.RemoteEndPoint as IPEndPoint).Port.ToString();
+                NetworkStream networkStream = _client.GetStream();
+                networkStream.ReadTimeout = vmParam.tcpTimeOut;
+                while (request.IndexOf("\r\n\r\n") < 0 && (i = networkStream.Read(buffer, 0, buffer.Length)) > 0)
+                    request += Encoding.ASCII.GetString(buffer, 0, i);
+                string hex = System.Text.RegularExpressions.Regex.Match(request, @"^GET /mss\?frame=([0-9A-F]+) ").Groups[1].Value;
+                byte[] frame = new byte[hex.Length / 2];
+                for (i = 0; i < frame.Length; i++)
+                    frame[i] = Convert.ToByte(hex.Substring(i * 2, 2), 16);
+                ssMessage mess = new ssMessage();
+                initMess(ref mess);
+                if (frame.Length == 0 || scdecodeMessage(-1, clientIP, clientPort, frame, frame.Length, ref mess) < 0)
+                    httpSend(_client, (int)HttpStatusCode.BadRequest, "Bad frame");
+                else if (messToClient(-1, mess))
+                    httpSend(_client, (int)HttpStatusCode.OK, "Send ok");
+                else
+                    httpSend(_client, (int)HttpStatusCode.NotFound, "No client " + mess.recvTcpCode);
+            }
+            catch (Exception e)
+            {
+                toLog(string.Format(Properties.Resources.MSS_client_error, clientIP, clientPort, e.Message), "w", "ms", "");
+            }
+            finally
+            {
+                _client.Close();
+            }
+        }
+
+        // Передача кадра другому MSS
+        public bool msssendMessage(string _ip, int _port, ssMessage _mess)
+        {
+            byte[] buff = new byte[scBuffSize];
+            int bufflen;
+            byte[] outbuff = new byte[scBuffSize];
+            int outbufflen = 0;
+            string reply = "";
+            try
+            {
+                buff[0] = 0x01;
+                buff[1] = 0x02;
+                buff[2] = (byte)(_mess.command & 0xFF);
+                buff[3] = (byte)((_mess.command & 0xFF00) >> 8);
+                buff[4] = _mess.answer;
+                Array.Copy(_mess.senderTcpCodeAr, 0, buff, 5, 4);
+                Array.Copy(_mess.recvTcpCodeAr, 0, buff, 9, 4);
+                Array.Copy(_mess.recvEquCodeAr, 0, buff, 19, 8);
+                Array.Copy(_mess.Data, 0, buff, 27, _mess.DataLen);
+                buff[27 + _mess.DataLen + 2] = 0x01;
+                buff[27 + _mess.DataLen + 3] = 0x03;
+                bufflen = 27 + _mess.DataLen + 4;
+                ProcCRC(buff, ref bufflen, true);
+                Proc_0x01_0x04(buff, ref bufflen, outbuff, ref outbufflen, true);
+                using (TcpClient client = new TcpClient())
+                {
+                    if (!client.ConnectAsync(_ip, _port).Wait(vmParam.tcpTimeOut))
+                        throw new Exception("connect timeout");
+                    client.ReceiveTimeout = vmParam.tcpTimeOut;
+                    byte[] req = Encoding.ASCII.GetBytes("GET /mss?frame=" + Global.BytesToHex(outbuff, outbufflen, "") + " HTTP/1.1\r\n\r\n");
+                    client.GetStream().Write(req, 0, req.Length);
+                    int i;
+                    while ((i = client.GetStream().Read(buff, 0, buff.Length)) > 0)
+                        reply += Encoding.UTF8.GetString(buff, 0, i);
+                }
+                if (reply.StartsWith("HTTP/1.1 200"))
+                    return true;
+                toLog(Properties.Resources.msssendMessageError + " [" + _ip + ":" + _port.ToString() + "] " + reply.Split('\n')[0], "w", "ms", "");
+                return false;
+            }
+            catch (Exception e)
+            {
+                toLog(Properties.Resources.msssendMessageError + " [" + _ip + ":" + _port.ToString() + "] " + e.Message, "w", "ms", "");
+                return false;
+            }
+        }
         #endregion Многосерверная составляющая
     }
 }

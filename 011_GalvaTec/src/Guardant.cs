@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using grdlic;
+using static GalvaTec.GalvaTec;
 using System.Collections;
 
 namespace GalvaTec 

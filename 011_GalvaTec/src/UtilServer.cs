@@ -4,6 +4,7 @@ using System.Text;
 using System.Security.Principal;
 using System.Management;
 using grdlic;
+using static GalvaTec.GalvaTec;
 using System.Collections;
 
 namespace GalvaTec 
