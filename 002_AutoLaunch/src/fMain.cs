@@ -333,7 +333,7 @@ namespace AutoLaunch
             if (e.Alt)
             {
                 //Вызов параметров программы
-                if (e.Alt && e.Control && e.KeyValue == 13)
+                if (e.Alt && e.Control && e.KeyCode == Keys.Enter)
                 {
                     Param fp = new Param();
                     fp.ShowDialog();
