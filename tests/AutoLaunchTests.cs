@@ -37,7 +37,7 @@ namespace Tests
 
         public static void Click(Form f, DialogResult answer)
         {
-            foreach (Button b in f.Controls.OfType<Button>()) if (b.DialogResult == answer) { b.PerformClick(); return; }
+            foreach (Button b in f.Controls.OfType<Button>()) if (b.DialogResult == answer || b.Text == answer.ToString()) { b.PerformClick(); return; }
             f.Close();
         }
     }
