@@ -1,5 +1,10 @@
 using System;
+using System.IO;
+using System.Net.Sockets;
 using System.ServiceProcess;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Xml.Linq;
 using System.Windows.Forms;
 using IXTALIAGuard.Properties;
 
@@ -330,6 +335,36 @@ namespace IXTALIAGuard
 					Global.profileDel(listViewmss.SelectedItems[0].SubItems[0].Text);	
 					Global.profilesFill(listViewmss);
 				}			
+		}
+
+		private void button3_Click(object sender, EventArgs e)
+		{
+			// Сведения о ключе защиты выдаёт работающая служба по HTTP (команда xmlgetlicence)
+			string _path = "xmlgetlicence?pass=" + vmParam.mtbHTTPPass;
+			string _answer = "";
+			try
+			{
+				if (vmParam.httpCryptData)
+					_path = classCryptKey.Encrypt(_path + "&utc=" + DateTime.UtcNow.ToBinary().ToString(), vmParam.cryptKey);
+				using (TcpClient _tcp = new TcpClient())
+				{
+					_tcp.ReceiveTimeout = vmParam.tcpTimeOut;
+					_tcp.SendTimeout = vmParam.tcpTimeOut;
+					_tcp.Connect("127.0.0.1", vmParam.httpPort);
+					byte[] _req = Encoding.UTF8.GetBytes("GET /" + Uri.EscapeDataString(_path) + " HTTP/1.1\r\n\r\n");
+					_tcp.GetStream().Write(_req, 0, _req.Length);
+					_answer = new StreamReader(_tcp.GetStream(), Encoding.UTF8).ReadToEnd();
+				}
+				Match _m = Regex.Match(_answer, @"HTTP\/1\.1\s(\d+).*?\n\n(.*?)$", RegexOptions.Singleline);
+				if (_m.Success && _m.Groups[1].Value == "200")
+					new fLicence(vmParam).EditFormShow(XDocument.Parse(_m.Groups[2].Value));
+				else
+					MessageBox.Show(_answer);
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+			}
 		}
 	}
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Linq;
 using System.Windows.Forms;
-using scsCommon;
 using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;

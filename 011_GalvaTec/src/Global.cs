@@ -528,6 +528,93 @@ namespace GalvaTec
             }
             return (_ret);
         }
+
+        //------------------------------------------
+        /// <summary>
+        /// заполняет список профилями других серверов: номер, IP, порт
+        /// </summary>
+        public static void profilesFill(System.Windows.Forms.ListView _lv)
+        {
+            _lv.Items.Clear();
+            RegistryKey rk = Microsoft.Win32.Registry.LocalMachine.CreateSubKey("Software\\Drametix\\777NETA\\IXTALIA\\Profiles");
+            foreach (string m in rk.GetSubKeyNames())
+            {
+                RegistryKey rk1 = rk.OpenSubKey(m);
+                System.Windows.Forms.ListViewItem _item = _lv.Items.Add(m);
+                _item.SubItems.Add((string)rk1.GetValue("IP", ""));
+                _item.SubItems.Add((string)rk1.GetValue("Port", ""));
+            }
+        }
+
+        //------------------------------------------
+        /// <summary>
+        /// ищет в firebird.conf строку параметра CpuAffinityMask (в том числе закомментированную)
+        /// </summary>
+        public static bool getFireBird_CpuAffinityMask(ref string _line, string _fbDir)
+        {
+            StreamReader sr = null;
+            try
+            {
+                sr = new StreamReader(_fbDir + "\\firebird.conf", Encoding.Default);
+                while (!sr.EndOfStream)
+                {
+                    string _str = sr.ReadLine();
+                    if (_str.TrimStart('#', ' ', '\t').StartsWith("CpuAffinityMask"))
+                    {
+                        _line = _str;
+                        return (true);
+                    }
+                }
+                return (false);
+            }
+            catch
+            {
+                return (false);
+            }
+            finally
+            {
+                if (sr != null)
+                    sr.Close();
+            }
+        }
+
+        //------------------------------------------
+        /// <summary>
+        /// заменяет текст в текстовом файле
+        /// </summary>
+        public static void replaceTextInFile(string _fileName, string _oldText, string _newText)
+        {
+            string _text = File.ReadAllText(_fileName, Encoding.Default);
+            File.WriteAllText(_fileName, _text.Replace(_oldText, _newText), Encoding.Default);
+        }
+
+        //------------------------------------------
+        /// <summary>
+        /// сохраняет и загружает ширину колонок списка (HKCU, ключ формы и списка)
+        /// </summary>
+        public static void SaveListViewSize(System.Windows.Forms.Form currForm, System.Windows.Forms.ListView currListView)
+        {
+            RegistryKey rk = listViewSizeKey(currForm, currListView);
+            for (int i = 0; i < currListView.Columns.Count; i++)
+                rk.SetValue(currListView.Columns[i].Text, currListView.Columns[i].Width.ToString());
+        }
+
+        public static void LoadListViewSize(System.Windows.Forms.Form currForm, System.Windows.Forms.ListView currListView)
+        {
+            RegistryKey rk = listViewSizeKey(currForm, currListView);
+            int tmpColWidth = 0;
+            for (int i = 0; i < currListView.Columns.Count; i++)
+            {
+                tmpColWidth = Convert.ToInt32((string)rk.GetValue(currListView.Columns[i].Text, "0"));
+                if (tmpColWidth > 0)
+                    currListView.Columns[i].Width = tmpColWidth;
+            }
+        }
+
+        static RegistryKey listViewSizeKey(System.Windows.Forms.Form currForm, System.Windows.Forms.ListView currListView)
+        {
+            return Registry.CurrentUser.CreateSubKey("Software\\Drametix\\777NETA\\" + System.Windows.Forms.Application.ProductName + "\\" + System.Windows.Forms.Application.StartupPath + "\\" + currForm.Name + ":" + currListView.Name);
+        }
     }
 
 }

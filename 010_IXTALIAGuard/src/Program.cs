@@ -1,0 +1,21 @@
+using System;
+using System.Windows.Forms;
+
+namespace IXTALIAGuard
+{
+	static class Program
+	{
+		/// <summary>
+		/// Настройка сервера IXTALIA: параметры из реестра и окно их редактирования
+		/// </summary>
+		[STAThread]
+		static void Main()
+		{
+			Application.EnableVisualStyles();
+			Application.SetCompatibleTextRenderingDefault(false);
+			vmParam prm = new vmParam();
+			prm.loadParams();
+			Application.Run(new Param(prm));
+		}
+	}
+}
