@@ -239,15 +239,58 @@ namespace Tests
             Assert.Equal(new[] { "Ключ присутствует=True", "Номер ключа=" }, rows);
         }
 
-        [Fact]
-        public void LicenceButtonShowsTheErrorWhenTheServiceIsAbsent()
+        static int FreePort()
         {
             TcpListener l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
             int port = ((IPEndPoint)l.LocalEndpoint).Port;
             l.Stop();
+            return port;
+        }
+
+        [Fact]
+        public void LicenceButtonShowsTheKeyOfTheRunningService()
+        {
+            int port = FreePort();
             Param f = NewParam();
-            Ctl<vmParam>(f, "vmParam").httpPort = port;
+            Set(f, "httpPort", port.ToString()); Set(f, "mtbHTTPPass", "pw"); Set(f, "textBoxCryptKey", "key1");
+            Click(f, "buttonOK_Click");
+
+            // The service reads the saved settings; the test passes its licence gate with its own key fields.
+            GalvaTec.GalvaTec s = new GalvaTec.GalvaTec();
+            Assert.Equal(new object[] { port, "pw", "key1", true }, new object[] { s.vmParam.httpPort, s.vmParam.mtbHTTPPass, s.vmParam.cryptKey, s.vmParam.httpCryptData });
+            s.licSentinelKey = new GalvaTec.GalvaTec.sentinelKey { keyPresent = true, keyMode = 1, keyNumber = 0x1234, keyFilialNum = 3, keyMask = 5,
+                keyADeviceCount = 100, keyDDeviceCount = 20, keyKDeviceCount = 10, keyTvpB1 = 6, keyTvpB2 = 0, keyTvpB3 = 1, keyMemo = "test key" };
+            s.httpStart();
+            try
+            {
+                string[] rows = null;
+                string hint = null;
+                OnDialog("fLicence", d =>
+                {
+                    ListView lv = Ctl<ListView>(d, "lvSettings");
+                    rows = lv.Items.Cast<ListViewItem>().Select(i => i.Text + "=" + i.SubItems[1].Text).ToArray();
+                    lv.Items[3].Selected = true;
+                    hint = Ctl<TextBox>(d, "textBoxSettingsHint").Text;
+                });
+                Thread.Sleep(500);
+                Click(NewParam(), "button3_Click");
+                Assert.Equal(new[] { "Ключ присутствует=True", "Режим лицензии=Ключ", "Номер ключа=0x1234", "Номер филиала=3", "Маска модулей=101",
+                    "Количество устройств A=100", "Количество устройств D=20", "Количество устройств K=10", "ТВП B1=110", "ТВП B2=0", "ТВП B3=1", "Примечание=test key" }, rows);
+                Assert.Equal(IXTALIAGuardRes("licsentinelkey_filialnum"), hint);
+            }
+            finally
+            {
+                s.httpStop();
+                s.closeLog();
+            }
+        }
+
+        [Fact]
+        public void LicenceButtonShowsTheErrorWhenTheServiceIsAbsent()
+        {
+            Param f = NewParam();
+            Ctl<vmParam>(f, "vmParam").httpPort = FreePort();
             string text = null;
             bool licence = false;
             OnDialog("MessageBoxForm", d => { text = MessageBoxText(d); licence = Application.OpenForms.Cast<Form>().Any(x => x is fLicence); });

@@ -15,7 +15,7 @@ namespace IXTALIAGuard
 			Application.SetCompatibleTextRenderingDefault(false);
 			vmParam prm = new vmParam();
 			prm.loadParams();
-			Application.Run(new Param(prm));
+			new Param(prm).ShowDialog();
 		}
 	}
 }
