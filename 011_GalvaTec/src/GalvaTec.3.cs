@@ -737,7 +737,7 @@ namespace GalvaTec
             LogList = new ArrayList();
             // The log file sits next to the executable and is opened in append mode. AutoFlush
             // writes each line to disk immediately.
-            string fn = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName) + "\\GalvaTec.log";
+            string fn = Path.GetDirectoryName(typeof(GalvaTec).Assembly.Location) + "\\GalvaTec.log";
             try
             {
                 LogWriter = null;

@@ -290,8 +290,8 @@ namespace GalvaTec
 
                 intcpDataList.Clear();
                 intcpDataList = null;
-                _sc.scdbThreadStopEvent.Set();
-                _sc.scdbThread.Join();
+                _sc.scdbThreadStopEvent?.Set();
+                _sc.scdbThread?.Join();
                 _sc.tcpIsRegister = false;
                 _sc.tcpClientCode = "";
                 _sc.inscMessList.Clear();

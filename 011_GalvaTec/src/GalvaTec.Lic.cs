@@ -35,7 +35,6 @@ namespace GalvaTec
                     }
                     else
                     {
-                        _key.keyPresent = false;
                         if (!_notFoundLogged)
                         {
                             toLog(Properties.Resources.licKeyNotFount, "w", "li", "");

@@ -353,10 +353,12 @@ namespace GalvaTec
 
 			ssStop();
 
-			if (dbThread != null)
+			// The thread clears dbThread and dbThreadStopEvent in its finally, so both are read once here.
+			Thread _dbThread = dbThread;
+			if (_dbThread != null)
 			{
-				dbThreadStopEvent.Set();
-				dbThread.Join();
+				dbThreadStopEvent?.Set();
+				_dbThread.Join();
 
 				fbcon.Dispose();
 				fbcon = null;
@@ -920,7 +922,7 @@ namespace GalvaTec
 				{
 					string _dbFile = vmParam.dbPath;
 
-					if (File.Exists(_dbFile))
+					if (File.Exists(System.Text.RegularExpressions.Regex.Replace(_dbFile, @"^[^:/\\]{2,}:", "")))
 					{
 						string _gbak = vmParam.gbak;
 
@@ -938,21 +940,21 @@ namespace GalvaTec
 							if (_ch == 1)
 							{
 								dbBackupProc1 = new Process();
-								dbBackupProc1 = Process.Start(_gbak, " -user \"" + _userName + "\" -password \"" + _password + "\" -b \"" + _dbFile + "\" \"" + _backupFolder + "\\" + _newFileName + ".fbk\" -v -y \"" + _backupFolder + "\\" + _newFileName + ".log\"");
+								dbBackupProc1 = Process.Start(_gbak, " -user \"" + _userName + "\" -password \"" + _password + "\" -b \"" + _dbFile + "\" \"" + _backupFolder + Path.DirectorySeparatorChar + _newFileName + ".fbk\" -v -y \"" + _backupFolder + Path.DirectorySeparatorChar + _newFileName + ".log\"");
 
 								// This stores the path without an extension; the completion check
 								// adds ".log" to it.
-								dbBackupInProgressLog1 = _backupFolder + "\\" + _newFileName;
+								dbBackupInProgressLog1 = _backupFolder + Path.DirectorySeparatorChar + _newFileName;
 							}
 							else
 							{
 								dbBackupProc2 = new Process();
-								dbBackupProc2 = Process.Start(_gbak, " -user \"" + _userName + "\" -password \"" + _password + "\" -b \"" + _dbFile + "\" \"" + _backupFolder + "\\" + _newFileName + ".fbk\" -v -y \"" + _backupFolder + "\\" + _newFileName + ".log\"");
+								dbBackupProc2 = Process.Start(_gbak, " -user \"" + _userName + "\" -password \"" + _password + "\" -b \"" + _dbFile + "\" \"" + _backupFolder + Path.DirectorySeparatorChar + _newFileName + ".fbk\" -v -y \"" + _backupFolder + Path.DirectorySeparatorChar + _newFileName + ".log\"");
 
-								dbBackupInProgressLog2 = _backupFolder + "\\" + _newFileName;
+								dbBackupInProgressLog2 = _backupFolder + Path.DirectorySeparatorChar + _newFileName;
 							}
 
-							toLog(Properties.Resources.backup_begining + " \"" + _backupFolder + "\\" + _newFileName + ".fbk\"", "wi", "db", "");
+							toLog(Properties.Resources.backup_begining + " \"" + _backupFolder + Path.DirectorySeparatorChar + _newFileName + ".fbk\"", "wi", "db", "");
 						}
 						else
 						{

@@ -506,7 +506,7 @@ namespace GalvaTec
         /// </summary>
         private static string ReadFromRegAppPath()
         {
-            return Path.GetFullPath(Path.Combine(Application.StartupPath, "..\\"));
+            return Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ".." + Path.DirectorySeparatorChar));
         }
 
         private static void ixtaliaWriteToReg(string paramName, string paramValue)
