@@ -178,7 +178,6 @@ namespace Tests
             Click(f, "addToolStripMenuItem_Click");
             Assert.Equal(new[] { "1 10.0.0.5 7780", "2 10.0.0.6 7781" },
                 lv.Items.Cast<ListViewItem>().Select(i => string.Join(" ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))).OrderBy(s => s));
-            Assert.Equal(2, GalvaTec.Global.profileCount());
 
             lv.Items.Cast<ListViewItem>().First(i => i.Text == "2").Selected = true;
             string shown = null;
@@ -191,8 +190,11 @@ namespace Tests
             OnDialog("MessageBoxForm", d => d.DialogResult = DialogResult.Yes);
             Click(f, "deleteToolStripMenuItem_Click");
             Assert.Equal(new[] { "2" }, lv.Items.Cast<ListViewItem>().Select(i => i.Text));
-            Assert.Equal(new[] { "2" }, Registry.LocalMachine.OpenSubKey(IxKey + @"\Profiles").GetSubKeyNames());
             f.Close();
+            GalvaTec.GalvaTec s = new GalvaTec.GalvaTec();
+            Assert.True(s.fillOtherMSS());
+            s.closeLog();
+            Assert.Equal(new[] { "10.0.0.7:7781" }, GalvaTec.GalvaTec.mssAddressesList.Select(a => a.mssIP + ":" + a.mssPort));
         }
 
         static string[] LicenceRows(string xml, out string hint)
