@@ -351,7 +351,7 @@ namespace VALNOTRA
             string retValueCaption = "";
 
             strParamValue = getAttribute(Convert.ToInt32(tvScript.SelectedNode.Tag), "Value");
-            strParamValueCaption = getAttribute(Convert.ToInt32(tvScript.SelectedNode.Tag), "ValueCaption");
+            strParamValueCaption = getAttribute(Convert.ToInt32(tvScript.SelectedNode.Tag), "CaptionValue");
             strParamValueType = getAttribute(Convert.ToInt32(tvScript.SelectedNode.Tag), "RefType").ToUpper().Trim();
 
 

@@ -127,7 +127,7 @@ namespace VALNOTRA
             }
             catch (Exception err)
             {
-                ObjectSubTypeRecsFilled = true;
+                StatusRecsFilled = true;
                 ToLog("fillStatus error: " + err.Message, "e");
                 return false;
             }
