@@ -177,10 +177,10 @@ namespace ALBETRA
             // on any day is stored as today's 08:30:00.
             dateTimePickerKeysBegin.Value = new DateTime(DateTime.Now.Year,DateTime.Now.Month,DateTime.Now.Day,dateTimePickerKeysBegin.Value.Hour,dateTimePickerKeysBegin.Value.Minute,0);
             dateTimePickerKeysEnd.Value = new DateTime(DateTime.Now.Year,DateTime.Now.Month,DateTime.Now.Day,dateTimePickerKeysEnd.Value.Hour,dateTimePickerKeysEnd.Value.Minute,0);
-            // These are written in the current culture's format, and Convert.ToDateTime in the
-            // constructor parses them back the same way.
-            Global.WriteToReg("KeysBegin", dateTimePickerKeysBegin.Value.ToString(), "");
-            Global.WriteToReg("KeysEnd", dateTimePickerKeysEnd.Value.ToString(), "");
+            // These are written as "HH:mm", like the defaults, so Convert.ToDateTime in the
+            // constructor parses them back under any language.
+            Global.WriteToReg("KeysBegin", dateTimePickerKeysBegin.Value.ToString("HH:mm"), "");
+            Global.WriteToReg("KeysEnd", dateTimePickerKeysEnd.Value.ToString("HH:mm"), "");
 
 
 
@@ -211,7 +211,7 @@ namespace ALBETRA
                 fbcomm.CommandText = " select count(*) from el_object where el_object.el_object_tcp_code in ( " + string.Join(", ", paramNames) + " )";
                 using (FbDataReader fdarea = fbcomm.ExecuteReader())
                 {
-                    if (fdarea.Read())
+                    if (fdarea.Read() && fdarea.GetInt32(0) > 0)
                     {
                         return true;
                     }
