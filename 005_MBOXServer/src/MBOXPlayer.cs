@@ -42,10 +42,15 @@ namespace MBOXServer
             tbVolume.TickStyle = TickStyle.None;
             tbVolume.Scroll += delegate { MBOXAudio.plySetVolume(tbVolume.Value / 10f); };
             lStatus.SetBounds(8, 80, 330, 17);
+            Button bbClose = new Button();
+            bbClose.Text = "Закрыть";
+            bbClose.DialogResult = DialogResult.Cancel;
+            bbClose.SetBounds(263, 100, 75, 26);
+            CancelButton = bbClose;
             tPosition.Interval = 500;
             tPosition.Tick += new EventHandler(tPosition_Tick);
-            Controls.AddRange(new Control[] { bbPlay, bbPause, bbStop, tbVolume, tbPosition, lStatus });
-            ClientSize = new Size(346, 104);
+            Controls.AddRange(new Control[] { bbPlay, bbPause, bbStop, tbVolume, tbPosition, lStatus, bbClose });
+            ClientSize = new Size(346, 134);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;

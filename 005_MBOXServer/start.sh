@@ -1,0 +1,10 @@
+#!/bin/bash
+# Starts MBOXServer here: Firebird 3, the MBOX database from db/MBOX.sql under $DATA, the program's settings.
+cd "$(dirname "$0")/.."
+. tools/env.sh
+dotnet build 005_MBOXServer/MBOXServer.csproj -v q -nologo >/dev/null || exit 1
+EXE="$ROOT/005_MBOXServer/bin/Debug/net48/MBOXServer.exe"
+mkdb "$DATA/MBOX.FDB" db/MBOX.sql
+regset "Software\\Drametix\\777NETA\\MBOXServer\\$(dirname "$EXE")" dbPath "localhost:$DATA/MBOX.FDB" dbUser SYSDBA
+csharp -r:"$EXE" -e 'MBOXServer.Global.WritePassToReg("masterkey", "5");' >/dev/null
+run "$EXE"
