@@ -28,8 +28,10 @@ namespace Tests
 
         public void Dispose()
         {
-            if (MainForm.fbcon.State == System.Data.ConnectionState.Open) MainForm.fbcon.Close();
-            f.Dispose();
+            // Closing as the program does also closes the log file, which the next test's form opens again.
+            if (!f.IsDisposed) { AnswerYes(); f.Close(); }
+            // Under Mono a tray icon left to its finalizer fails at exit, once the X connection is gone.
+            f.notifyIcon.Dispose();
         }
 
         internal static object Call(object o, string name, params object[] args)
@@ -42,15 +44,23 @@ namespace Tests
             return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
         }
 
-        // Ends the next modal window of the given type (Mono's message box: "MessageBoxForm") with the given result.
-        internal static void Answer(string type, DialogResult r)
+        // Ends the next modal windows of the given type (Mono's message box: "MessageBoxForm") with the given results, in turn.
+        internal static void Answer(string type, params DialogResult[] r)
         {
             Timer t = new Timer();
+            int n = 0;
+            Form last = null;
             t.Interval = 50;
             t.Tick += delegate
             {
                 foreach (Form m in Application.OpenForms)
-                    if (m.GetType().Name == type) { t.Stop(); m.DialogResult = r; return; }
+                    if (m.GetType().Name == type && m != last)
+                    {
+                        last = m;
+                        m.DialogResult = r[n++];
+                        if (n == r.Length) t.Stop();
+                        return;
+                    }
             };
             t.Start();
         }

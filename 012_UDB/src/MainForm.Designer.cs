@@ -54,7 +54,7 @@ namespace UDB
             // 
             // ilLog
             // 
-            this.ilLog.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("ilLog.ImageStream")));
+            this.ilLog.Images.AddRange(new System.Drawing.Image[] { (System.Drawing.Image)resources.GetObject("ilLog.Image0"), (System.Drawing.Image)resources.GetObject("ilLog.Image1"), (System.Drawing.Image)resources.GetObject("ilLog.Image2"), (System.Drawing.Image)resources.GetObject("ilLog.Image3") });
             this.ilLog.TransparentColor = System.Drawing.Color.Transparent;
             this.ilLog.Images.SetKeyName(0, "Chat 2.bmp");
             this.ilLog.Images.SetKeyName(1, "Symbol Idea.bmp");

@@ -223,7 +223,7 @@ namespace UDB
                     // Every statement advances the bar by one, whether or not it fails, so the bar
                     // ends full.
                     toolStripProgressBar.Maximum = cs.Results.Count;
-                    foreach (string sql in cs.Results)
+                    foreach (string sql in cs.Results.Select(st => st.Text))
                     {
                         try
                         {

@@ -1,0 +1,11 @@
+#!/bin/bash
+# Starts UDB here: Firebird 3, the main database from db/main.sql under $DATA, the program's settings.
+# Update scripts <ver>.sql are read from the exe's folder (012_UDB/bin/Debug/net48); none ship.
+cd "$(dirname "$0")/.."
+. tools/env.sh
+dotnet build 012_UDB/UDB.csproj -v q -nologo >/dev/null || exit 1
+EXE="$ROOT/012_UDB/bin/Debug/net48/UDB.exe"
+mkdb "$DATA/777NETA.FDB" db/main.sql
+regset "Software\\Drametix\\777NETA\\UDB\\$(dirname "$EXE")" dbPath "localhost:$DATA/777NETA.FDB" dbUser SYSDBA
+csharp -r:"$EXE" -r:"$(dirname "$EXE")/MBOXServer.exe" -e 'MBOXServer.Global.WritePassToReg("masterkey", "5");' >/dev/null
+run "$EXE"
