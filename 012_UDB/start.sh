@@ -7,5 +7,5 @@ dotnet build 012_UDB/UDB.csproj -v q -nologo >/dev/null || exit 1
 EXE="$ROOT/012_UDB/bin/Debug/net48/UDB.exe"
 mkdb "$DATA/777NETA.FDB" db/main.sql
 regset "Software\\Drametix\\777NETA\\UDB\\$(dirname "$EXE")" dbPath "localhost:$DATA/777NETA.FDB" dbUser SYSDBA
-csharp -r:"$EXE" -r:"$(dirname "$EXE")/MBOXServer.exe" -e 'MBOXServer.Global.WritePassToReg("masterkey", "5");' >/dev/null
+csharp -r:"$(dirname "$EXE")/MBOXServer.exe" -e 'MBOXServer.Global.WritePassToReg("masterkey", "5");' >/dev/null
 run "$EXE"
