@@ -271,7 +271,10 @@ namespace ELDEVO
 			// 
 			// ilVPIUDetail
 			// 
-			this.ilVPIUDetail.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("ilVPIUDetail.ImageStream")));
+			this.ilVPIUDetail.Images.Add(Properties.Resources.Medicine_Liquid_Green);
+			this.ilVPIUDetail.Images.Add(Properties.Resources.Medicine_Liquid_Orange);
+			this.ilVPIUDetail.Images.Add(Properties.Resources.Medicine_Liquid_Orange_dis);
+			this.ilVPIUDetail.Images.Add(Properties.Resources.Medicine_Liquid_Red);
 			this.ilVPIUDetail.TransparentColor = System.Drawing.Color.Transparent;
 			this.ilVPIUDetail.Images.SetKeyName(0, "Medicine Liquid Green.bmp");
 			this.ilVPIUDetail.Images.SetKeyName(1, "Medicine Liquid Orange.bmp");
