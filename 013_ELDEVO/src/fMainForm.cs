@@ -315,7 +315,7 @@ namespace ELDEVO
 			timer.Tick += new EventHandler(timer_Tick);
 			lvInd = NewList(DockStyle.Fill, "Номер", "Индикатор");
 			lvInd.DoubleClick += new EventHandler(tsbEditInd_Click);
-			lvKeys = NewList(DockStyle.Right, "Кнопка", "Раздел", "Код сценария", "Код драйвера");
+			lvKeys = NewList(DockStyle.Right, "Кнопка", "Время, с", "Код сценария", "Код драйвера");
 			lvKeys.Width = 400;
 			lvKeys.DoubleClick += new EventHandler(tsbEditKey_Click);
 			lvVPIU = NewList(DockStyle.Top, "Наименование", "Номер", "Код оборудования", "Код драйвера", "Адаптеров");
@@ -331,7 +331,7 @@ namespace ELDEVO
 			toolStrip.Items.Add("Изменить кнопку", null, new EventHandler(tsbEditKey_Click));
 			Controls.Add(toolStrip);
 			Text = Properties.Resources.AppTitle;
-			Width = 800;
+			Width = 1000;
 			Height = 600;
 			Shown += new EventHandler(fMainForm_Shown);
 			FormClosing += new FormClosingEventHandler(fMainForm_FormClosing);
