@@ -16,7 +16,7 @@ namespace Tests
 
         public ELDEVOTests()
         {
-            db = TestDb.Create("eldevo", "/tmp/h013/core.sql", "db/main.sql");
+            db = TestDb.Create("eldevo", "db/main.sql");
             fMainForm.fbcon = new FbConnection(TestDb.ConnectionString(db));
             fMainForm.fbcon.Open();
         }

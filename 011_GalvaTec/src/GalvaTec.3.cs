@@ -737,7 +737,7 @@ namespace GalvaTec
             LogList = new ArrayList();
             // The log file sits next to the executable and is opened in append mode. AutoFlush
             // writes each line to disk immediately.
-            string fn = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName) + "\\GalvaTec.log";
+            string fn = Path.GetDirectoryName(typeof(GalvaTec).Assembly.Location) + "\\GalvaTec.log";
             try
             {
                 LogWriter = null;
@@ -753,7 +753,7 @@ namespace GalvaTec
         }
 
         // лог
-        public void toLog(string _mess, string _messType, string _partType, string _channel)
+        public void toLog(string _mess, string _messType, string _partType, string _channel = "")
         {
             // Until openLog succeeds, nothing is written to the file or to the in-memory list.
             if (LogWriter == null) return;
