@@ -330,7 +330,7 @@ begin
   i = 1;
   while (i <= 10) do
   begin
-    insert into vpiu_sys_ind (vpiu_sys_ind_id, vpiu_id, vpiu_sys_ind_nm, vpiu_sys_ind_num, ind) values (gen_id(new_pkey, 1), :out_id, 'Системный индикатор ' || :i, :i, 0);
+    insert into vpiu_sys_ind (vpiu_sys_ind_id, vpiu_id, vpiu_sys_ind_nm, vpiu_sys_ind_num, ind) values (gen_id(new_pkey, 1), :out_id, 'Системный ' || :i, :i, 0);
     i = i + 1;
   end
   out_res = 0;
