@@ -5,3 +5,1239 @@ create table db_updates (
   db_updates_ver integer not null
 );
 insert into db_updates (db_updates_ver) values (2000);
+
+/* 008_RPM: the replication between the local (master) main database and its branch databases.
+   RPM reads the queues rpl_iu (event log), rpl_iu_person, rpl_iu_sch (staff and schedules) and rpl_del
+   (deletes) here, filled by the triggers below, and writes each branch (a database of the same schema)
+   through its repl_set_* procedures. Tables that other parts may hold already get only the columns
+   RPM needs that they lack (rpm_column). Ids carry the branch code: <code>000000000000 < id < <code+1>000000000000. */
+
+create table sys_config (
+  sys_config_name varchar(60) not null primary key,
+  sys_config_txt_value varchar(250)
+);
+
+insert into sys_config values ('FILIAL_CODE', '1');
+insert into sys_config values ('USE_REPL', '0');
+insert into sys_config values ('USE_REPL_FILIALS', '_0000000000000000000000000000000000000000');
+
+create table rpl_iu (
+  rpl_iu_id bigint not null,
+  rpl_iu_table integer not null,
+  rpl_iu_f1 smallint default 0 not null,
+  rpl_iu_f2 smallint default 0 not null,
+  rpl_iu_f3 smallint default 0 not null,
+  rpl_iu_f4 smallint default 0 not null,
+  rpl_iu_f5 smallint default 0 not null,
+  rpl_iu_f6 smallint default 0 not null,
+  rpl_iu_f7 smallint default 0 not null,
+  rpl_iu_f8 smallint default 0 not null,
+  rpl_iu_f9 smallint default 0 not null,
+  rpl_iu_f10 smallint default 0 not null,
+  rpl_iu_f11 smallint default 0 not null,
+  rpl_iu_f12 smallint default 0 not null,
+  rpl_iu_f13 smallint default 0 not null,
+  rpl_iu_f14 smallint default 0 not null,
+  rpl_iu_f15 smallint default 0 not null,
+  rpl_iu_f16 smallint default 0 not null,
+  rpl_iu_f17 smallint default 0 not null,
+  rpl_iu_f18 smallint default 0 not null,
+  rpl_iu_f19 smallint default 0 not null,
+  rpl_iu_f20 smallint default 0 not null,
+  rpl_iu_f21 smallint default 0 not null,
+  rpl_iu_f22 smallint default 0 not null,
+  rpl_iu_f23 smallint default 0 not null,
+  rpl_iu_f24 smallint default 0 not null,
+  rpl_iu_f25 smallint default 0 not null,
+  rpl_iu_f26 smallint default 0 not null,
+  rpl_iu_f27 smallint default 0 not null,
+  rpl_iu_f28 smallint default 0 not null,
+  rpl_iu_f29 smallint default 0 not null,
+  rpl_iu_f30 smallint default 0 not null,
+  rpl_iu_f31 smallint default 0 not null,
+  rpl_iu_f32 smallint default 0 not null,
+  rpl_iu_f33 smallint default 0 not null,
+  rpl_iu_f34 smallint default 0 not null,
+  rpl_iu_f35 smallint default 0 not null,
+  rpl_iu_f36 smallint default 0 not null,
+  rpl_iu_f37 smallint default 0 not null,
+  rpl_iu_f38 smallint default 0 not null,
+  rpl_iu_f39 smallint default 0 not null,
+  rpl_iu_f40 smallint default 0 not null,
+  primary key (rpl_iu_id)
+);
+
+create table rpl_iu_person (
+  rpl_iu_id bigint not null,
+  rpl_iu_table integer not null,
+  rpl_iu_f1 smallint default 0 not null,
+  rpl_iu_f2 smallint default 0 not null,
+  rpl_iu_f3 smallint default 0 not null,
+  rpl_iu_f4 smallint default 0 not null,
+  rpl_iu_f5 smallint default 0 not null,
+  rpl_iu_f6 smallint default 0 not null,
+  rpl_iu_f7 smallint default 0 not null,
+  rpl_iu_f8 smallint default 0 not null,
+  rpl_iu_f9 smallint default 0 not null,
+  rpl_iu_f10 smallint default 0 not null,
+  rpl_iu_f11 smallint default 0 not null,
+  rpl_iu_f12 smallint default 0 not null,
+  rpl_iu_f13 smallint default 0 not null,
+  rpl_iu_f14 smallint default 0 not null,
+  rpl_iu_f15 smallint default 0 not null,
+  rpl_iu_f16 smallint default 0 not null,
+  rpl_iu_f17 smallint default 0 not null,
+  rpl_iu_f18 smallint default 0 not null,
+  rpl_iu_f19 smallint default 0 not null,
+  rpl_iu_f20 smallint default 0 not null,
+  rpl_iu_f21 smallint default 0 not null,
+  rpl_iu_f22 smallint default 0 not null,
+  rpl_iu_f23 smallint default 0 not null,
+  rpl_iu_f24 smallint default 0 not null,
+  rpl_iu_f25 smallint default 0 not null,
+  rpl_iu_f26 smallint default 0 not null,
+  rpl_iu_f27 smallint default 0 not null,
+  rpl_iu_f28 smallint default 0 not null,
+  rpl_iu_f29 smallint default 0 not null,
+  rpl_iu_f30 smallint default 0 not null,
+  rpl_iu_f31 smallint default 0 not null,
+  rpl_iu_f32 smallint default 0 not null,
+  rpl_iu_f33 smallint default 0 not null,
+  rpl_iu_f34 smallint default 0 not null,
+  rpl_iu_f35 smallint default 0 not null,
+  rpl_iu_f36 smallint default 0 not null,
+  rpl_iu_f37 smallint default 0 not null,
+  rpl_iu_f38 smallint default 0 not null,
+  rpl_iu_f39 smallint default 0 not null,
+  rpl_iu_f40 smallint default 0 not null,
+  primary key (rpl_iu_id, rpl_iu_table)
+);
+
+create table rpl_iu_sch (
+  rpl_iu_id bigint not null,
+  rpl_iu_table integer not null,
+  rpl_iu_f1 smallint default 0 not null,
+  rpl_iu_f2 smallint default 0 not null,
+  rpl_iu_f3 smallint default 0 not null,
+  rpl_iu_f4 smallint default 0 not null,
+  rpl_iu_f5 smallint default 0 not null,
+  rpl_iu_f6 smallint default 0 not null,
+  rpl_iu_f7 smallint default 0 not null,
+  rpl_iu_f8 smallint default 0 not null,
+  rpl_iu_f9 smallint default 0 not null,
+  rpl_iu_f10 smallint default 0 not null,
+  rpl_iu_f11 smallint default 0 not null,
+  rpl_iu_f12 smallint default 0 not null,
+  rpl_iu_f13 smallint default 0 not null,
+  rpl_iu_f14 smallint default 0 not null,
+  rpl_iu_f15 smallint default 0 not null,
+  rpl_iu_f16 smallint default 0 not null,
+  rpl_iu_f17 smallint default 0 not null,
+  rpl_iu_f18 smallint default 0 not null,
+  rpl_iu_f19 smallint default 0 not null,
+  rpl_iu_f20 smallint default 0 not null,
+  rpl_iu_f21 smallint default 0 not null,
+  rpl_iu_f22 smallint default 0 not null,
+  rpl_iu_f23 smallint default 0 not null,
+  rpl_iu_f24 smallint default 0 not null,
+  rpl_iu_f25 smallint default 0 not null,
+  rpl_iu_f26 smallint default 0 not null,
+  rpl_iu_f27 smallint default 0 not null,
+  rpl_iu_f28 smallint default 0 not null,
+  rpl_iu_f29 smallint default 0 not null,
+  rpl_iu_f30 smallint default 0 not null,
+  rpl_iu_f31 smallint default 0 not null,
+  rpl_iu_f32 smallint default 0 not null,
+  rpl_iu_f33 smallint default 0 not null,
+  rpl_iu_f34 smallint default 0 not null,
+  rpl_iu_f35 smallint default 0 not null,
+  rpl_iu_f36 smallint default 0 not null,
+  rpl_iu_f37 smallint default 0 not null,
+  rpl_iu_f38 smallint default 0 not null,
+  rpl_iu_f39 smallint default 0 not null,
+  rpl_iu_f40 smallint default 0 not null,
+  primary key (rpl_iu_id, rpl_iu_table)
+);
+
+create table rpl_del (
+  rpl_del_num bigint not null primary key,
+  rpl_del_id bigint not null,
+  rpl_del_date timestamp default current_timestamp,
+  rpl_del_table_name varchar(31),
+  rpl_del_field_name varchar(31),
+  rpl_iu_f1 smallint default 0 not null,
+  rpl_iu_f2 smallint default 0 not null,
+  rpl_iu_f3 smallint default 0 not null,
+  rpl_iu_f4 smallint default 0 not null,
+  rpl_iu_f5 smallint default 0 not null,
+  rpl_iu_f6 smallint default 0 not null,
+  rpl_iu_f7 smallint default 0 not null,
+  rpl_iu_f8 smallint default 0 not null,
+  rpl_iu_f9 smallint default 0 not null,
+  rpl_iu_f10 smallint default 0 not null,
+  rpl_iu_f11 smallint default 0 not null,
+  rpl_iu_f12 smallint default 0 not null,
+  rpl_iu_f13 smallint default 0 not null,
+  rpl_iu_f14 smallint default 0 not null,
+  rpl_iu_f15 smallint default 0 not null,
+  rpl_iu_f16 smallint default 0 not null,
+  rpl_iu_f17 smallint default 0 not null,
+  rpl_iu_f18 smallint default 0 not null,
+  rpl_iu_f19 smallint default 0 not null,
+  rpl_iu_f20 smallint default 0 not null,
+  rpl_iu_f21 smallint default 0 not null,
+  rpl_iu_f22 smallint default 0 not null,
+  rpl_iu_f23 smallint default 0 not null,
+  rpl_iu_f24 smallint default 0 not null,
+  rpl_iu_f25 smallint default 0 not null,
+  rpl_iu_f26 smallint default 0 not null,
+  rpl_iu_f27 smallint default 0 not null,
+  rpl_iu_f28 smallint default 0 not null,
+  rpl_iu_f29 smallint default 0 not null,
+  rpl_iu_f30 smallint default 0 not null,
+  rpl_iu_f31 smallint default 0 not null,
+  rpl_iu_f32 smallint default 0 not null,
+  rpl_iu_f33 smallint default 0 not null,
+  rpl_iu_f34 smallint default 0 not null,
+  rpl_iu_f35 smallint default 0 not null,
+  rpl_iu_f36 smallint default 0 not null,
+  rpl_iu_f37 smallint default 0 not null,
+  rpl_iu_f38 smallint default 0 not null,
+  rpl_iu_f39 smallint default 0 not null,
+  rpl_iu_f40 smallint default 0 not null
+);
+
+create sequence gen_rpl_del_num;
+
+create table rpl_chk (
+  rpl_chk_name varchar(31) not null primary key,
+  rpl_iu_f1 smallint default 0 not null,
+  rpl_iu_f2 smallint default 0 not null,
+  rpl_iu_f3 smallint default 0 not null,
+  rpl_iu_f4 smallint default 0 not null,
+  rpl_iu_f5 smallint default 0 not null,
+  rpl_iu_f6 smallint default 0 not null,
+  rpl_iu_f7 smallint default 0 not null,
+  rpl_iu_f8 smallint default 0 not null,
+  rpl_iu_f9 smallint default 0 not null,
+  rpl_iu_f10 smallint default 0 not null,
+  rpl_iu_f11 smallint default 0 not null,
+  rpl_iu_f12 smallint default 0 not null,
+  rpl_iu_f13 smallint default 0 not null,
+  rpl_iu_f14 smallint default 0 not null,
+  rpl_iu_f15 smallint default 0 not null,
+  rpl_iu_f16 smallint default 0 not null,
+  rpl_iu_f17 smallint default 0 not null,
+  rpl_iu_f18 smallint default 0 not null,
+  rpl_iu_f19 smallint default 0 not null,
+  rpl_iu_f20 smallint default 0 not null,
+  rpl_iu_f21 smallint default 0 not null,
+  rpl_iu_f22 smallint default 0 not null,
+  rpl_iu_f23 smallint default 0 not null,
+  rpl_iu_f24 smallint default 0 not null,
+  rpl_iu_f25 smallint default 0 not null,
+  rpl_iu_f26 smallint default 0 not null,
+  rpl_iu_f27 smallint default 0 not null,
+  rpl_iu_f28 smallint default 0 not null,
+  rpl_iu_f29 smallint default 0 not null,
+  rpl_iu_f30 smallint default 0 not null,
+  rpl_iu_f31 smallint default 0 not null,
+  rpl_iu_f32 smallint default 0 not null,
+  rpl_iu_f33 smallint default 0 not null,
+  rpl_iu_f34 smallint default 0 not null,
+  rpl_iu_f35 smallint default 0 not null,
+  rpl_iu_f36 smallint default 0 not null,
+  rpl_iu_f37 smallint default 0 not null,
+  rpl_iu_f38 smallint default 0 not null,
+  rpl_iu_f39 smallint default 0 not null,
+  rpl_iu_f40 smallint default 0 not null
+);
+
+insert into rpl_chk (rpl_chk_name) values ('PERSON_KEYS');
+
+set term ^ ;
+
+/* Creates the table with the column, or adds the column, unless it is there. */
+create procedure rpm_column (tbl varchar(31), col varchar(31), typ varchar(40))
+as
+declare variable n integer;
+begin
+  execute statement ('select count(*) from rdb$relations where rdb$relation_name = upper(:t)') (t := :tbl)
+    with autonomous transaction into :n;
+  if (n = 0) then
+    execute statement 'create table ' || tbl || ' (' || col || ' ' || typ || ')' with autonomous transaction;
+  else
+  begin
+    execute statement ('select count(*) from rdb$relation_fields where rdb$relation_name = upper(:t) and rdb$field_name = upper(:c)')
+      (t := :tbl, c := :col) with autonomous transaction into :n;
+    if (n = 0) then
+      execute statement 'alter table ' || tbl || ' add ' || col || ' ' || typ with autonomous transaction;
+  end
+end^
+
+set term ; ^
+
+execute procedure rpm_column('EQUIPMENT', 'EQUIPMENT_ID', 'bigint');
+execute procedure rpm_column('EQUIPMENT', 'EQUIPMENT_TYPE_ID', 'bigint');
+execute procedure rpm_column('EQUIPMENT', 'EQUIPMENT_NAME', 'varchar(250)');
+execute procedure rpm_column('EQUIPMENT', 'EQUIPMENT_FAMILY', 'integer');
+execute procedure rpm_column('EQUIPMENT', 'EQUIPMENT_REVISION', 'integer');
+execute procedure rpm_column('EQUIPMENT', 'EQUIPMENT_SERNUM', 'varchar(250)');
+execute procedure rpm_column('EQUIPMENT', 'EQUIPMENT_BINARY', 'blob sub_type 0');
+execute procedure rpm_column('EQUIPMENT', 'EQUIPMENT_DESCR', 'varchar(250)');
+execute procedure rpm_column('OBJECT', 'OBJECT_ID', 'bigint');
+execute procedure rpm_column('OBJECT', 'OBJECT_TYPE_ID', 'bigint');
+execute procedure rpm_column('OBJECT', 'OBJECT_NAME', 'varchar(250)');
+execute procedure rpm_column('OBJECT', 'OBJECT_NAME_RCP', 'varchar(250)');
+execute procedure rpm_column('OBJECT', 'OBJECT_TCP_CODE', 'varchar(250)');
+execute procedure rpm_column('OBJECT', 'EQUIPMENT_CODE', 'varchar(250)');
+execute procedure rpm_column('OBJECT', 'OBJECT_DEL_FL', 'integer');
+execute procedure rpm_column('OBJECT', 'XMLFILE', 'blob sub_type 0');
+execute procedure rpm_column('SECTOR', 'SECTOR_ID', 'bigint');
+execute procedure rpm_column('SECTOR', 'OBJECT_ID', 'bigint');
+execute procedure rpm_column('SECTOR', 'OBJECT_TYPE_ID', 'bigint');
+execute procedure rpm_column('SECTOR', 'SECTOR_NAME', 'varchar(250)');
+execute procedure rpm_column('SECTOR', 'SECTOR_NAME_RCP', 'varchar(250)');
+execute procedure rpm_column('SECTOR', 'SECTOR_TCP_CODE', 'varchar(250)');
+execute procedure rpm_column('SECTOR', 'EQUIPMENT_CODE', 'varchar(250)');
+execute procedure rpm_column('SECTOR', 'SECTOR_DEL_FL', 'integer');
+execute procedure rpm_column('SECTOR', 'OBJECT_SUBTYPE_ID', 'bigint');
+execute procedure rpm_column('VPIU', 'VPIU_ID', 'bigint');
+execute procedure rpm_column('VPIU', 'VPIU_NM', 'varchar(250)');
+execute procedure rpm_column('VPIU', 'VPIU_NUM', 'integer');
+execute procedure rpm_column('VPIU', 'VPIU_EQU_CODE', 'varchar(250)');
+execute procedure rpm_column('VPIU', 'VPIU_TCP_CODE', 'varchar(250)');
+execute procedure rpm_column('VPIU', 'VPIU_ADV_COUNT', 'integer');
+execute procedure rpm_column('VPIU', 'VPIU_DRV_TCP_CODE', 'varchar(250)');
+execute procedure rpm_column('VPIU_IND', 'VPIU_IND_ID', 'bigint');
+execute procedure rpm_column('VPIU_IND', 'VPIU_ID', 'bigint');
+execute procedure rpm_column('VPIU_IND', 'VPIU_IND_NM', 'varchar(250)');
+execute procedure rpm_column('VPIU_IND', 'VPIU_IND_NUM', 'integer');
+execute procedure rpm_column('VPIU_SYS_IND', 'VPIU_SYS_IND_ID', 'bigint');
+execute procedure rpm_column('VPIU_SYS_IND', 'VPIU_ID', 'bigint');
+execute procedure rpm_column('VPIU_SYS_IND', 'VPIU_SYS_IND_NM', 'varchar(250)');
+execute procedure rpm_column('VPIU_SYS_IND', 'VPIU_SYS_IND_NUM', 'integer');
+execute procedure rpm_column('VPIU_SYS_IND', 'IND', 'integer');
+execute procedure rpm_column('VPIU_SYS_IND', 'STAT', 'integer');
+execute procedure rpm_column('VPIU_STAT', 'VPIU_STAT_ID', 'bigint');
+execute procedure rpm_column('VPIU_STAT', 'VPIU_ID', 'bigint');
+execute procedure rpm_column('VPIU_STAT', 'STAT', 'integer');
+execute procedure rpm_column('VPIU_STAT', 'IND', 'integer');
+execute procedure rpm_column('VPIU_STAT', 'COLOR', 'integer');
+execute procedure rpm_column('ZONE', 'ZONE_ID', 'bigint');
+execute procedure rpm_column('ZONE', 'SECTOR_ID', 'bigint');
+execute procedure rpm_column('ZONE', 'OBJECT_TYPE_ID', 'bigint');
+execute procedure rpm_column('ZONE', 'ZONE_NAME', 'varchar(250)');
+execute procedure rpm_column('ZONE', 'ZONE_NAME_RCP', 'varchar(250)');
+execute procedure rpm_column('ZONE', 'ZONE_TCP_CODE', 'varchar(250)');
+execute procedure rpm_column('ZONE', 'OBJ_STATUS_TYPE_ID', 'bigint');
+execute procedure rpm_column('ZONE', 'EQUIPMENT_CODE', 'varchar(250)');
+execute procedure rpm_column('ZONE', 'OBJECT_SUBTYPE_ID', 'bigint');
+execute procedure rpm_column('ZONE', 'ZONE_DEL_FL', 'integer');
+execute procedure rpm_column('ZONE', 'ZONE_NOTE', 'varchar(250)');
+execute procedure rpm_column('ZONE', 'VPIU_IND_ID', 'bigint');
+execute procedure rpm_column('ZONE', 'REG_NUM', 'integer');
+execute procedure rpm_column('ZONE', 'ZONE_TVP', 'integer');
+execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_ID', 'bigint');
+execute procedure rpm_column('EL_OBJECT', 'OBJECT_TYPE_ID', 'bigint');
+execute procedure rpm_column('EL_OBJECT', 'EQUIPMENT_ID', 'bigint');
+execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_NAME', 'varchar(250)');
+execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_NAME_RCP', 'varchar(250)');
+execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_TCP_CODE', 'varchar(250)');
+execute procedure rpm_column('EL_OBJECT', 'OBJECT_ID', 'bigint');
+execute procedure rpm_column('EL_OBJECT', 'SECTOR_ID', 'bigint');
+execute procedure rpm_column('EL_OBJECT', 'OBJ_STATUS_TYPE_ID', 'bigint');
+execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_STATUS_TIME', 'timestamp');
+execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_STATUS_TIMPER', 'timestamp');
+execute procedure rpm_column('EL_OBJECT', 'EQUIPMENT_CODE', 'varchar(250)');
+execute procedure rpm_column('EL_OBJECT', 'OBJECT_SUBTYPE_ID', 'bigint');
+execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_DEL_FL', 'integer');
+execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_NOTE', 'varchar(250)');
+execute procedure rpm_column('EL_OBJECT', 'VPIU_IND_ID', 'bigint');
+execute procedure rpm_column('EL_OBJECT', 'REG_NUM', 'integer');
+execute procedure rpm_column('EL_OBJECT', 'ZONE_ID', 'bigint');
+execute procedure rpm_column('EL_OBJECT', 'IN_ZONE_ID', 'bigint');
+execute procedure rpm_column('EL_OBJECT', 'OUT_ZONE_ID', 'bigint');
+execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_DISABLED', 'integer');
+execute procedure rpm_column('EL_OBJECT', 'NUM_CARD_ALESYA', 'varchar(250)');
+execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_SAMPLE1', 'blob sub_type 0');
+execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_PARENT_ID', 'bigint');
+execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_CAM_IP', 'varchar(250)');
+execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_CAM_PORT', 'integer');
+execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_CAM_CH', 'integer');
+execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_CAM_USER', 'varchar(250)');
+execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_CAM_PWD', 'varchar(250)');
+execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_CON_IP_B1', 'integer');
+execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_CON_IP_B2', 'integer');
+execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_CON_IP_B3', 'integer');
+execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_CON_IP_B4', 'integer');
+execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_CON_PORT', 'integer');
+execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_CON_TYPE', 'integer');
+execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_CAM_MODEL', 'varchar(250)');
+execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_REC_TYPE', 'integer');
+execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_REC_TIME_BEFORE', 'integer');
+execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_REC_TIME_AFTER', 'integer');
+execute procedure rpm_column('ZONE_EL_OBJECT', 'ZONE_EL_OBJECT_ID', 'bigint');
+execute procedure rpm_column('ZONE_EL_OBJECT', 'ZONE_ID', 'bigint');
+execute procedure rpm_column('ZONE_EL_OBJECT', 'EL_OBJECT_ID', 'bigint');
+execute procedure rpm_column('FIRM', 'FIRM_ID', 'bigint');
+execute procedure rpm_column('FIRM', 'FIRM_NAME', 'varchar(250)');
+execute procedure rpm_column('FIRM', 'FIRM_NOTE', 'varchar(250)');
+execute procedure rpm_column('FIRM', 'REPL_FOR_UPDATE', 'timestamp');
+execute procedure rpm_column('DIVISION', 'DIVISION_ID', 'bigint');
+execute procedure rpm_column('DIVISION', 'FIRM_ID', 'bigint');
+execute procedure rpm_column('DIVISION', 'DIVISION_NAME', 'varchar(250)');
+execute procedure rpm_column('DIVISION', 'DIVISION_NOTE', 'varchar(250)');
+execute procedure rpm_column('DEPT', 'DEPT_ID', 'bigint');
+execute procedure rpm_column('DEPT', 'FIRM_ID', 'bigint');
+execute procedure rpm_column('DEPT', 'DEPT_NAME', 'varchar(250)');
+execute procedure rpm_column('DEPT', 'DEPT_NOTE', 'varchar(250)');
+execute procedure rpm_column('DEPT', 'DIVISION_ID', 'bigint');
+execute procedure rpm_column('POST', 'POST_ID', 'bigint');
+execute procedure rpm_column('POST', 'DEPT_ID', 'bigint');
+execute procedure rpm_column('POST', 'POST_NAME', 'varchar(250)');
+execute procedure rpm_column('POST', 'POST_NOTE', 'varchar(250)');
+execute procedure rpm_column('PERSON', 'PERSON_ID', 'bigint');
+execute procedure rpm_column('PERSON', 'POST_ID', 'bigint');
+execute procedure rpm_column('PERSON', 'DEPT_ID', 'bigint');
+execute procedure rpm_column('PERSON', 'FIRM_ID', 'bigint');
+execute procedure rpm_column('PERSON', 'PERSON_FNAME', 'varchar(250)');
+execute procedure rpm_column('PERSON', 'PERSON_SNAME', 'varchar(250)');
+execute procedure rpm_column('PERSON', 'PERSON_SURNAME', 'varchar(250)');
+execute procedure rpm_column('PERSON', 'PERSON_SEX', 'integer');
+execute procedure rpm_column('PERSON', 'PERSON_TABNUM', 'varchar(250)');
+execute procedure rpm_column('PERSON', 'PERSON_DATE_ADD', 'timestamp');
+execute procedure rpm_column('PERSON', 'PERSON_DATE_EDIT', 'timestamp');
+execute procedure rpm_column('PERSON', 'PERSON_DOC_DESCR', 'varchar(250)');
+execute procedure rpm_column('PERSON', 'PERSON_DOC_NUM', 'integer');
+execute procedure rpm_column('PERSON', 'PERSON_DOC_DATE', 'timestamp');
+execute procedure rpm_column('PERSON', 'PERSON_DOC_BY', 'varchar(250)');
+execute procedure rpm_column('PERSON', 'PERSON_DOC_NOTE', 'varchar(250)');
+execute procedure rpm_column('PERSON', 'PERSON_ADDR_CITY', 'varchar(250)');
+execute procedure rpm_column('PERSON', 'PERSON_ADDR_STREET', 'varchar(250)');
+execute procedure rpm_column('PERSON', 'PERSON_ADDR_HOUSE', 'varchar(250)');
+execute procedure rpm_column('PERSON', 'PERSON_ADDR_FLAT', 'varchar(250)');
+execute procedure rpm_column('PERSON', 'PERSON_ADDR_NOTE', 'varchar(250)');
+execute procedure rpm_column('PERSON', 'PERSON_WPHONE', 'varchar(250)');
+execute procedure rpm_column('PERSON', 'PERSON_HPHONE', 'varchar(250)');
+execute procedure rpm_column('PERSON', 'PERSON_CPHONE', 'varchar(250)');
+execute procedure rpm_column('PERSON', 'PERSON_BIRTH', 'timestamp');
+execute procedure rpm_column('PERSON', 'PERSON_ADDR_COUNTRY', 'integer');
+execute procedure rpm_column('PERSON', 'PERSON_ADDR_STATE', 'varchar(250)');
+execute procedure rpm_column('PERSON', 'PERSON_NOTE', 'varchar(250)');
+execute procedure rpm_column('PERSON', 'PERSON_DEL_FLAG', 'integer');
+execute procedure rpm_column('PERSON', 'PERSON_PHOTO', 'blob sub_type 0');
+execute procedure rpm_column('PERSON', 'DIVISION_ID', 'bigint');
+execute procedure rpm_column('PERSON', 'PERSON_REAL_PHOTO', 'blob sub_type 0');
+execute procedure rpm_column('KEYS', 'KEYS_ID', 'bigint');
+execute procedure rpm_column('KEYS', 'KEYS_BID', 'varchar(250)');
+execute procedure rpm_column('KEYS', 'KEYS_ISPIN', 'integer');
+execute procedure rpm_column('KEYS', 'KEYS_KEY_NUM', 'integer');
+execute procedure rpm_column('KEYS', 'EL_OBJECT_ID', 'bigint');
+execute procedure rpm_column('KEYS', 'KEYS_NM', 'varchar(250)');
+execute procedure rpm_column('KEYS', 'KEYS_PASSWORD', 'varchar(250)');
+execute procedure rpm_column('KEYS', 'KEYS_CODE_VERSION', 'integer');
+execute procedure rpm_column('KEYS', 'KEYS_CODE_FAMILY', 'integer');
+execute procedure rpm_column('KEYS', 'KEYS_DEL_FL', 'integer');
+execute procedure rpm_column('SHABLON', 'SHABLON_ID', 'bigint');
+execute procedure rpm_column('SHABLON', 'SHABLON_NM', 'varchar(250)');
+execute procedure rpm_column('SHABLON', 'SHABLON_NOTE', 'varchar(250)');
+execute procedure rpm_column('SHABLON', 'SUBSYSTEM_ID', 'bigint');
+execute procedure rpm_column('SHABLON', 'KEYS_USER_TYPE_ID', 'bigint');
+execute procedure rpm_column('SHABLON', 'KEYS_CATEGORY_ID', 'bigint');
+execute procedure rpm_column('SHABLON', 'KEYS_SYS_TYPE_ID', 'bigint');
+execute procedure rpm_column('SHABLON', 'SHABLON_DATE_BEG', 'timestamp');
+execute procedure rpm_column('SHABLON', 'SHABLON_DATE_END', 'timestamp');
+execute procedure rpm_column('SHABLON', 'SHABLON_REASON', 'varchar(250)');
+execute procedure rpm_column('SHABLON', 'SHABLON_HAND_INPUT', 'integer');
+execute procedure rpm_column('SHABLON', 'SHABLON_VISIBLE', 'integer');
+execute procedure rpm_column('PERSON_KEYS', 'PERSON_KEYS_ID', 'bigint');
+execute procedure rpm_column('PERSON_KEYS', 'PERSON_ID', 'bigint');
+execute procedure rpm_column('PERSON_KEYS', 'KEYS_ID', 'bigint');
+execute procedure rpm_column('PERSON_KEYS', 'SHABLON_ID', 'bigint');
+execute procedure rpm_column('PERSON_KEYS', 'KEYS_SYS_TYPE_ID', 'bigint');
+execute procedure rpm_column('PERSON_KEYS', 'KEYS_USER_TYPE_ID', 'bigint');
+execute procedure rpm_column('PERSON_KEYS', 'KEYS_CATEGORY_ID', 'bigint');
+execute procedure rpm_column('PERSON_KEYS', 'PERSON_KEYS_BEG', 'timestamp');
+execute procedure rpm_column('PERSON_KEYS', 'PERSON_KEYS_END', 'timestamp');
+execute procedure rpm_column('PERSON_KEYS', 'PERSON_KEYS_REASON', 'varchar(250)');
+execute procedure rpm_column('PERSON_KEYS', 'PERSON_KEYS_NOTE', 'varchar(250)');
+execute procedure rpm_column('PERSON_KEYS', 'PERSON_KEYS_DATE_ADD', 'timestamp');
+execute procedure rpm_column('PERSON_KEYS', 'PERSON_KEYS_DATE_EDIT', 'timestamp');
+execute procedure rpm_column('PERSON_KEYS', 'PERSON_KEYS_HOLIDAY_FL', 'integer');
+execute procedure rpm_column('PERSON_KEYS', 'PERSON_KEYS_ALARM_FL', 'integer');
+execute procedure rpm_column('PERSON_KEYS', 'PERSON_KEYS_MARK_FL', 'integer');
+execute procedure rpm_column('PERSON_KEYS', 'PERSON_KEYS_MASK_FL', 'integer');
+execute procedure rpm_column('ACCESS_LEVEL', 'ACCESS_LEVEL_ID', 'bigint');
+execute procedure rpm_column('ACCESS_LEVEL', 'ACCESS_LEVEL_NM', 'varchar(250)');
+execute procedure rpm_column('ACCESS_LEVEL', 'ACCESS_LEVEL_NOTE', 'varchar(250)');
+execute procedure rpm_column('ACCESS_LEVEL_ZONE', 'ACCESS_LEVEL_ZONE_ID', 'bigint');
+execute procedure rpm_column('ACCESS_LEVEL_ZONE', 'ACCESS_LEVEL_ID', 'bigint');
+execute procedure rpm_column('ACCESS_LEVEL_ZONE', 'ACCESS_TYPE_ID', 'bigint');
+execute procedure rpm_column('ACCESS_LEVEL_ZONE', 'ZONE_ID', 'bigint');
+execute procedure rpm_column('ACCESS_LEVEL_ZONE', 'EL_OBJECT_ID', 'bigint');
+execute procedure rpm_column('SCHEDULE', 'SCHEDULE_ID', 'bigint');
+execute procedure rpm_column('SCHEDULE', 'SCHEDULE_NUM', 'integer');
+execute procedure rpm_column('SCHEDULE', 'SCHEDULE_NAME', 'varchar(250)');
+execute procedure rpm_column('SCHEDULE', 'SHEDULE_NOTE', 'varchar(250)');
+execute procedure rpm_column('SCHEDULE', 'SCHEDULE_BODY_BEGIN', 'timestamp');
+execute procedure rpm_column('SCHEDULE', 'SCHEDULE_BODY_MONTHS', 'integer');
+execute procedure rpm_column('SCHEDULE', 'SCHEDULE_CYCLE', 'integer');
+execute procedure rpm_column('SCHEDULE', 'SCHEDULE_CYCLE_BEGIN', 'timestamp');
+execute procedure rpm_column('SCHEDULE', 'SCHEDULE_CYCLE_DAYS', 'integer');
+execute procedure rpm_column('SCHEDULE', 'SCHEDULE_CYCLE_BEGINWEEK', 'integer');
+execute procedure rpm_column('VT_SCHEDULE_INTERVALS', 'SCHEDULE_INTERVALS_ID', 'bigint');
+execute procedure rpm_column('VT_SCHEDULE_INTERVALS', 'SCHEDULE_INT_1', 'integer');
+execute procedure rpm_column('VT_SCHEDULE_INTERVALS', 'SCHEDULE_INT_2', 'integer');
+execute procedure rpm_column('VT_SCHEDULE_INTERVALS', 'SCHEDULE_INT_3', 'integer');
+execute procedure rpm_column('VT_SCHEDULE_INTERVALS', 'SCHEDULE_INT_4', 'integer');
+execute procedure rpm_column('VT_SCHEDULE_INTERVALS', 'SCHEDULE_INT_5', 'integer');
+execute procedure rpm_column('VT_SCHEDULE_INTERVALS', 'SCHEDULE_INT_6', 'integer');
+execute procedure rpm_column('VT_SCHEDULE_INTERVALS', 'SCHEDULE_INT_7', 'integer');
+execute procedure rpm_column('VT_SCHEDULE_INTERVALS', 'SCHEDULE_INT_8', 'integer');
+execute procedure rpm_column('VT_SCHEDULE_INTERVALS', 'SCHEDULE_INT_9', 'integer');
+execute procedure rpm_column('VT_SCHEDULE_INTERVALS', 'SCHEDULE_INT_10', 'integer');
+execute procedure rpm_column('VT_SCHEDULE_INTERVALS', 'SCHEDULE_INT_11', 'integer');
+execute procedure rpm_column('VT_SCHEDULE_INTERVALS', 'SCHEDULE_INT_12', 'integer');
+execute procedure rpm_column('VT_SCHEDULE_BODY', 'SCHEDULE_BODY_ID', 'bigint');
+execute procedure rpm_column('VT_SCHEDULE_BODY', 'SCHEDULE_ID', 'bigint');
+execute procedure rpm_column('VT_SCHEDULE_BODY', 'SCHEDULE_BODY_DATE', 'timestamp');
+execute procedure rpm_column('VT_SCHEDULE_BODY', 'SCHEDULE_BODY_HOLIDAY', 'integer');
+execute procedure rpm_column('VT_SCHEDULE_BODY', 'SCHEDULE_INTERVALS_ID', 'bigint');
+execute procedure rpm_column('VT_SCHEDULE_CYCLE', 'SCHEDULE_CYCLE_ID', 'bigint');
+execute procedure rpm_column('VT_SCHEDULE_CYCLE', 'SCHEDULE_ID', 'bigint');
+execute procedure rpm_column('VT_SCHEDULE_CYCLE', 'SCHEDULE_CYCLE_DAY', 'integer');
+execute procedure rpm_column('VT_SCHEDULE_CYCLE', 'SCHEDULE_INTERVALS_ID', 'bigint');
+execute procedure rpm_column('SHABLON_ZONE', 'SHABLON_ZONE_ID', 'bigint');
+execute procedure rpm_column('SHABLON_ZONE', 'SHABLON_ID', 'bigint');
+execute procedure rpm_column('SHABLON_ZONE', 'ZONE_ID', 'bigint');
+execute procedure rpm_column('SHABLON_ZONE', 'SCHEDULE_ID', 'bigint');
+execute procedure rpm_column('SHABLON_ZONE', 'SHABLON_ZONE_FROM', 'varchar(250)');
+execute procedure rpm_column('SHABLON_ZONE', 'SHABLON_ZONE_TO', 'varchar(250)');
+execute procedure rpm_column('SHABLON_ZONE', 'SHABLON_ZONE_DAYS', 'integer');
+execute procedure rpm_column('SHABLON_ZONE', 'ACCESS_CONDITION_ID', 'bigint');
+execute procedure rpm_column('SHABLON_ZONE', 'ACCESS_LEVEL_ID', 'bigint');
+execute procedure rpm_column('SHABLON_ZONE', 'NUMBER_KEY', 'integer');
+execute procedure rpm_column('LOCAL_ELOG', 'LOCAL_ELOG_ID', 'bigint');
+execute procedure rpm_column('LOCAL_ELOG', 'OBJECT_ID', 'bigint');
+execute procedure rpm_column('LOCAL_ELOG', 'SECTOR_ID', 'bigint');
+execute procedure rpm_column('LOCAL_ELOG', 'ZONE_ID', 'bigint');
+execute procedure rpm_column('LOCAL_ELOG', 'EL_OBJECT_ID', 'bigint');
+execute procedure rpm_column('LOCAL_ELOG', 'ELOG_TYPE_ID', 'bigint');
+execute procedure rpm_column('LOCAL_ELOG', 'ELOG_INSERT_TIME', 'timestamp');
+execute procedure rpm_column('LOCAL_ELOG', 'ELOG_SEND_TIME', 'timestamp');
+execute procedure rpm_column('LOCAL_ELOG', 'ELOG_SECV_TIME', 'timestamp');
+execute procedure rpm_column('LOCAL_ELOG', 'ELOG_OPER_TIME', 'timestamp');
+execute procedure rpm_column('LOCAL_ELOG', 'ELOG_WORK_TIME', 'timestamp');
+execute procedure rpm_column('LOCAL_ELOG', 'ELOG_DO_TIME1', 'timestamp');
+execute procedure rpm_column('LOCAL_ELOG', 'ELOG_DO_TIME2', 'timestamp');
+execute procedure rpm_column('LOCAL_ELOG', 'ELOG_DO_TIME3', 'timestamp');
+execute procedure rpm_column('LOCAL_ELOG', 'ELOG_DO_TIME4', 'timestamp');
+execute procedure rpm_column('LOCAL_ELOG', 'ELOG_DO_TIME5', 'timestamp');
+execute procedure rpm_column('LOCAL_ELOG', 'ELOG_NOTE', 'varchar(250)');
+execute procedure rpm_column('LOCAL_ELOG', 'ELOG_OPER_CHECK', 'integer');
+execute procedure rpm_column('LOCAL_ELOG', 'ELOG_BID', 'varchar(250)');
+execute procedure rpm_column('LOCAL_ELOG', 'ELOG_IMAGE', 'blob sub_type 0');
+execute procedure rpm_column('LOCAL_ELOG', 'ELOG_ALARM_VIDEO_PATH', 'varchar(250)');
+execute procedure rpm_column('LOCAL_ELOG', 'PERSON_ID', 'bigint');
+execute procedure rpm_column('LOCAL_ELOG', 'KEYS_ID', 'bigint');
+execute procedure rpm_column('ZONE', 'REPL_LAST_UPDATE_TIME', 'timestamp');
+execute procedure rpm_column('EL_OBJECT', 'REPL_LAST_UPDATE_TIME', 'timestamp');
+execute procedure rpm_column('OBJ_STATUS_TYPE', 'OBJ_STATUS_TYPE_ID', 'bigint');
+execute procedure rpm_column('OBJ_STATUS_TYPE', 'OBJECT_TYPE_ID', 'bigint');
+execute procedure rpm_column('OBJ_STATUS_TYPE', 'OBJ_STATUS_TYPE_STFLAG', 'integer');
+
+commit;
+
+set term ^ ;
+
+/* A changed row goes (again) into its queue with no branch delivered; staff and schedule changes
+   also raise the PERSON_KEYS check flag of every branch. */
+create procedure rpl_queue (queue varchar(31), id bigint, tbl integer)
+as
+begin
+  execute statement ('delete from ' || queue || ' where rpl_iu_id = :id and rpl_iu_table = :tbl') (id := :id, tbl := :tbl);
+  execute statement ('insert into ' || queue || ' (rpl_iu_id, rpl_iu_table) values (:id, :tbl)') (id := :id, tbl := :tbl);
+  if (queue <> 'RPL_IU') then
+    update rpl_chk set rpl_iu_f1 = 1, rpl_iu_f2 = 1, rpl_iu_f3 = 1, rpl_iu_f4 = 1, rpl_iu_f5 = 1, rpl_iu_f6 = 1, rpl_iu_f7 = 1, rpl_iu_f8 = 1, rpl_iu_f9 = 1, rpl_iu_f10 = 1, rpl_iu_f11 = 1, rpl_iu_f12 = 1, rpl_iu_f13 = 1, rpl_iu_f14 = 1, rpl_iu_f15 = 1, rpl_iu_f16 = 1, rpl_iu_f17 = 1, rpl_iu_f18 = 1, rpl_iu_f19 = 1, rpl_iu_f20 = 1, rpl_iu_f21 = 1, rpl_iu_f22 = 1, rpl_iu_f23 = 1, rpl_iu_f24 = 1, rpl_iu_f25 = 1, rpl_iu_f26 = 1, rpl_iu_f27 = 1, rpl_iu_f28 = 1, rpl_iu_f29 = 1, rpl_iu_f30 = 1, rpl_iu_f31 = 1, rpl_iu_f32 = 1, rpl_iu_f33 = 1, rpl_iu_f34 = 1, rpl_iu_f35 = 1, rpl_iu_f36 = 1, rpl_iu_f37 = 1, rpl_iu_f38 = 1, rpl_iu_f39 = 1, rpl_iu_f40 = 1 where rpl_chk_name = 'PERSON_KEYS';
+end^
+
+/* A deleted row leaves its queue and goes to rpl_del for every branch. */
+create procedure rpl_queue_del (queue varchar(31), id bigint, tbl integer, table_name varchar(31), field_name varchar(31))
+as
+begin
+  execute statement ('delete from ' || queue || ' where rpl_iu_id = :id and rpl_iu_table = :tbl') (id := :id, tbl := :tbl);
+  insert into rpl_del (rpl_del_num, rpl_del_id, rpl_del_table_name, rpl_del_field_name)
+    values (next value for gen_rpl_del_num, :id, :table_name, :field_name);
+end^
+
+/* The delivery marks RPM sets on the master: flag rpl_iu_f<branch> = action (1 = delivered). */
+
+create procedure set_repl_ins_upd (in_id bigint, in_table_name varchar(31), in_field_name varchar(31), in_filial_num integer, in_action integer, in_elog_type_id bigint)
+as
+begin
+  execute statement ('update rpl_iu set rpl_iu_f' || in_filial_num || ' = :a where rpl_iu_id = :id') (a := :in_action, id := :in_id);
+end^
+
+create procedure set_repl_ins_upd_person (in_id bigint, in_table_name varchar(31), in_field_name varchar(31), in_filial_num integer, in_action integer)
+as
+begin
+  execute statement ('update rpl_iu_person set rpl_iu_f' || in_filial_num || ' = :a where rpl_iu_id = :id and rpl_iu_table = :t') (a := :in_action, id := :in_id, t := decode(upper(:in_table_name), 'FIRM', 2, 'DIVISION', 3, 'DEPT', 4, 'POST', 5, 'PERSON', 6, 'KEYS', 7));
+end^
+
+create procedure set_repl_ins_upd_sch (in_id bigint, in_table_name varchar(31), in_field_name varchar(31), in_filial_num integer, in_action integer)
+as
+begin
+  execute statement ('update rpl_iu_sch set rpl_iu_f' || in_filial_num || ' = :a where rpl_iu_id = :id and rpl_iu_table = :t') (a := :in_action, id := :in_id, t := decode(upper(:in_table_name), 'SHABLON', 8, 'PERSON_KEYS', 9, 'ACCESS_LEVEL', 10, 'ACCESS_LEVEL_ZONE', 11, 'SCHEDULE', 12, 'VT_SCHEDULE_INTERVALS', 13, 'VT_SCHEDULE_BODY', 14, 'VT_SCHEDULE_CYCLE', 15, 'SHABLON_ZONE', 16));
+end^
+
+create procedure set_repl_del (in_id bigint, in_table_name varchar(31), in_field_name varchar(31), in_filial_num integer, in_action integer)
+as
+begin
+  execute statement ('update rpl_del set rpl_iu_f' || in_filial_num || ' = :a where rpl_del_id = :id and rpl_del_table_name = :t') (a := :in_action, id := :in_id, t := :in_table_name);
+end^
+
+/* The queue triggers of the master. */
+
+create trigger rpm_firm_iu for firm after insert or update as
+begin
+  execute procedure rpl_queue('RPL_IU_PERSON', new.firm_id, 2);
+end^
+
+create trigger rpm_firm_d for firm after delete as
+begin
+  execute procedure rpl_queue_del('RPL_IU_PERSON', old.firm_id, 2, 'FIRM', 'FIRM_ID');
+end^
+
+create trigger rpm_division_iu for division after insert or update as
+begin
+  execute procedure rpl_queue('RPL_IU_PERSON', new.division_id, 3);
+end^
+
+create trigger rpm_division_d for division after delete as
+begin
+  execute procedure rpl_queue_del('RPL_IU_PERSON', old.division_id, 3, 'DIVISION', 'DIVISION_ID');
+end^
+
+create trigger rpm_dept_iu for dept after insert or update as
+begin
+  execute procedure rpl_queue('RPL_IU_PERSON', new.dept_id, 4);
+end^
+
+create trigger rpm_dept_d for dept after delete as
+begin
+  execute procedure rpl_queue_del('RPL_IU_PERSON', old.dept_id, 4, 'DEPT', 'DEPT_ID');
+end^
+
+create trigger rpm_post_iu for post after insert or update as
+begin
+  execute procedure rpl_queue('RPL_IU_PERSON', new.post_id, 5);
+end^
+
+create trigger rpm_post_d for post after delete as
+begin
+  execute procedure rpl_queue_del('RPL_IU_PERSON', old.post_id, 5, 'POST', 'POST_ID');
+end^
+
+create trigger rpm_person_iu for person after insert or update as
+begin
+  execute procedure rpl_queue('RPL_IU_PERSON', new.person_id, 6);
+end^
+
+create trigger rpm_person_d for person after delete as
+begin
+  execute procedure rpl_queue_del('RPL_IU_PERSON', old.person_id, 6, 'PERSON', 'PERSON_ID');
+end^
+
+create trigger rpm_keys_iu for keys after insert or update as
+begin
+  execute procedure rpl_queue('RPL_IU_PERSON', new.keys_id, 7);
+end^
+
+create trigger rpm_keys_d for keys after delete as
+begin
+  execute procedure rpl_queue_del('RPL_IU_PERSON', old.keys_id, 7, 'KEYS', 'KEYS_ID');
+end^
+
+create trigger rpm_shablon_iu for shablon after insert or update as
+begin
+  execute procedure rpl_queue('RPL_IU_SCH', new.shablon_id, 8);
+end^
+
+create trigger rpm_shablon_d for shablon after delete as
+begin
+  execute procedure rpl_queue_del('RPL_IU_SCH', old.shablon_id, 8, 'SHABLON', 'SHABLON_ID');
+end^
+
+create trigger rpm_person_keys_iu for person_keys after insert or update as
+begin
+  execute procedure rpl_queue('RPL_IU_SCH', new.person_keys_id, 9);
+end^
+
+create trigger rpm_person_keys_d for person_keys after delete as
+begin
+  execute procedure rpl_queue_del('RPL_IU_SCH', old.person_keys_id, 9, 'PERSON_KEYS', 'PERSON_KEYS_ID');
+end^
+
+create trigger rpm_access_level_iu for access_level after insert or update as
+begin
+  execute procedure rpl_queue('RPL_IU_SCH', new.access_level_id, 10);
+end^
+
+create trigger rpm_access_level_d for access_level after delete as
+begin
+  execute procedure rpl_queue_del('RPL_IU_SCH', old.access_level_id, 10, 'ACCESS_LEVEL', 'ACCESS_LEVEL_ID');
+end^
+
+create trigger rpm_access_level_zone_iu for access_level_zone after insert or update as
+begin
+  execute procedure rpl_queue('RPL_IU_SCH', new.access_level_zone_id, 11);
+end^
+
+create trigger rpm_access_level_zone_d for access_level_zone after delete as
+begin
+  execute procedure rpl_queue_del('RPL_IU_SCH', old.access_level_zone_id, 11, 'ACCESS_LEVEL_ZONE', 'ACCESS_LEVEL_ZONE_ID');
+end^
+
+create trigger rpm_schedule_iu for schedule after insert or update as
+begin
+  execute procedure rpl_queue('RPL_IU_SCH', new.schedule_id, 12);
+end^
+
+create trigger rpm_schedule_d for schedule after delete as
+begin
+  execute procedure rpl_queue_del('RPL_IU_SCH', old.schedule_id, 12, 'SCHEDULE', 'SCHEDULE_ID');
+end^
+
+create trigger rpm_vt_schedule_intervals_iu for vt_schedule_intervals after insert or update as
+begin
+  execute procedure rpl_queue('RPL_IU_SCH', new.schedule_intervals_id, 13);
+end^
+
+create trigger rpm_vt_schedule_intervals_d for vt_schedule_intervals after delete as
+begin
+  execute procedure rpl_queue_del('RPL_IU_SCH', old.schedule_intervals_id, 13, 'VT_SCHEDULE_INTERVALS', 'SCHEDULE_INTERVALS_ID');
+end^
+
+create trigger rpm_vt_schedule_body_iu for vt_schedule_body after insert or update as
+begin
+  execute procedure rpl_queue('RPL_IU_SCH', new.schedule_body_id, 14);
+end^
+
+create trigger rpm_vt_schedule_body_d for vt_schedule_body after delete as
+begin
+  execute procedure rpl_queue_del('RPL_IU_SCH', old.schedule_body_id, 14, 'VT_SCHEDULE_BODY', 'SCHEDULE_BODY_ID');
+end^
+
+create trigger rpm_vt_schedule_cycle_iu for vt_schedule_cycle after insert or update as
+begin
+  execute procedure rpl_queue('RPL_IU_SCH', new.schedule_cycle_id, 15);
+end^
+
+create trigger rpm_vt_schedule_cycle_d for vt_schedule_cycle after delete as
+begin
+  execute procedure rpl_queue_del('RPL_IU_SCH', old.schedule_cycle_id, 15, 'VT_SCHEDULE_CYCLE', 'SCHEDULE_CYCLE_ID');
+end^
+
+create trigger rpm_shablon_zone_iu for shablon_zone after insert or update as
+begin
+  execute procedure rpl_queue('RPL_IU_SCH', new.shablon_zone_id, 16);
+end^
+
+create trigger rpm_shablon_zone_d for shablon_zone after delete as
+begin
+  execute procedure rpl_queue_del('RPL_IU_SCH', old.shablon_zone_id, 16, 'SHABLON_ZONE', 'SHABLON_ZONE_ID');
+end^
+
+create trigger rpm_local_elog_iu for local_elog after insert as
+begin
+  execute procedure rpl_queue('RPL_IU', new.local_elog_id, 1);
+end^
+
+/* The procedures RPM calls on a branch: each writes one row as the master sends it. */
+
+create procedure repl_set_equipment (
+  in_equipment_id bigint,
+  in_equipment_type_id bigint,
+  in_equipment_name varchar(250),
+  in_equipment_family integer,
+  in_equipment_revision integer,
+  in_equipment_sernum varchar(250),
+  in_equipment_binary blob sub_type 0,
+  in_equipment_descr varchar(250))
+as
+begin
+  update or insert into equipment (equipment_id, equipment_type_id, equipment_name, equipment_family, equipment_revision, equipment_sernum, equipment_binary, equipment_descr)
+    values (:in_equipment_id, :in_equipment_type_id, :in_equipment_name, :in_equipment_family, :in_equipment_revision, :in_equipment_sernum, :in_equipment_binary, :in_equipment_descr)
+    matching (equipment_id);
+end^
+
+create procedure repl_set_object (
+  in_object_id bigint,
+  in_object_type_id bigint,
+  in_object_name varchar(250),
+  in_object_name_rcp varchar(250),
+  in_object_tcp_code varchar(250),
+  in_equipment_code varchar(250),
+  in_object_del_fl integer,
+  in_xmlfile blob sub_type 0)
+as
+begin
+  update or insert into object (object_id, object_type_id, object_name, object_name_rcp, object_tcp_code, equipment_code, object_del_fl, xmlfile)
+    values (:in_object_id, :in_object_type_id, :in_object_name, :in_object_name_rcp, :in_object_tcp_code, :in_equipment_code, :in_object_del_fl, :in_xmlfile)
+    matching (object_id);
+end^
+
+create procedure repl_set_sector (
+  in_sector_id bigint,
+  in_object_id bigint,
+  in_object_type_id bigint,
+  in_sector_name varchar(250),
+  in_sector_name_rcp varchar(250),
+  in_sector_tcp_code varchar(250),
+  in_equipment_code varchar(250),
+  in_sector_del_fl integer,
+  in_object_subtype_id bigint)
+as
+begin
+  update or insert into sector (sector_id, object_id, object_type_id, sector_name, sector_name_rcp, sector_tcp_code, equipment_code, sector_del_fl, object_subtype_id)
+    values (:in_sector_id, :in_object_id, :in_object_type_id, :in_sector_name, :in_sector_name_rcp, :in_sector_tcp_code, :in_equipment_code, :in_sector_del_fl, :in_object_subtype_id)
+    matching (sector_id);
+end^
+
+create procedure repl_set_vpiu (
+  in_vpiu_id bigint,
+  in_vpiu_nm varchar(250),
+  in_vpiu_num integer,
+  in_vpiu_equ_code varchar(250),
+  in_vpiu_tcp_code varchar(250),
+  in_vpiu_adv_count integer,
+  in_vpiu_drv_tcp_code varchar(250))
+as
+begin
+  update or insert into vpiu (vpiu_id, vpiu_nm, vpiu_num, vpiu_equ_code, vpiu_tcp_code, vpiu_adv_count, vpiu_drv_tcp_code)
+    values (:in_vpiu_id, :in_vpiu_nm, :in_vpiu_num, :in_vpiu_equ_code, :in_vpiu_tcp_code, :in_vpiu_adv_count, :in_vpiu_drv_tcp_code)
+    matching (vpiu_id);
+end^
+
+create procedure repl_set_vpiu_ind (
+  in_vpiu_ind_id bigint,
+  in_vpiu_id bigint,
+  in_vpiu_ind_nm varchar(250),
+  in_vpiu_ind_num integer)
+as
+begin
+  update or insert into vpiu_ind (vpiu_ind_id, vpiu_id, vpiu_ind_nm, vpiu_ind_num)
+    values (:in_vpiu_ind_id, :in_vpiu_id, :in_vpiu_ind_nm, :in_vpiu_ind_num)
+    matching (vpiu_ind_id);
+end^
+
+create procedure repl_set_vpiu_sys_ind (
+  in_vpiu_sys_ind_id bigint,
+  in_vpiu_id bigint,
+  in_vpiu_sys_ind_nm varchar(250),
+  in_vpiu_sys_ind_num integer,
+  in_ind integer,
+  in_stat integer)
+as
+begin
+  update or insert into vpiu_sys_ind (vpiu_sys_ind_id, vpiu_id, vpiu_sys_ind_nm, vpiu_sys_ind_num, ind, stat)
+    values (:in_vpiu_sys_ind_id, :in_vpiu_id, :in_vpiu_sys_ind_nm, :in_vpiu_sys_ind_num, :in_ind, :in_stat)
+    matching (vpiu_sys_ind_id);
+end^
+
+create procedure repl_set_vpiu_stat (
+  in_vpiu_stat_id bigint,
+  in_vpiu_id bigint,
+  in_stat integer,
+  in_ind integer,
+  in_color integer)
+as
+begin
+  update or insert into vpiu_stat (vpiu_stat_id, vpiu_id, stat, ind, color)
+    values (:in_vpiu_stat_id, :in_vpiu_id, :in_stat, :in_ind, :in_color)
+    matching (vpiu_stat_id);
+end^
+
+create procedure repl_set_zone (
+  in_zone_id bigint,
+  in_sector_id bigint,
+  in_object_type_id bigint,
+  in_zone_name varchar(250),
+  in_zone_name_rcp varchar(250),
+  in_zone_tcp_code varchar(250),
+  in_obj_status_type_id bigint,
+  in_equipment_code varchar(250),
+  in_object_subtype_id bigint,
+  in_zone_del_fl integer,
+  in_zone_note varchar(250),
+  in_vpiu_ind_id bigint,
+  in_reg_num integer,
+  in_zone_tvp integer)
+as
+begin
+  update or insert into zone (zone_id, sector_id, object_type_id, zone_name, zone_name_rcp, zone_tcp_code, obj_status_type_id, equipment_code, object_subtype_id, zone_del_fl, zone_note, vpiu_ind_id, reg_num, zone_tvp)
+    values (:in_zone_id, :in_sector_id, :in_object_type_id, :in_zone_name, :in_zone_name_rcp, :in_zone_tcp_code, :in_obj_status_type_id, :in_equipment_code, :in_object_subtype_id, :in_zone_del_fl, :in_zone_note, :in_vpiu_ind_id, :in_reg_num, :in_zone_tvp)
+    matching (zone_id);
+end^
+
+create procedure repl_set_el_object (
+  in_el_object_id bigint,
+  in_object_type_id bigint,
+  in_equipment_id bigint,
+  in_el_object_name varchar(250),
+  in_el_object_name_rcp varchar(250),
+  in_el_object_tcp_code varchar(250),
+  in_object_id bigint,
+  in_sector_id bigint,
+  in_obj_status_type_id bigint,
+  in_el_object_status_time timestamp,
+  in_el_object_status_timper timestamp,
+  in_equipment_code varchar(250),
+  in_object_subtype_id bigint,
+  in_el_object_del_fl integer,
+  in_el_object_note varchar(250),
+  in_vpiu_ind_id bigint,
+  in_reg_num integer,
+  in_zone_id bigint,
+  in_in_zone_id bigint,
+  in_out_zone_id bigint,
+  in_el_object_disabled integer,
+  in_num_card_alesya varchar(250),
+  in_el_object_sample1 blob sub_type 0,
+  in_el_object_parent_id bigint,
+  in_el_object_cam_ip varchar(250),
+  in_el_object_cam_port integer,
+  in_el_object_cam_ch integer,
+  in_el_object_cam_user varchar(250),
+  in_el_object_cam_pwd varchar(250),
+  in_el_object_con_ip_b1 integer,
+  in_el_object_con_ip_b2 integer,
+  in_el_object_con_ip_b3 integer,
+  in_el_object_con_ip_b4 integer,
+  in_el_object_con_port integer,
+  in_el_object_con_type integer,
+  in_el_object_cam_model varchar(250),
+  in_el_object_rec_type integer,
+  in_el_object_rec_time_before integer,
+  in_el_object_rec_time_after integer)
+as
+begin
+  update or insert into el_object (el_object_id, object_type_id, equipment_id, el_object_name, el_object_name_rcp, el_object_tcp_code, object_id, sector_id, obj_status_type_id, el_object_status_time, el_object_status_timper, equipment_code, object_subtype_id, el_object_del_fl, el_object_note, vpiu_ind_id, reg_num, zone_id, in_zone_id, out_zone_id, el_object_disabled, num_card_alesya, el_object_sample1, el_object_parent_id, el_object_cam_ip, el_object_cam_port, el_object_cam_ch, el_object_cam_user, el_object_cam_pwd, el_object_con_ip_b1, el_object_con_ip_b2, el_object_con_ip_b3, el_object_con_ip_b4, el_object_con_port, el_object_con_type, el_object_cam_model, el_object_rec_type, el_object_rec_time_before, el_object_rec_time_after)
+    values (:in_el_object_id, :in_object_type_id, :in_equipment_id, :in_el_object_name, :in_el_object_name_rcp, :in_el_object_tcp_code, :in_object_id, :in_sector_id, :in_obj_status_type_id, :in_el_object_status_time, :in_el_object_status_timper, :in_equipment_code, :in_object_subtype_id, :in_el_object_del_fl, :in_el_object_note, :in_vpiu_ind_id, :in_reg_num, :in_zone_id, :in_in_zone_id, :in_out_zone_id, :in_el_object_disabled, :in_num_card_alesya, :in_el_object_sample1, :in_el_object_parent_id, :in_el_object_cam_ip, :in_el_object_cam_port, :in_el_object_cam_ch, :in_el_object_cam_user, :in_el_object_cam_pwd, :in_el_object_con_ip_b1, :in_el_object_con_ip_b2, :in_el_object_con_ip_b3, :in_el_object_con_ip_b4, :in_el_object_con_port, :in_el_object_con_type, :in_el_object_cam_model, :in_el_object_rec_type, :in_el_object_rec_time_before, :in_el_object_rec_time_after)
+    matching (el_object_id);
+end^
+
+create procedure repl_set_zone_el_object (
+  in_zone_el_object_id bigint,
+  in_zone_id bigint,
+  in_el_object_id bigint)
+as
+begin
+  update or insert into zone_el_object (zone_el_object_id, zone_id, el_object_id)
+    values (:in_zone_el_object_id, :in_zone_id, :in_el_object_id)
+    matching (zone_el_object_id);
+end^
+
+create procedure repl_set_firm (
+  in_firm_id bigint,
+  in_firm_name varchar(250),
+  in_firm_note varchar(250),
+  in_repl_for_update timestamp)
+as
+begin
+  update or insert into firm (firm_id, firm_name, firm_note, repl_for_update)
+    values (:in_firm_id, :in_firm_name, :in_firm_note, :in_repl_for_update)
+    matching (firm_id);
+end^
+
+create procedure repl_set_division (
+  in_division_id bigint,
+  in_firm_id bigint,
+  in_division_name varchar(250),
+  in_division_note varchar(250))
+as
+begin
+  update or insert into division (division_id, firm_id, division_name, division_note)
+    values (:in_division_id, :in_firm_id, :in_division_name, :in_division_note)
+    matching (division_id);
+end^
+
+create procedure repl_set_dept (
+  in_dept_id bigint,
+  in_firm_id bigint,
+  in_dept_name varchar(250),
+  in_dept_note varchar(250),
+  in_division_id bigint)
+as
+begin
+  update or insert into dept (dept_id, firm_id, dept_name, dept_note, division_id)
+    values (:in_dept_id, :in_firm_id, :in_dept_name, :in_dept_note, :in_division_id)
+    matching (dept_id);
+end^
+
+create procedure repl_set_post (
+  in_post_id bigint,
+  in_dept_id bigint,
+  in_post_name varchar(250),
+  in_post_note varchar(250))
+as
+begin
+  update or insert into post (post_id, dept_id, post_name, post_note)
+    values (:in_post_id, :in_dept_id, :in_post_name, :in_post_note)
+    matching (post_id);
+end^
+
+create procedure repl_set_person (
+  in_person_id bigint,
+  in_post_id bigint,
+  in_dept_id bigint,
+  in_firm_id bigint,
+  in_person_fname varchar(250),
+  in_person_sname varchar(250),
+  in_person_surname varchar(250),
+  in_person_sex integer,
+  in_person_tabnum varchar(250),
+  in_person_date_add timestamp,
+  in_person_date_edit timestamp,
+  in_person_doc_descr varchar(250),
+  in_person_doc_num integer,
+  in_person_doc_date timestamp,
+  in_person_doc_by varchar(250),
+  in_person_doc_note varchar(250),
+  in_person_addr_city varchar(250),
+  in_person_addr_street varchar(250),
+  in_person_addr_house varchar(250),
+  in_person_addr_flat varchar(250),
+  in_person_addr_note varchar(250),
+  in_person_wphone varchar(250),
+  in_person_hphone varchar(250),
+  in_person_cphone varchar(250),
+  in_person_birth timestamp,
+  in_person_addr_country integer,
+  in_person_addr_state varchar(250),
+  in_person_note varchar(250),
+  in_person_del_flag integer,
+  in_person_photo blob sub_type 0,
+  in_division_id bigint,
+  in_person_real_photo blob sub_type 0)
+as
+begin
+  update or insert into person (person_id, post_id, dept_id, firm_id, person_fname, person_sname, person_surname, person_sex, person_tabnum, person_date_add, person_date_edit, person_doc_descr, person_doc_num, person_doc_date, person_doc_by, person_doc_note, person_addr_city, person_addr_street, person_addr_house, person_addr_flat, person_addr_note, person_wphone, person_hphone, person_cphone, person_birth, person_addr_country, person_addr_state, person_note, person_del_flag, person_photo, division_id, person_real_photo)
+    values (:in_person_id, :in_post_id, :in_dept_id, :in_firm_id, :in_person_fname, :in_person_sname, :in_person_surname, :in_person_sex, :in_person_tabnum, :in_person_date_add, :in_person_date_edit, :in_person_doc_descr, :in_person_doc_num, :in_person_doc_date, :in_person_doc_by, :in_person_doc_note, :in_person_addr_city, :in_person_addr_street, :in_person_addr_house, :in_person_addr_flat, :in_person_addr_note, :in_person_wphone, :in_person_hphone, :in_person_cphone, :in_person_birth, :in_person_addr_country, :in_person_addr_state, :in_person_note, :in_person_del_flag, :in_person_photo, :in_division_id, :in_person_real_photo)
+    matching (person_id);
+end^
+
+create procedure repl_set_keys (
+  in_keys_id bigint,
+  in_keys_bid varchar(250),
+  in_keys_ispin integer,
+  in_keys_key_num integer,
+  in_el_object_id bigint,
+  in_keys_nm varchar(250),
+  in_keys_password varchar(250),
+  in_keys_code_version integer,
+  in_keys_code_family integer,
+  in_keys_del_fl integer)
+as
+begin
+  update or insert into keys (keys_id, keys_bid, keys_ispin, keys_key_num, el_object_id, keys_nm, keys_password, keys_code_version, keys_code_family, keys_del_fl)
+    values (:in_keys_id, :in_keys_bid, :in_keys_ispin, :in_keys_key_num, :in_el_object_id, :in_keys_nm, :in_keys_password, :in_keys_code_version, :in_keys_code_family, :in_keys_del_fl)
+    matching (keys_id);
+end^
+
+create procedure repl_set_shablon (
+  in_shablon_id bigint,
+  in_shablon_nm varchar(250),
+  in_shablon_note varchar(250),
+  in_subsystem_id bigint,
+  in_keys_user_type_id bigint,
+  in_keys_category_id bigint,
+  in_keys_sys_type_id bigint,
+  in_shablon_date_beg timestamp,
+  in_shablon_date_end timestamp,
+  in_shablon_reason varchar(250),
+  in_shablon_hand_input integer,
+  in_shablon_visible integer)
+as
+begin
+  update or insert into shablon (shablon_id, shablon_nm, shablon_note, subsystem_id, keys_user_type_id, keys_category_id, keys_sys_type_id, shablon_date_beg, shablon_date_end, shablon_reason, shablon_hand_input, shablon_visible)
+    values (:in_shablon_id, :in_shablon_nm, :in_shablon_note, :in_subsystem_id, :in_keys_user_type_id, :in_keys_category_id, :in_keys_sys_type_id, :in_shablon_date_beg, :in_shablon_date_end, :in_shablon_reason, :in_shablon_hand_input, :in_shablon_visible)
+    matching (shablon_id);
+end^
+
+create procedure repl_set_person_keys (
+  in_person_keys_id bigint,
+  in_person_id bigint,
+  in_keys_id bigint,
+  in_shablon_id bigint,
+  in_keys_sys_type_id bigint,
+  in_keys_user_type_id bigint,
+  in_keys_category_id bigint,
+  in_person_keys_beg timestamp,
+  in_person_keys_end timestamp,
+  in_person_keys_reason varchar(250),
+  in_person_keys_note varchar(250),
+  in_person_keys_date_add timestamp,
+  in_person_keys_date_edit timestamp,
+  in_person_keys_holiday_fl integer,
+  in_person_keys_alarm_fl integer,
+  in_person_keys_mark_fl integer,
+  in_person_keys_mask_fl integer)
+as
+begin
+  update or insert into person_keys (person_keys_id, person_id, keys_id, shablon_id, keys_sys_type_id, keys_user_type_id, keys_category_id, person_keys_beg, person_keys_end, person_keys_reason, person_keys_note, person_keys_date_add, person_keys_date_edit, person_keys_holiday_fl, person_keys_alarm_fl, person_keys_mark_fl, person_keys_mask_fl)
+    values (:in_person_keys_id, :in_person_id, :in_keys_id, :in_shablon_id, :in_keys_sys_type_id, :in_keys_user_type_id, :in_keys_category_id, :in_person_keys_beg, :in_person_keys_end, :in_person_keys_reason, :in_person_keys_note, :in_person_keys_date_add, :in_person_keys_date_edit, :in_person_keys_holiday_fl, :in_person_keys_alarm_fl, :in_person_keys_mark_fl, :in_person_keys_mask_fl)
+    matching (person_keys_id);
+end^
+
+create procedure repl_set_access_level (
+  in_access_level_id bigint,
+  in_access_level_nm varchar(250),
+  in_access_level_note varchar(250))
+as
+begin
+  update or insert into access_level (access_level_id, access_level_nm, access_level_note)
+    values (:in_access_level_id, :in_access_level_nm, :in_access_level_note)
+    matching (access_level_id);
+end^
+
+create procedure repl_set_access_level_zone (
+  in_access_level_zone_id bigint,
+  in_access_level_id bigint,
+  in_access_type_id bigint,
+  in_zone_id bigint,
+  in_el_object_id bigint)
+as
+begin
+  update or insert into access_level_zone (access_level_zone_id, access_level_id, access_type_id, zone_id, el_object_id)
+    values (:in_access_level_zone_id, :in_access_level_id, :in_access_type_id, :in_zone_id, :in_el_object_id)
+    matching (access_level_zone_id);
+end^
+
+create procedure repl_set_schedule (
+  in_schedule_id bigint,
+  in_schedule_num integer,
+  in_schedule_name varchar(250),
+  in_shedule_note varchar(250),
+  in_schedule_body_begin timestamp,
+  in_schedule_body_months integer,
+  in_schedule_cycle integer,
+  in_schedule_cycle_begin timestamp,
+  in_schedule_cycle_days integer,
+  in_schedule_cycle_beginweek integer)
+as
+begin
+  update or insert into schedule (schedule_id, schedule_num, schedule_name, shedule_note, schedule_body_begin, schedule_body_months, schedule_cycle, schedule_cycle_begin, schedule_cycle_days, schedule_cycle_beginweek)
+    values (:in_schedule_id, :in_schedule_num, :in_schedule_name, :in_shedule_note, :in_schedule_body_begin, :in_schedule_body_months, :in_schedule_cycle, :in_schedule_cycle_begin, :in_schedule_cycle_days, :in_schedule_cycle_beginweek)
+    matching (schedule_id);
+end^
+
+create procedure repl_set_vt_schedule_intervals (
+  in_schedule_intervals_id bigint,
+  in_schedule_int_1 integer,
+  in_schedule_int_2 integer,
+  in_schedule_int_3 integer,
+  in_schedule_int_4 integer,
+  in_schedule_int_5 integer,
+  in_schedule_int_6 integer,
+  in_schedule_int_7 integer,
+  in_schedule_int_8 integer,
+  in_schedule_int_9 integer,
+  in_schedule_int_10 integer,
+  in_schedule_int_11 integer,
+  in_schedule_int_12 integer)
+as
+begin
+  update or insert into vt_schedule_intervals (schedule_intervals_id, schedule_int_1, schedule_int_2, schedule_int_3, schedule_int_4, schedule_int_5, schedule_int_6, schedule_int_7, schedule_int_8, schedule_int_9, schedule_int_10, schedule_int_11, schedule_int_12)
+    values (:in_schedule_intervals_id, :in_schedule_int_1, :in_schedule_int_2, :in_schedule_int_3, :in_schedule_int_4, :in_schedule_int_5, :in_schedule_int_6, :in_schedule_int_7, :in_schedule_int_8, :in_schedule_int_9, :in_schedule_int_10, :in_schedule_int_11, :in_schedule_int_12)
+    matching (schedule_intervals_id);
+end^
+
+create procedure repl_set_vt_schedule_body (
+  in_schedule_body_id bigint,
+  in_schedule_id bigint,
+  in_schedule_body_date timestamp,
+  in_schedule_body_holiday integer,
+  in_schedule_intervals_id bigint)
+as
+begin
+  update or insert into vt_schedule_body (schedule_body_id, schedule_id, schedule_body_date, schedule_body_holiday, schedule_intervals_id)
+    values (:in_schedule_body_id, :in_schedule_id, :in_schedule_body_date, :in_schedule_body_holiday, :in_schedule_intervals_id)
+    matching (schedule_body_id);
+end^
+
+create procedure repl_set_vt_schedule_cycle (
+  in_schedule_cycle_id bigint,
+  in_schedule_id bigint,
+  in_schedule_cycle_day integer,
+  in_schedule_intervals_id bigint)
+as
+begin
+  update or insert into vt_schedule_cycle (schedule_cycle_id, schedule_id, schedule_cycle_day, schedule_intervals_id)
+    values (:in_schedule_cycle_id, :in_schedule_id, :in_schedule_cycle_day, :in_schedule_intervals_id)
+    matching (schedule_cycle_id);
+end^
+
+create procedure repl_set_shablon_zone (
+  in_shablon_zone_id bigint,
+  in_shablon_id bigint,
+  in_zone_id bigint,
+  in_schedule_id bigint,
+  in_shablon_zone_from varchar(250),
+  in_shablon_zone_to varchar(250),
+  in_shablon_zone_days integer,
+  in_access_condition_id bigint,
+  in_access_level_id bigint,
+  in_number_key integer)
+as
+begin
+  update or insert into shablon_zone (shablon_zone_id, shablon_id, zone_id, schedule_id, shablon_zone_from, shablon_zone_to, shablon_zone_days, access_condition_id, access_level_id, number_key)
+    values (:in_shablon_zone_id, :in_shablon_id, :in_zone_id, :in_schedule_id, :in_shablon_zone_from, :in_shablon_zone_to, :in_shablon_zone_days, :in_access_condition_id, :in_access_level_id, :in_number_key)
+    matching (shablon_zone_id);
+end^
+
+create procedure repl_set_local_elog (
+  in_local_elog_id bigint,
+  in_object_id bigint,
+  in_sector_id bigint,
+  in_zone_id bigint,
+  in_el_object_id bigint,
+  in_elog_type_id bigint,
+  in_elog_insert_time timestamp,
+  in_elog_send_time timestamp,
+  in_elog_secv_time timestamp,
+  in_elog_oper_time timestamp,
+  in_elog_work_time timestamp,
+  in_elog_do_time1 timestamp,
+  in_elog_do_time2 timestamp,
+  in_elog_do_time3 timestamp,
+  in_elog_do_time4 timestamp,
+  in_elog_do_time5 timestamp,
+  in_elog_note varchar(250),
+  in_elog_oper_check integer,
+  in_elog_bid varchar(250),
+  in_elog_image blob sub_type 0,
+  in_elog_alarm_video_path varchar(250),
+  in_person_id bigint,
+  in_keys_id bigint)
+as
+begin
+  update or insert into local_elog (local_elog_id, object_id, sector_id, zone_id, el_object_id, elog_type_id, elog_insert_time, elog_send_time, elog_secv_time, elog_oper_time, elog_work_time, elog_do_time1, elog_do_time2, elog_do_time3, elog_do_time4, elog_do_time5, elog_note, elog_oper_check, elog_bid, elog_image, elog_alarm_video_path, person_id, keys_id)
+    values (:in_local_elog_id, :in_object_id, :in_sector_id, :in_zone_id, :in_el_object_id, :in_elog_type_id, :in_elog_insert_time, :in_elog_send_time, :in_elog_secv_time, :in_elog_oper_time, :in_elog_work_time, :in_elog_do_time1, :in_elog_do_time2, :in_elog_do_time3, :in_elog_do_time4, :in_elog_do_time5, :in_elog_note, :in_elog_oper_check, :in_elog_bid, :in_elog_image, :in_elog_alarm_video_path, :in_person_id, :in_keys_id)
+    matching (local_elog_id);
+end^
+
+create procedure repl_upd_status_zone (in_zone_id bigint, in_obj_status_type_id bigint)
+as
+begin
+  update zone set obj_status_type_id = :in_obj_status_type_id where zone_id = :in_zone_id;
+end^
+
+create procedure repl_upd_status_el_object (in_el_object_id bigint, in_obj_status_type_id bigint)
+as
+begin
+  update el_object set obj_status_type_id = :in_obj_status_type_id where el_object_id = :in_el_object_id;
+end^
+
+set term ; ^

@@ -18,7 +18,6 @@ namespace RPM
 {
     public partial class MainForm : Form
     {
-        public static CultureInfo ci;
         public void El_ThreadExecute(MainForm f, string ProfileName, AutoResetEvent ThreadStopEvent)
         {
             try
