@@ -165,6 +165,16 @@ namespace RPM
             {
             }
 
+            // Mono's ListView breaks when the worker threads change it at once: the list and the
+            // balloon are updated on the UI thread.
+            if (lvLog.InvokeRequired)
+                lvLog.BeginInvoke(new Action<String, String>(ToLogList), Mess, MessType);
+            else
+                ToLogList(Mess, MessType);
+        }
+
+        private void ToLogList(String Mess, String MessType)
+        {
             int nIndex = 0;
             if (MessType.ToUpper() == "E")
                 nIndex = 3;
