@@ -161,6 +161,7 @@ create table local_elog (
   elog_image blob sub_type 0,
   elog_alarm_video_path varchar(255),
   person_id bigint,
+  visitor_id bigint,
   keys_id bigint
 );
 

@@ -17,6 +17,8 @@ namespace Tests
         public const string C = "0500000100000000", E1 = "0600000101000001", E2 = "0600000101000002", V = "2B00000100000000", Z = "050000010C000001";
         public readonly string Db, BackupFolder = "/tmp/suite-tests/gt-backup-" + Guid.NewGuid().ToString("N");
         public readonly Svc Service;
+        public const int CameraPort = 28080;
+        public static Svc Current;
 
         public GalvaTecService()
         {
@@ -25,21 +27,27 @@ namespace Tests
                    insert into object_type values (1000000000043, 43, 'Виртуальный элемент', 0, null);
                    insert into object_type values (1000000000012, 12, 'Зона', 0, null);
                    insert into el_object (el_object_id, el_object_name, el_object_tcp_code, equipment_code, object_type_id) values (1000000000001, 'Контроллер', 'DRV1', '" + C + @"', 1000000000001);
-                   insert into el_object (el_object_id, el_object_name, el_object_tcp_code, equipment_code, object_type_id) values (1000000000002, 'Датчик 1', 'DRV1', '" + E1 + @"', 1000000000001);
-                   insert into el_object (el_object_id, el_object_name, el_object_tcp_code, equipment_code, object_type_id) values (1000000000003, 'Датчик 2', 'DRV1', '" + E2 + @"', 1000000000001);
+                   insert into object_type values (1000000000035, 35, 'Камера', 1, null);
+                   insert into el_object (el_object_id, el_object_name, el_object_tcp_code, equipment_code, object_type_id, el_object_apb_fl) values (1000000000002, 'Датчик 1', 'DRV1', '" + E1 + @"', 1000000000001, 1);
+                   insert into el_object (el_object_id, el_object_name, el_object_tcp_code, equipment_code, object_type_id, el_object_apb_fl) values (1000000000003, 'Датчик 2', 'DRV1', '" + E2 + @"', 1000000000001, 1);
+                   insert into el_object (el_object_id, el_object_name, el_object_tcp_code, equipment_code, object_type_id, el_object_cam_ip, el_object_cam_port, el_object_cam_url_name, el_object_cam_video_source) values (1000000000005, 'Камера 1', 'CAM1', '2300000100000000', 1000000000035, '127.0.0.1', '" + CameraPort + @"', 'srv', 'cam1');
+                   insert into keys (keys_id, keys_bid) values (1000000000001, '00112233445566');
                    insert into el_object (el_object_id, el_object_name, el_object_tcp_code, equipment_code, object_type_id) values (1000000000004, 'Виртуальный', 'VRT1', '" + V + @"', 1000000000043);
                    insert into zone (zone_id, zone_name, zone_tcp_code, equipment_code, object_type_id) values (1000000000010, 'Зона 1', 'DRV1', '" + Z + @"', 1000000000012);
                    insert into vrt_el_object (el_object_parent_id, el_object_child_id) values (1000000000004, 1000000000002);
                    insert into vrt_el_object (el_object_parent_id, el_object_child_id) values (1000000000004, 1000000000003);
                    insert into elog_type (elog_type_id, elog_type_name, elog_type_numcode) values (1, 'Пожар', 1053);
                    insert into elog_type (elog_type_id, elog_type_name, elog_type_numcode) values (2, 'Блокировка', 1202);
-                   insert into elog_type (elog_type_id, elog_type_name, elog_type_numcode) values (3, 'Ошибка службы', 1206)");
-            foreach (long t in new long[] { 1000000000001, 1000000000043, 1000000000012 })
+                   insert into elog_type (elog_type_id, elog_type_name, elog_type_numcode) values (3, 'Ошибка службы', 1206);
+                   insert into elog_type (elog_type_id, elog_type_name, elog_type_numcode) values (4, 'Проверка ключа', 1117);
+                   insert into elog_type (elog_type_id, elog_type_name, elog_type_numcode) values (5, 'Проход', 1012)");
+            Exec(string.Join(";", Enumerable.Range(1, 150).Select(i => "insert into zone (zone_id, zone_name, zone_tcp_code, equipment_code, object_type_id) values (" + (1000000001000 + i) + ", 'Зона " + i + "', 'DRV2', '07000001" + i.ToString("X8") + "', 1000000000012)")));
+            foreach (long t in new long[] { 1000000000001, 1000000000043, 1000000000012, 1000000000035 })
                 for (int f = 0; f < 16; f++)
                     Exec("insert into obj_status_type values (" + (t * 100 + f) + ", " + t + ", 'Состояние " + f + "', " + f + ", null)");
             for (int i = 1; i <= 6; i++)
-                Exec("insert into local_elog (local_elog_id, local_elog_num, elog_insert_time) values (" + (900 + i) + ", " + (900 + i) + ", current_timestamp - 400)");
-            Exec("insert into local_elog (local_elog_id, local_elog_num, elog_insert_time) values (999, 999, current_timestamp - 10)");
+                Exec("insert into local_elog (local_elog_id, local_elog_num, elog_insert_time, elog_send_time) values (" + (900 + i) + ", " + (900 + i) + ", current_timestamp - 400, current_timestamp - 400)");
+            Exec("insert into local_elog (local_elog_id, local_elog_num, elog_insert_time, elog_send_time) values (999, 999, current_timestamp - 10, current_timestamp - 10)");
 
             DateTime now = DateTime.Now, next = now.AddMinutes(1);
             GalvaTec.vmParam p = new GalvaTec.vmParam();
@@ -50,22 +58,29 @@ namespace Tests
             p.BackupOn1 = true; p.BackupHour1 = now.Hour; p.BackupMin1 = now.Minute;
             p.BackupOn2 = true; p.BackupHour2 = next.Hour; p.BackupMin2 = next.Minute;
             p.DelArcJournalDays = 365; p.EnableDelArcJournalDays = true;
+            p.cryptKey = "k1"; p.mtbHTTPPass = "pw"; p.httpCryptData = true; p.tcpFilter = false; p.UseMSS = false;
+            Settings(p);
             Assert.True(p.saveParams());
 
             // the static stop events outlive a stop in this process (the db thread even clears its own): fresh ones for this run
             foreach (FieldInfo fi in typeof(Svc).GetFields(BindingFlags.NonPublic | BindingFlags.Static).Where(fi => fi.FieldType == typeof(AutoResetEvent)))
                 fi.SetValue(null, new AutoResetEvent(false));
             Service = new Svc();
-            Service.licSentinelKey = Key(100, 10, 10, 23);
+            Current = Service;
+            Service.licSentinelKey = Key(1000, 10, 10, 23);
             Invoke(Service, "OnStart", new object[] { new string[0] });
             object myClass = typeof(Svc).GetField("myClass", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Service);
             myClass.GetType().GetMethod("ChangeName").Invoke(myClass, new object[] { true });
             Assert.True(Wait(() => Svc.velIndexList.Length == 1, 20));
         }
 
+        protected virtual void Settings(GalvaTec.vmParam p)
+        {
+        }
+
         public static Svc.sentinelKey Key(int a, int d, int k, int mask)
         {
-            return new Svc.sentinelKey { keyPresent = true, keyMode = 1, keyNumber = 7, keyFilialNum = 1, keyADeviceCount = (ushort)a, keyDDeviceCount = (ushort)d, keyKDeviceCount = (ushort)k, keyMask = (ushort)mask, keyMemo = "test" };
+            return new Svc.sentinelKey { keyPresent = true, keyMode = 1, keyNumber = 7, keyFilialNum = 1, keyADeviceCount = (ushort)a, keyDDeviceCount = (ushort)d, keyKDeviceCount = (ushort)k, keyMask = (ushort)mask, keyTvpB1 = 0x8001, keyTvpB2 = 0xC000, keyTvpB3 = 0x8000, keyMemo = "test" };
         }
 
         public static object Invoke(object o, string name, object[] args)
@@ -126,9 +141,9 @@ namespace Tests
         [Fact]
         public void ReferenceDataAndElementsLoadBehindTheLicence()
         {
-            Assert.Equal(3, s.dbElogTypeList.Count);
-            Assert.Equal(48, s.dbStatusTypeList.Count);
-            Assert.Equal(5, s.dbElObjectList.Count);
+            Assert.Equal(5, s.dbElogTypeList.Count);
+            Assert.Equal(64, s.dbStatusTypeList.Count);
+            Assert.Equal(156, s.dbElObjectList.Count);
             Assert.Equal(2, Svc.velIndexList[0].velChildsIndex.Length);
         }
 

@@ -985,16 +985,18 @@ namespace GalvaTec
                 if (scid >= 0)
                 {
                     scClients[scid].scid = scid;
+                    scClients[scid].tcpInUse = true;
+                    scClients[scid].tcpLastMessTime = DateTime.Now;
                     scClients[scid].scTcpClient = socket;
                     scClients[scid].inscMessList = new ArrayList();
                     scClients[scid].scThreadStopEvent = new AutoResetEvent(false);
+                    scClients[scid].indbMessList = new ArrayList();
+                    scClients[scid].scdbThreadStopEvent = new AutoResetEvent(false);
                     // The slot is passed by reference, so the thread works on the array entry
                     // itself. scid is not changed after capture, so each lambda keeps its own
                     // slot.
                     scClients[scid].scThread = new Thread(() => scThreadExecute(ref scClients[scid]));
                     scClients[scid].scThread.Start();
-                    scClients[scid].indbMessList = new ArrayList();
-                    scClients[scid].scdbThreadStopEvent = new AutoResetEvent(false);
                     scClients[scid].scdbThread = new Thread(() => scdbThreadExecute(ref scClients[scid]));
                     scClients[scid].scdbThread.Start();
                 }

@@ -382,7 +382,7 @@ namespace GalvaTec
                     { mess.Data[0] = 0x01; mess.Data[1] = typeNumcode; }
                     else
                     { mess.Data[0] = 0x00; mess.Data[1] = typeNumcode; }
-                    messToClient(_sc.scid, mess);
+                    messToClient(-1, mess);
                 }
 
                 // ДТИ - старое Антипасбэк
@@ -893,6 +893,7 @@ namespace GalvaTec
 
                 httpListener = new TcpListener(IPAddress.Any, _port);
                 httpListener.Start();
+                httpPort = _port;
                 toLog(Properties.Resources.HTTP_started_Port +@" - " + _port.ToString(), "WI", "ht", "");
 
 
