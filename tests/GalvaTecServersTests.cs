@@ -96,10 +96,10 @@ namespace Tests
             return GalvaTecService.Wait(() => Tcp.Client.Poll(1000, SelectMode.SelectRead) && Tcp.Available == 0, ms / 1000);
         }
 
-        public static SsClient Reg(string code, byte kind = 5)
+        public static SsClient Reg(string code, byte kind = 5, int port = 21050)
         {
             GalvaTecService.Wait(() => GalvaTecService.Current.findscClientPos(code) < 0, 5);
-            SsClient c = new SsClient(21050);
+            SsClient c = new SsClient(port);
             c.Send(0x03, code, "SRVR", "0000000000000000", kind);
             Assert.Equal(0x10, c.Receive().Answer);
             return c;
@@ -425,6 +425,76 @@ namespace Tests
             {
                 cam.Kill();
                 File.Delete(img);
+            }
+        }
+    }
+
+    // Service A (this process, MSS on, peer B) and service B (a second process started through csharp with its own
+    // registry and ports, the key supplied by its own call, peer A).
+    public class GalvaTecMssService : GalvaTecService
+    {
+        public Process B;
+
+        protected override void Settings(GalvaTec.vmParam p)
+        {
+            p.UseMSS = true;
+            GalvaTec.Global.profileSet("1", "127.0.0.1", "27781");
+        }
+
+        public void StartB()
+        {
+            string script = Path.Combine(Path.GetTempPath(), "gt-mss-b-" + Guid.NewGuid().ToString("N") + ".cs");
+            File.WriteAllText(script, @"using System.Reflection;
+var p = new GalvaTec.vmParam(); p.loadParams();
+p.dbPath = """ + Db + @"""; p.dbUser = ""SYSDBA""; p.dbPass = ""masterkey""; p.ssPort = 21051; p.httpPort = 27778; p.mssPort = 27781;
+p.UseMSS = true; p.BackupOn1 = false; p.BackupOn2 = false; p.saveParams();
+GalvaTec.Global.profileSet(""1"", ""127.0.0.1"", ""27780"");
+var s = new GalvaTec.GalvaTec();
+s.licSentinelKey = new GalvaTec.GalvaTec.sentinelKey { keyPresent = true, keyMode = 1, keyFilialNum = 1, keyADeviceCount = 1000, keyDDeviceCount = 10, keyKDeviceCount = 10, keyMask = 23 };
+typeof(GalvaTec.GalvaTec).GetMethod(""OnStart"", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(s, new object[] { new string[0] });
+var mc = typeof(GalvaTec.GalvaTec).GetField(""myClass"", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s);
+mc.GetType().GetMethod(""ChangeName"").Invoke(mc, new object[] { true });
+System.Console.ReadLine();
+");
+            ProcessStartInfo si = new ProcessStartInfo("csharp", "-r:\"" + typeof(Svc).Assembly.Location + "\" \"" + script + "\"") { UseShellExecute = false, RedirectStandardInput = true };
+            si.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(Path.GetTempPath(), "gt-mss-b-registry-" + Guid.NewGuid().ToString("N"));
+            B = Process.Start(si);
+        }
+
+        public override void Dispose()
+        {
+            if (B != null && !B.HasExited) B.Kill();
+            GalvaTec.Global.profileDel("1");
+            base.Dispose();
+        }
+    }
+
+    public class GalvaTecMssTests : IClassFixture<GalvaTecMssService>
+    {
+        readonly GalvaTecMssService f;
+
+        public GalvaTecMssTests(GalvaTecMssService fixture)
+        {
+            f = fixture;
+        }
+
+        [Fact]
+        public void FrameCrossesToTheOtherServerAndBack()
+        {
+            f.StartB();
+            Assert.True(GalvaTecService.Wait(() => { try { return GalvaTecServersTests.Http(27778, "getstat", true, "").Contains("dbElObjectList.Count = 156"); } catch { return false; } }, 60));
+            using (SsClient x = SsClient.Reg("MSA1"))
+            using (SsClient y = SsClient.Reg("MSB1", 5, 21051))
+            {
+                x.Send(0x55, "MSA1", "MSB1", GalvaTecService.E1, 1, 2, 3);
+                SsClient.Frame r = y.Receive(5000);
+                Assert.Equal(new object[] { 0x55, "MSA1", "MSB1", GalvaTecService.E1 }, new object[] { r.Cmd, r.From, r.To, r.Equ });
+                Assert.Equal(new byte[] { 1, 2, 3 }, r.Data);
+                y.Send(0x56, "MSB1", "MSA1", GalvaTecService.E2, 4);
+                SsClient.Frame back = x.Receive(5000);
+                Assert.Equal(new object[] { 0x56, "MSB1", GalvaTecService.E2 }, new object[] { back.Cmd, back.From, back.Equ });
+                x.Send(0x55, "MSA1", "NONE", GalvaTecService.E1, 1);
+                Assert.True(GalvaTecService.Wait(() => Svc.LogList.Cast<Svc.LogData>().Any(l => l.mess.Contains("[127.0.0.1:27781] HTTP/1.1 404")), 5));
             }
         }
     }

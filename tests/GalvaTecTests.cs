@@ -110,7 +110,7 @@ namespace Tests
             return Convert.ToInt64(TestDb.Scalar(Db, "select count(*) from " + where));
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             Invoke(Service, "OnStop", new object[0]);
         }
