@@ -737,7 +737,7 @@ namespace GalvaTec
             LogList = new ArrayList();
             // The log file sits next to the executable and is opened in append mode. AutoFlush
             // writes each line to disk immediately.
-            string fn = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName) + "\\GalvaTec.log";
+            string fn = Path.GetDirectoryName(typeof(GalvaTec).Assembly.Location) + "\\GalvaTec.log";
             try
             {
                 LogWriter = null;
@@ -985,16 +985,18 @@ namespace GalvaTec
                 if (scid >= 0)
                 {
                     scClients[scid].scid = scid;
+                    scClients[scid].tcpInUse = true;
+                    scClients[scid].tcpLastMessTime = DateTime.Now;
                     scClients[scid].scTcpClient = socket;
                     scClients[scid].inscMessList = new ArrayList();
                     scClients[scid].scThreadStopEvent = new AutoResetEvent(false);
+                    scClients[scid].indbMessList = new ArrayList();
+                    scClients[scid].scdbThreadStopEvent = new AutoResetEvent(false);
                     // The slot is passed by reference, so the thread works on the array entry
                     // itself. scid is not changed after capture, so each lambda keeps its own
                     // slot.
                     scClients[scid].scThread = new Thread(() => scThreadExecute(ref scClients[scid]));
                     scClients[scid].scThread.Start();
-                    scClients[scid].indbMessList = new ArrayList();
-                    scClients[scid].scdbThreadStopEvent = new AutoResetEvent(false);
                     scClients[scid].scdbThread = new Thread(() => scdbThreadExecute(ref scClients[scid]));
                     scClients[scid].scdbThread.Start();
                 }
