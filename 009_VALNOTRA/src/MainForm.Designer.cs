@@ -110,7 +110,7 @@ namespace VALNOTRA
             this.tsbStopRunScript.Text = "Стоп";
             this.tsbStopRunScript.Enabled = false;
             this.tsbStopRunScript.Click += new System.EventHandler(this.tsbStopRunScript_Click);
-            this.toolStripRunEvent.Text = "Выполнить событие";
+            this.toolStripRunEvent.Text = "Событие сейчас";
             this.toolStripRunEvent.Click += new System.EventHandler(this.runEventToolStripMenuItem_Click);
             this.toolStripDropDownButtonAddEvent.Text = "+ Событие";
             this.toolStripDropDownButtonAddCommand.Text = "+ Команда";
@@ -122,7 +122,7 @@ namespace VALNOTRA
             this.toolStripButtonDelete.Click += new System.EventHandler(this.toolStripButtonDelete_Click);
             this.toolStripCheck.Text = "Проверить";
             this.toolStripCheck.Click += new System.EventHandler(this.toolStripCheck_Click);
-            this.toolStripCheckStop.Text = "Остановить проверку";
+            this.toolStripCheckStop.Text = "Стоп проверки";
             this.toolStripCheckStop.Enabled = false;
             this.toolStripCheckStop.Click += new System.EventHandler(this.toolStripCheckStop_Click);
             // 
@@ -180,8 +180,8 @@ namespace VALNOTRA
             this.groupBoxAttrValue.Controls.Add(this.lPropertiesCaption);
             this.lPropertiesCaption.Dock = System.Windows.Forms.DockStyle.Top;
             this.lPropertiesCaption.Height = 40;
-            this.tbPropertiesValue.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tbPropertiesValue.Multiline = true;
+            this.tbPropertiesValue.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tbPropertiesValue.ReadOnly = true;
             this.tbPropertiesValue.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
@@ -213,7 +213,7 @@ namespace VALNOTRA
             // 
             // MainForm
             // 
-            this.ClientSize = new System.Drawing.Size(900, 650);
+            this.ClientSize = new System.Drawing.Size(1180, 650);
             this.Controls.Add(this.tvScript);
             this.Controls.Add(this.panelFind);
             this.Controls.Add(this.groupBoxAttrValue);
