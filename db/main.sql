@@ -260,3 +260,47 @@ begin
 end^
 
 set term ; ^
+
+/* 009_VALNOTRA: what the script editor and runner read beyond the core tables (the address columns of
+   objects, sectors and zones, zone membership, journal type groups, the device name), and the journal
+   types of its script events (EV_SCRIPT_* numcodes 901-906). */
+alter table el_object add object_id bigint, add sector_id bigint;
+alter table zone add sector_id bigint;
+alter table object add object_tcp_code varchar(20), add equipment_code varchar(16), add object_del_fl smallint, add object_type_id bigint;
+alter table sector add object_id bigint, add sector_tcp_code varchar(20), add equipment_code varchar(16), add sector_del_fl smallint,
+  add object_type_id bigint, add object_subtype_id bigint;
+
+create table zone_el_object (
+  zone_el_object_id bigint,
+  zone_id bigint,
+  el_object_id bigint
+);
+
+create table elog_type_gr (
+  elog_type_gr_id bigint not null primary key,
+  elog_type_gr_name varchar(100),
+  elog_type_gr_numcode integer
+);
+
+insert into elog_type (elog_type_id, elog_type_name, elog_type_numcode) values (901, 'Сценарий запущен', 901);
+insert into elog_type (elog_type_id, elog_type_name, elog_type_numcode) values (902, 'Сценарий остановлен', 902);
+insert into elog_type (elog_type_id, elog_type_name, elog_type_numcode) values (903, 'Событие сценария', 903);
+insert into elog_type (elog_type_id, elog_type_name, elog_type_numcode) values (904, 'Команда сценария выполнена', 904);
+insert into elog_type (elog_type_id, elog_type_name, elog_type_numcode) values (905, 'Ошибка выполнения команды сценария', 905);
+insert into elog_type (elog_type_id, elog_type_name, elog_type_numcode) values (906, 'Ошибка сценария', 906);
+
+set term ^ ;
+
+/* name of the device that an element or zone belongs to: the element of the same driver whose
+   equipment code is the device part (first 4 bytes) followed by zeros */
+create procedure get_device_name2 (in_equ_code varchar(16), in_tcp_code varchar(20))
+returns (out_device_name varchar(100))
+as
+begin
+  out_device_name = (select first 1 el_object_name from el_object
+    where equipment_code = substring(:in_equ_code from 1 for 8) || '00000000'
+      and el_object_tcp_code = :in_tcp_code and el_object_del_fl is null);
+  suspend;
+end^
+
+set term ; ^

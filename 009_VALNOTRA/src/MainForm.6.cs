@@ -94,8 +94,7 @@ namespace VALNOTRA
 
             fillObjectSubType();
             fillStatus();
-            if (fillObjects()) ToLog(Properties.Resources.ObjRecsOk + ": " + ObjRecs.Length.ToString(), "I");
-            else ToLog(Properties.Resources.ObjRecsError, "E");
+            fillObjects();
 
             loadShablons();
             startThreads();
