@@ -16,9 +16,18 @@ namespace Tests
         // The forms are disposed by the test, so their tray icons do not outlive it.
         System.Collections.Generic.List<Form> forms = new System.Collections.Generic.List<Form>();
 
+        // and the settings they wrote are removed, since the test process shares its registry key with other parts' tests.
         public void Dispose()
         {
             foreach (Form f in forms) f.Dispose();
+            // (the product part of the key is the name of the assembly that calls Global, 009's in tests)
+            Microsoft.Win32.RegistryKey root = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software\\Drametix\\777NETA");
+            foreach (string product in root.GetSubKeyNames())
+                using (Microsoft.Win32.RegistryKey k = root.CreateSubKey(product + "\\" + Application.StartupPath))
+                {
+                    foreach (string v in new[] { "dbPath", "dbUser", "IPAddress", "IPPort", "IPCode", "OnlyPersData", "Lang" }) k.DeleteValue(v, false);
+                    k.DeleteSubKeyTree("Profiles", false);
+                }
         }
 
         MainForm NewMain()
