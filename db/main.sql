@@ -353,6 +353,8 @@ begin
     where vpiu_id = :in_vpiu_id;
   out_res = 0;
 end^
+set term ; ^
+
 /* 009_VALNOTRA: what the script editor and runner read beyond the core tables (the address columns of
    objects, sectors and zones, zone membership, journal type groups, the device name), and the journal
    types of its script events (EV_SCRIPT_* numcodes 901-906). */
