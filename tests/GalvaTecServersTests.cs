@@ -456,7 +456,7 @@ var mc = typeof(GalvaTec.GalvaTec).GetField(""myClass"", BindingFlags.NonPublic 
 mc.GetType().GetMethod(""ChangeName"").Invoke(mc, new object[] { true });
 System.Console.ReadLine();
 ");
-            ProcessStartInfo si = new ProcessStartInfo("csharp", "-r:\"" + typeof(Svc).Assembly.Location + "\" \"" + script + "\"") { UseShellExecute = false, RedirectStandardInput = true };
+            ProcessStartInfo si = new ProcessStartInfo("csharp", "-r:\"" + typeof(Svc).Assembly.Location + "\" \"" + script + "\"") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
             si.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(Path.GetTempPath(), "gt-mss-b-registry-" + Guid.NewGuid().ToString("N"));
             B = Process.Start(si);
         }
