@@ -96,10 +96,10 @@ namespace Tests
             return GalvaTecService.Wait(() => Tcp.Client.Poll(1000, SelectMode.SelectRead) && Tcp.Available == 0, ms / 1000);
         }
 
-        public static SsClient Reg(string code, byte kind = 5, int port = 21050)
+        public static SsClient Reg(string code, byte kind = 5, int port = 0)
         {
             GalvaTecService.Wait(() => GalvaTecService.Current.findscClientPos(code) < 0, 5);
-            SsClient c = new SsClient(port);
+            SsClient c = new SsClient(port == 0 ? GalvaTecService.Fixture.SsPort : port);
             c.Send(0x03, code, "SRVR", "0000000000000000", kind);
             Assert.Equal(0x10, c.Receive().Answer);
             return c;
@@ -162,9 +162,9 @@ namespace Tests
         public void RegistrationByCodeWithLicenceDuplicateAndStaleRules()
         {
             using (SsClient a = SsClient.Reg("TST1"))
-            using (SsClient dup = new SsClient(21050))
-            using (SsClient kind = new SsClient(21050))
-            using (SsClient other = new SsClient(21050))
+            using (SsClient dup = new SsClient(f.SsPort))
+            using (SsClient kind = new SsClient(f.SsPort))
+            using (SsClient other = new SsClient(f.SsPort))
             {
                 dup.Send(0x03, "TST1", "SRVR", "0000000000000000", 5);
                 Assert.Equal(0x25, dup.Receive().Answer);
@@ -183,7 +183,7 @@ namespace Tests
         public void VersionEchoPingUnknownAndUnregistered()
         {
             using (SsClient a = SsClient.Reg("TST5"))
-            using (SsClient u = new SsClient(21050))
+            using (SsClient u = new SsClient(f.SsPort))
             {
                 a.Send(0x08, "TST5", "SRVR", "0000000000000000");
                 a.Send(0x01, "TST5", "SRVR", "0000000000000000");
@@ -242,7 +242,7 @@ namespace Tests
         [Fact]
         public void ModuleParametersFromTheKeyWithoutRegistration()
         {
-            using (SsClient a = new SsClient(21050))
+            using (SsClient a = new SsClient(f.SsPort))
             {
                 a.Send(0x4C, "TST7", "SRVR", "0000000000000000");
                 SsClient.Frame m = a.Receive();
@@ -291,7 +291,7 @@ namespace Tests
         [InlineData("xmlgetstatustypesref", "Состояние 8")]
         [InlineData("getjournal?count=5", "<tr><td>{Пожар}</td>")]
         [InlineData("xmlgetjournal?count=5&num=0", "ElogNote=\"Журнал теста\"")]
-        [InlineData("getstat", "httpPort = 27777")]
+        [InlineData("getstat", "httpPort = {H}")]
         [InlineData("xmlgetstat", "<statistic")]
         [InlineData("getlog?count=5", "Журнал лога")]
         [InlineData("xmlgetlog?count=5&id=0", "<records")]
@@ -306,14 +306,14 @@ namespace Tests
             if (f.Count("local_elog where elog_note = 'Журнал теста'") == 0)
                 f.Exec("insert into local_elog (local_elog_id, local_elog_num, elog_type_id, elog_send_time, elog_note) values (5000, 5000, 1, current_timestamp, 'Журнал теста')");
             string path = cmd.Replace("{C}", s.getElObjectIndex(GalvaTecService.C, "DRV1").ToString()) + (cmd.Contains("?") ? "&" : "?") + "pass=pw";
-            expected = expected.Replace("{Пожар}", System.Net.WebUtility.HtmlEncode("Пожар"));
-            string on = Http(27777, path);
+            expected = expected.Replace("{Пожар}", System.Net.WebUtility.HtmlEncode("Пожар")).Replace("{H}", f.HttpPort.ToString());
+            string on = Http(f.HttpPort, path);
             Assert.StartsWith("HTTP/1.1 200 OK\n", on);
             Assert.True(on.Contains(expected), on);
             s.vmParam.httpCryptData = false;
             try
             {
-                Assert.Contains(expected, Http(27777, path, false));
+                Assert.Contains(expected, Http(f.HttpPort, path, false));
             }
             finally
             {
@@ -324,22 +324,22 @@ namespace Tests
         [Fact]
         public void HttpBadRequestsPasswordAndFilter()
         {
-            Assert.StartsWith("HTTP/1.1 400", Http(27777, "getstat/..?pass=pw", false));
-            Assert.StartsWith("HTTP/1.1 400", Http(27777, "AAAAAAAAAAAAAAAAAAAAAA==", false));
-            Assert.StartsWith("HTTP/1.1 400", Http(27777, GalvaTec.classCryptKey.Encrypt("getstat?pass=pw&utc=" + DateTime.UtcNow.AddMinutes(-6).ToBinary(), "k1"), false));
-            Assert.StartsWith("HTTP/1.1 400", Http(27777, "getstat?pass=pw", true, "other"));
+            Assert.StartsWith("HTTP/1.1 400", Http(f.HttpPort, "getstat/..?pass=pw", false));
+            Assert.StartsWith("HTTP/1.1 400", Http(f.HttpPort, "AAAAAAAAAAAAAAAAAAAAAA==", false));
+            Assert.StartsWith("HTTP/1.1 400", Http(f.HttpPort, GalvaTec.classCryptKey.Encrypt("getstat?pass=pw&utc=" + DateTime.UtcNow.AddMinutes(-6).ToBinary(), "k1"), false));
+            Assert.StartsWith("HTTP/1.1 400", Http(f.HttpPort, "getstat?pass=pw", true, "other"));
             for (int i = 0; i < 3; i++)
-                Assert.StartsWith("HTTP/1.1 404", Http(27777, "getstat?pass=bad"));
+                Assert.StartsWith("HTTP/1.1 404", Http(f.HttpPort, "getstat?pass=bad"));
             Assert.True(GalvaTecService.Wait(() => Svc.LogList.Cast<Svc.LogData>().Any(l => l.mess.StartsWith("Попытка подбора пароля")), 5));
             s.vmParam.tcpFilter = true;
             try
             {
-                Assert.StartsWith("HTTP/1.1 200", Http(27777, "getstat?pass=pw"));   // 127.0.0.1 always passes
+                Assert.StartsWith("HTTP/1.1 200", Http(f.HttpPort, "getstat?pass=pw"));   // 127.0.0.1 always passes
                 string other = System.Net.Dns.GetHostAddresses(System.Net.Dns.GetHostName()).Select(a => a.ToString()).FirstOrDefault(a => a.Contains('.') && !a.StartsWith("127."));
                 if (other != null)
                     using (TcpClient c = new TcpClient())
                     {
-                        c.Connect(other, 27777);
+                        c.Connect(other, f.HttpPort);
                         c.GetStream().Write(Encoding.ASCII.GetBytes("GET /x HTTP/1.1\r\n\r\n"), 0, 19);
                         Assert.Equal("", new StreamReader(c.GetStream()).ReadToEnd());
                     }
@@ -355,7 +355,7 @@ namespace Tests
         {
             int e1 = s.getElObjectIndex(GalvaTecService.E1, "DRV1");
             GalvaTecService.Wait(() => s.findscClientPos("DRV1") < 0, 5);
-            Assert.StartsWith("HTTP/1.1 503", Http(27777, "cmdrelay?id=" + e1 + "&cmd=1&pass=pw"));
+            Assert.StartsWith("HTTP/1.1 503", Http(f.HttpPort, "cmdrelay?id=" + e1 + "&cmd=1&pass=pw"));
             using (SsClient drv = SsClient.Reg("DRV1"))
             {
                 var cases = new[] {
@@ -367,7 +367,7 @@ namespace Tests
                     new { q = "cmdmask?id=" + e1 + "&cmd=1", cmd = new[] { 0x2D }, d0 = new byte[] { 1 } } };
                 foreach (var c in cases)
                 {
-                    Assert.StartsWith("HTTP/1.1 200", Http(27777, c.q + "&pass=pw"));
+                    Assert.StartsWith("HTTP/1.1 200", Http(f.HttpPort, c.q + "&pass=pw"));
                     for (int i = 0; i < c.cmd.Length; i++)
                     {
                         SsClient.Frame fr = drv.Receive();
@@ -382,18 +382,18 @@ namespace Tests
         {
             using (SsClient a = SsClient.Reg("TST8"))
             {
-                Assert.StartsWith("HTTP/1.1 200", Http(27777, "killclient?id=TST8&pass=pw"));
+                Assert.StartsWith("HTTP/1.1 200", Http(f.HttpPort, "killclient?id=TST8&pass=pw"));
                 Assert.True(a.Closed());
             }
-            Assert.StartsWith("HTTP/1.1 500", Http(27777, "killclient?id=TST8&pass=pw"));
-            Assert.StartsWith("HTTP/1.1 200", Http(27777, "ssoff?pass=pw"));
+            Assert.StartsWith("HTTP/1.1 500", Http(f.HttpPort, "killclient?id=TST8&pass=pw"));
+            Assert.StartsWith("HTTP/1.1 200", Http(f.HttpPort, "ssoff?pass=pw"));
             Assert.True(GalvaTecService.Wait(() => !Svc.ssStarted, 5));
-            Assert.StartsWith("HTTP/1.1 200", Http(27777, "sson?pass=pw"));
+            Assert.StartsWith("HTTP/1.1 200", Http(f.HttpPort, "sson?pass=pw"));
             Assert.True(GalvaTecService.Wait(() => Svc.ssStarted, 5));
             using (SsClient.Reg("TST8")) { }
-            Assert.StartsWith("HTTP/1.1 200", Http(27777, "debugon?pass=pw"));
+            Assert.StartsWith("HTTP/1.1 200", Http(f.HttpPort, "debugon?pass=pw"));
             Assert.True(Svc.enabledDebug);
-            Assert.StartsWith("HTTP/1.1 200", Http(27777, "debugoff?pass=pw"));
+            Assert.StartsWith("HTTP/1.1 200", Http(f.HttpPort, "debugoff?pass=pw"));
             Assert.False(Svc.enabledDebug);
         }
 
@@ -403,12 +403,12 @@ namespace Tests
             string img = Path.Combine(Path.GetTempPath(), "gt-cam-" + Guid.NewGuid().ToString("N") + ".jpg");
             byte[] data = Enumerable.Range(0, 3000).Select(i => (byte)i).ToArray();
             File.WriteAllBytes(img, data);
-            Process cam = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(TestDb.Root, "stubs/CameraStub/bin/Debug/net48/CameraStub.exe") + "\" " + GalvaTecService.CameraPort + " \"" + img + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            Process cam = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(TestDb.Root, "stubs/CameraStub/bin/Debug/net48/CameraStub.exe") + "\" " + f.CameraPort + " \"" + img + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
             try
             {
                 Assert.Equal("listening", cam.StandardOutput.ReadLine());
                 int id = s.getElObjectIndex("2300000100000000", "CAM1");
-                using (TcpClient c = new TcpClient("127.0.0.1", 27777))
+                using (TcpClient c = new TcpClient("127.0.0.1", f.HttpPort))
                 {
                     string q = GalvaTec.classCryptKey.Encrypt("getimage?id=" + id + "&pass=pw&utc=" + DateTime.UtcNow.ToBinary(), "k1");
                     byte[] req = Encoding.ASCII.GetBytes("GET /" + q + " HTTP/1.1\r\n\r\n");
@@ -438,7 +438,7 @@ namespace Tests
         protected override void Settings(GalvaTec.vmParam p)
         {
             p.UseMSS = true;
-            GalvaTec.Global.profileSet("1", "127.0.0.1", "27781");
+            GalvaTec.Global.profileSet("1", "127.0.0.1", (MssPort + 5).ToString());
         }
 
         public void StartB()
@@ -446,9 +446,9 @@ namespace Tests
             string script = Path.Combine(Path.GetTempPath(), "gt-mss-b-" + Guid.NewGuid().ToString("N") + ".cs");
             File.WriteAllText(script, @"using System.Reflection;
 var p = new GalvaTec.vmParam(); p.loadParams();
-p.dbPath = """ + Db + @"""; p.dbUser = ""SYSDBA""; p.dbPass = ""masterkey""; p.ssPort = 21051; p.httpPort = 27778; p.mssPort = 27781;
+p.dbPath = """ + Db + @"""; p.dbUser = ""SYSDBA""; p.dbPass = ""masterkey""; p.ssPort = " + (SsPort + 5) + "; p.httpPort = " + (HttpPort + 5) + "; p.mssPort = " + (MssPort + 5) + @";
 p.UseMSS = true; p.BackupOn1 = false; p.BackupOn2 = false; p.saveParams();
-GalvaTec.Global.profileSet(""1"", ""127.0.0.1"", ""27780"");
+GalvaTec.Global.profileSet(""1"", ""127.0.0.1"", """ + MssPort + @""");
 var s = new GalvaTec.GalvaTec();
 s.licSentinelKey = new GalvaTec.GalvaTec.sentinelKey { keyPresent = true, keyMode = 1, keyFilialNum = 1, keyADeviceCount = 1000, keyDDeviceCount = 10, keyKDeviceCount = 10, keyMask = 23 };
 typeof(GalvaTec.GalvaTec).GetMethod(""OnStart"", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(s, new object[] { new string[0] });
@@ -482,9 +482,9 @@ System.Console.ReadLine();
         public void FrameCrossesToTheOtherServerAndBack()
         {
             f.StartB();
-            Assert.True(GalvaTecService.Wait(() => { try { return GalvaTecServersTests.Http(27778, "getstat", true, "").Contains("dbElObjectList.Count = 156"); } catch { return false; } }, 60));
+            Assert.True(GalvaTecService.Wait(() => { try { return GalvaTecServersTests.Http(f.HttpPort + 5, "getstat", true, "").Contains("dbElObjectList.Count = 156"); } catch { return false; } }, 60));
             using (SsClient x = SsClient.Reg("MSA1"))
-            using (SsClient y = SsClient.Reg("MSB1", 5, 21051))
+            using (SsClient y = SsClient.Reg("MSB1", 5, f.SsPort + 5))
             {
                 x.Send(0x55, "MSA1", "MSB1", GalvaTecService.E1, 1, 2, 3);
                 SsClient.Frame r = y.Receive(5000);
@@ -494,7 +494,7 @@ System.Console.ReadLine();
                 SsClient.Frame back = x.Receive(5000);
                 Assert.Equal(new object[] { 0x56, "MSB1", GalvaTecService.E2 }, new object[] { back.Cmd, back.From, back.Equ });
                 x.Send(0x55, "MSA1", "NONE", GalvaTecService.E1, 1);
-                Assert.True(GalvaTecService.Wait(() => Svc.LogList.Cast<Svc.LogData>().Any(l => l.mess.Contains("[127.0.0.1:27781] HTTP/1.1 404")), 5));
+                Assert.True(GalvaTecService.Wait(() => Svc.LogList.Cast<Svc.LogData>().Any(l => l.mess.Contains("[127.0.0.1:" + (f.MssPort + 5) + "] HTTP/1.1 404")), 5));
             }
         }
     }

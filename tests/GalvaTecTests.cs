@@ -17,11 +17,15 @@ namespace Tests
         public const string C = "0500000100000000", E1 = "0600000101000001", E2 = "0600000101000002", V = "2B00000100000000", Z = "050000010C000001";
         public readonly string Db, BackupFolder = "/tmp/suite-tests/gt-backup-" + Guid.NewGuid().ToString("N");
         public readonly Svc Service;
-        public const int CameraPort = 28080;
+        // a port block of its own: under Mono a closed listener's port stays busy while its connections linger
+        public readonly int SsPort, HttpPort, MssPort, CameraPort;
         public static Svc Current;
+        public static GalvaTecService Fixture;
 
         public GalvaTecService()
         {
+            SsPort = 30000 + new Random().Next(2000) * 10; HttpPort = SsPort + 1; MssPort = SsPort + 2; CameraPort = SsPort + 3;
+            Fixture = this;
             Db = TestDb.Create("galvatec", "db/main.sql");
             Exec(@"insert into object_type values (1000000000001, 5, 'Прибор', 1, null);
                    insert into object_type values (1000000000043, 43, 'Виртуальный элемент', 0, null);
@@ -53,7 +57,7 @@ namespace Tests
             GalvaTec.vmParam p = new GalvaTec.vmParam();
             p.loadParams();
             p.dbPath = Db; p.dbUser = "SYSDBA"; p.dbPass = "masterkey";
-            p.ssPort = 21050; p.httpPort = 27777; p.mssPort = 27780;
+            p.ssPort = SsPort; p.httpPort = HttpPort; p.mssPort = MssPort;
             p.gbak = "/usr/bin/gbak"; p.BackupFolder = BackupFolder;
             p.BackupOn1 = true; p.BackupHour1 = now.Hour; p.BackupMin1 = now.Minute;
             p.BackupOn2 = true; p.BackupHour2 = next.Hour; p.BackupMin2 = next.Minute;
@@ -65,6 +69,7 @@ namespace Tests
             // the static stop events outlive a stop in this process (the db thread even clears its own): fresh ones for this run
             foreach (FieldInfo fi in typeof(Svc).GetFields(BindingFlags.NonPublic | BindingFlags.Static).Where(fi => fi.FieldType == typeof(AutoResetEvent)))
                 fi.SetValue(null, new AutoResetEvent(false));
+            Svc.backupTodayExec1 = Svc.backupTodayExec2 = DateTime.MinValue;   // each slot runs once a day per process
             Service = new Svc();
             Current = Service;
             Service.licSentinelKey = Key(1000, 10, 10, 23);
