@@ -1037,10 +1037,10 @@ namespace GalvaTec
                 {
                     if (scClients[i].scThread != null)
                     {
-                        scClients[i].scThreadStopEvent.Set();
+                        scClients[i].scThreadStopEvent?.Set();
                         // Join blocks the caller until the client thread has ended. Only then is
                         // the slot marked free.
-                        scClients[i].scThread.Join();
+                        scClients[i].scThread?.Join();
                     }
                     scClients[i].tcpInUse = false;
                     toLog(Properties.Resources.scStopping, "", "ss", i.ToString());
@@ -1057,8 +1057,8 @@ namespace GalvaTec
             {
                 if (scClients[_scp].scThread != null)
                 {
-                    scClients[_scp].scThreadStopEvent.Set();
-                    scClients[_scp].scThread.Join();
+                    scClients[_scp].scThreadStopEvent?.Set();
+                    scClients[_scp].scThread?.Join();
                 }
                 scClients[_scp].tcpInUse = false;
                 toLog(Properties.Resources.scStopping, "", "ss", _scp.ToString());

@@ -27,8 +27,8 @@ namespace GalvaTec
                 {
                     if (scClients[i].scThread != null)
                     {
-                        scClients[i].scThreadStopEvent.Set();
-                        scClients[i].scThread.Join();
+                        scClients[i].scThreadStopEvent?.Set();
+                        scClients[i].scThread?.Join();
                     }
                     scClients[i].tcpInUse = false;
                     toLog(Properties.Resources.scKilling, "", "ss", i.ToString());
@@ -46,8 +46,8 @@ namespace GalvaTec
                 {
                     if (scClients[i].scThread != null)
                     {
-                        scClients[i].scThreadStopEvent.Set();
-                        scClients[i].scThread.Join();
+                        scClients[i].scThreadStopEvent?.Set();
+                        scClients[i].scThread?.Join();
                     }
                     scClients[i].tcpInUse = false;
                     toLog(Properties.Resources.scKilling, "", "ss", i.ToString());
