@@ -17,7 +17,7 @@ namespace Tests
         public const string C = "0500000100000000", E1 = "0600000101000001", E2 = "0600000101000002", V = "2B00000100000000", Z = "050000010C000001";
         public readonly string Db, BackupFolder = "/tmp/suite-tests/gt-backup-" + Guid.NewGuid().ToString("N");
         public readonly Svc Service;
-        // a port block of its own: under Mono a closed listener's port stays busy while its connections linger
+        // a port block of its own: test runs of other worktrees on this machine start the same service
         public readonly int SsPort, HttpPort, MssPort, CameraPort;
         public static Svc Current;
         public static GalvaTecService Fixture;
