@@ -1,14 +1,14 @@
 #!/bin/bash
-# Starts ALBETRA (main window + settings dialog) against the local main database $DATA/main.fdb.
+# Starts ALBETRA (main window + settings dialog) against the local main database $DATA/777NETA.FDB.
 # The first start writes dbPath, dbUser and the password; later starts keep what the dialog saved.
 set -e
 cd "$(dirname "$0")"
 . ../tools/env.sh
 BIN="$PWD/bin/Debug/net48"
 [ -f "$BIN/ALBETRA.exe" ] || dotnet build ALBETRA.csproj -v q -nologo
-mkdb "$DATA/main.fdb" "$ROOT/db/main.sql"
+mkdb "$DATA/777NETA.FDB" "$ROOT/db/main.sql"
 K='Software\\Drametix\\777NETA\\ALBETRA\\'"$BIN"
 csharp -r:"$BIN/VALNOTRA.exe" -e "var k = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(\"$K\");
-  if (k.GetValue(\"dbPath\") == null) { k.SetValue(\"dbPath\", \"localhost:$DATA/main.fdb\"); k.SetValue(\"dbUser\", \"SYSDBA\");
+  if (k.GetValue(\"dbPath\") == null) { k.SetValue(\"dbPath\", \"localhost:$DATA/777NETA.FDB\"); k.SetValue(\"dbUser\", \"SYSDBA\");
   VALNOTRA.Global.WritePassToReg(\"masterkey\", \"5\"); }" >/dev/null
 run "$BIN/ALBETRA.exe"

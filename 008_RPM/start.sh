@@ -6,7 +6,7 @@
 BIN="$ROOT/008_RPM/bin/Debug/net48"
 EXE="$BIN/RPM.exe"
 [ -f "$EXE" ] || dotnet build "$ROOT/008_RPM/RPM.csproj" -v q
-MASTER="$DATA/main.fdb"
+MASTER="$DATA/777NETA.FDB"
 mkdb "$MASTER" "$ROOT/db/main.sql"
 isql-fb -q -user SYSDBA -password masterkey "localhost:$MASTER" <<'SQL'
 update sys_config set sys_config_txt_value = '1' where sys_config_name in ('FILIAL_CODE', 'USE_REPL');
