@@ -172,19 +172,19 @@ namespace Tests
             Param f = NewParam();
             f.Show();
             ListView lv = Ctl<ListView>(f, "listViewmss");
-            OnDialog("fProfile", d => { Set(d, "tbNum", "1"); Set(d, "tbIP", "10.0.0.5"); Set(d, "tbPort", "7780"); Click(d, "bOK_Click"); });
+            OnDialog("fProfile", d => { Set(d, "tbNum", "1"); Set(d, "tbIP", "127.0.0.5"); Set(d, "tbPort", "7780"); Click(d, "bOK_Click"); });
             Click(f, "addToolStripMenuItem_Click");
-            OnDialog("fProfile", d => { Set(d, "tbNum", "2"); Set(d, "tbIP", "10.0.0.6"); Set(d, "tbPort", "7781"); Click(d, "bOK_Click"); });
+            OnDialog("fProfile", d => { Set(d, "tbNum", "2"); Set(d, "tbIP", "127.0.0.6"); Set(d, "tbPort", "7781"); Click(d, "bOK_Click"); });
             Click(f, "addToolStripMenuItem_Click");
-            Assert.Equal(new[] { "1 10.0.0.5 7780", "2 10.0.0.6 7781" },
+            Assert.Equal(new[] { "1 127.0.0.5 7780", "2 127.0.0.6 7781" },
                 lv.Items.Cast<ListViewItem>().Select(i => string.Join(" ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))).OrderBy(s => s));
 
             lv.Items.Cast<ListViewItem>().First(i => i.Text == "2").Selected = true;
             string shown = null;
-            OnDialog("fProfile", d => { shown = Ctl<Control>(d, "tbIP").Text; Assert.True(Ctl<TextBox>(d, "tbNum").ReadOnly); Set(d, "tbIP", "10.0.0.7"); Click(d, "bOK_Click"); });
+            OnDialog("fProfile", d => { shown = Ctl<Control>(d, "tbIP").Text; Assert.True(Ctl<TextBox>(d, "tbNum").ReadOnly); Set(d, "tbIP", "127.0.0.7"); Click(d, "bOK_Click"); });
             Click(f, "editToolStripMenuItem_Click");
-            Assert.Equal("10.0.0.6", shown);
-            Assert.Equal("10.0.0.7", (string)Registry.LocalMachine.OpenSubKey(IxKey + @"\Profiles\2").GetValue("IP"));
+            Assert.Equal("127.0.0.6", shown);
+            Assert.Equal("127.0.0.7", (string)Registry.LocalMachine.OpenSubKey(IxKey + @"\Profiles\2").GetValue("IP"));
 
             lv.Items.Cast<ListViewItem>().First(i => i.Text == "1").Selected = true;
             OnDialog("MessageBoxForm", d => d.DialogResult = DialogResult.Yes);
@@ -194,7 +194,7 @@ namespace Tests
             GalvaTec.GalvaTec s = new GalvaTec.GalvaTec();
             Assert.True(s.fillOtherMSS());
             s.closeLog();
-            Assert.Equal(new[] { "10.0.0.7:7781" }, GalvaTec.GalvaTec.mssAddressesList.Select(a => a.mssIP + ":" + a.mssPort));
+            Assert.Equal(new[] { "127.0.0.7:7781" }, GalvaTec.GalvaTec.mssAddressesList.Select(a => a.mssIP + ":" + a.mssPort));
         }
 
         static string[] LicenceRows(string xml, out string hint)
