@@ -141,7 +141,7 @@ namespace Tests
         [Fact]
         public void ReferenceDataAndElementsLoadBehindTheLicence()
         {
-            Assert.Equal(5, s.dbElogTypeList.Count);
+            Assert.Equal(f.Count("elog_type"), s.dbElogTypeList.Count);
             Assert.Equal(64, s.dbStatusTypeList.Count);
             Assert.Equal(156, s.dbElObjectList.Count);
             Assert.Equal(2, Svc.velIndexList[0].velChildsIndex.Length);

@@ -13,12 +13,12 @@ namespace Tests
     {
         static readonly string Shablons = Path.Combine(TestDb.Root, "009_VALNOTRA", "VALNOTRA_Shablons.xml");
 
-        static object Call(object o, string name, params object[] args)
+        internal static object Call(object o, string name, params object[] args)
         {
             return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(o, args);
         }
 
-        static T Get<T>(object o, string name)
+        internal static T Get<T>(object o, string name)
         {
             return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o);
         }
@@ -40,6 +40,15 @@ namespace Tests
                 if (n == results.Length) t.Stop();
             };
             t.Start();
+        }
+
+        // Stops the form's socket, database and status threads (as its closing does) and disposes it.
+        internal static void Done(MainForm f)
+        {
+            foreach (string e in new[] { "socketThreadStopEvent", "dbThreadStopEvent", "updateThreadStopEvent" })
+                ((System.Threading.AutoResetEvent)typeof(MainForm).GetField(e, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Set();
+            for (int i = 0; i < 100 && MainForm.socketThread != null; i++) System.Threading.Thread.Sleep(100);
+            f.Dispose();
         }
 
         static string Template(string nodeType, string subType)
@@ -66,7 +75,7 @@ namespace Tests
             return file;
         }
 
-        static string Attr(string file, string xpath)
+        internal static string Attr(string file, string xpath)
         {
             XmlDocument x = new XmlDocument();
             x.Load(file);
@@ -102,7 +111,7 @@ namespace Tests
             for (int i = 0; i < 100 && MainForm.runScriptThread != null; i++) System.Threading.Thread.Sleep(100);
             Assert.Null(MainForm.runScriptThread);
             VALNOTRA.Global.WriteToReg("ScriptAutoRun", "", "");
-            f.Dispose();
+            Done(f);
         }
 
         [Fact]
@@ -135,7 +144,7 @@ namespace Tests
             f.treeNodeDelete();
             Assert.Null(Attr(file, "/Scripts/Node[@ID='4']/@ID"));
             Assert.Equal(1, tv.Nodes.Count);
-            f.Dispose();
+            Done(f);
         }
 
         [Fact]
@@ -159,7 +168,7 @@ namespace Tests
             Assert.False(exists);
             Assert.Equal("0", f.getParamAttribute("1", "1", "Value", ref exists));
             Assert.True(exists);
-            f.Dispose();
+            Done(f);
         }
 
         static void edit(MainForm f, TreeView tv, int paramIndex, Action<Form> fill, DialogResult result)
@@ -210,7 +219,7 @@ namespace Tests
             edit(f, tv, 0, d => setControl(d, "dtpValue", "Value", DateTime.Today.AddHours(8.5)), DialogResult.OK);
             Assert.Equal("08:30", Attr(file, "//*[@ID='9']/@Value"));
             Assert.Equal(DateTime.Today.AddDays(-1), Convert.ToDateTime(Attr(file, "//*[@ID='8']/@LastRunValue")).Date);
-            f.Dispose();
+            Done(f);
         }
 
         [Fact]
@@ -228,7 +237,7 @@ namespace Tests
             find.Text = "#4";
             Call(f, "buttonFind_Click", null, EventArgs.Empty);
             Assert.Equal("4", tv.SelectedNode.Tag);
-            f.Dispose();
+            Done(f);
         }
 
         [Fact]
@@ -255,7 +264,7 @@ namespace Tests
             Assert.Equal(1, Get<int>(f, "globalWarningsCount"));
             Call(f, "resetStatusToolStripMenuItem_Click", null, EventArgs.Empty);
             Assert.Equal(0, Get<int>(f, "globalErrorsCount") + Get<int>(f, "globalWarningsCount"));
-            f.Dispose();
+            Done(f);
         }
 
         // Part 2: objects, check, runner and the SS frames.
@@ -282,7 +291,7 @@ namespace Tests
             return db;
         }
 
-        static MainForm formWithObjects(string xml, out string file, out TreeView tv)
+        internal static MainForm formWithObjects(string xml, out string file, out TreeView tv)
         {
             MainForm f = NewForm(ObjectsDb());
             file = NewScript(f);
@@ -319,7 +328,7 @@ namespace Tests
             Call(f, "bbSelectClick");
             Assert.Equal("1000000000200", Attr(file, "//*[@ID='2']/@Value"));
             Assert.StartsWith("Прибор 1", Attr(file, "//*[@ID='2']/@CaptionValue"));
-            f.Dispose();
+            Done(f);
         }
 
         [Fact]
@@ -333,7 +342,7 @@ namespace Tests
             Assert.Equal("1000000000200,1000000000202", Attr(file, "//*[@ID='2']/@Value"));
             Assert.Contains("Прибор новый", Attr(file, "//*[@ID='2']/@CaptionValue"));
             Assert.Equal("1000000000777", Attr(file, "//*[@ID='3']/@Value"));
-            f.Dispose();
+            Done(f);
         }
 
         // Command numbers of the queued frames, without the timer's pings (0x08).
@@ -400,7 +409,7 @@ namespace Tests
             Call(f, "runEventToolStripMenuItem_Click", null, EventArgs.Empty);
             for (int i = 0; i < 150 && MainForm.runScriptThread != null; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(100); }
             Assert.Equal(new[] { 4, 23, 0x15, 0x16 }, cmds(frames));
-            f.Dispose();
+            Done(f);
         }
 
         [Fact]
@@ -426,6 +435,36 @@ namespace Tests
             Assert.True((bool)m("ProcCRC").Invoke(null, new object[] { back, 32, false }));
             back[27] = 6;
             Assert.False((bool)m("ProcCRC").Invoke(null, new object[] { back, 32, false }));
+        }
+    }
+
+    // 009's runner against 011's SS server (behind its licence gate with the fixture's own key): the command
+    // frames of an event reach a second client registered under the device's driver code.
+    public class VALNOTRAWithSsServerTests : IClassFixture<GalvaTecService>
+    {
+        [Fact]
+        public void EventFramesReachTheDriverThroughTheSsServer()
+        {
+            VALNOTRA.Global.WriteToReg("IPAddress", "127.0.0.1", "");
+            VALNOTRA.Global.WriteToReg("IPPort", "21050", "");
+            using (SsClient drv = SsClient.Reg("DRV1"))
+            {
+                string file; TreeView tv;
+                MainForm f = VALNOTRATests.formWithObjects(
+                    "<Node ID=\"1\" NodeType=\"Event\" NodeSubType=\"3\" Value=\"E\"><Param ID=\"2\" Name=\"P\" Value=\"1\" /></Node>" +
+                    "<Node ID=\"3\" NodeType=\"Command\" NodeSubType=\"2\" CommandNum=\"4\" Value=\"Реле\"><Param ID=\"4\" Name=\"P\" Value=\"1000000000200\" /><Param ID=\"5\" Name=\"P\" Value=\"1\" /></Node>" +
+                    "<Node ID=\"6\" NodeType=\"Command\" NodeSubType=\"5\" Value=\"Блок\"><Param ID=\"7\" Name=\"P\" Value=\"1000000000200\" /><Param ID=\"8\" Name=\"P\" Value=\"2\" /></Node>", out file, out tv);
+                Assert.True(GalvaTecService.Wait(() => VALNOTRATests.Get<bool>(f, "isRegInSCS"), 20));
+                tv.SelectedNode = tv.Nodes[0];
+                VALNOTRATests.Call(f, "runEventToolStripMenuItem_Click", null, EventArgs.Empty);
+
+                SsClient.Frame relay = drv.Receive(15000), unlock = drv.Receive(5000);
+                Assert.Equal(new object[] { 4, "VALN", "DRV1", "0000000100000000", (byte)1 }, new object[] { relay.Cmd, relay.From, relay.To, relay.Equ, relay.Data[0] });
+                Assert.Equal(new object[] { 0x15, "DRV1", (byte)0 }, new object[] { unlock.Cmd, unlock.To, unlock.Data[0] });
+                for (int i = 0; i < 100 && MainForm.runScriptThread != null; i++) System.Threading.Thread.Sleep(100);
+                VALNOTRATests.Done(f);
+            }
+            VALNOTRA.Global.WriteToReg("IPPort", "9", "");
         }
     }
 }
