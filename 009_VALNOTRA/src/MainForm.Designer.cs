@@ -181,7 +181,9 @@ namespace VALNOTRA
             this.lPropertiesCaption.Dock = System.Windows.Forms.DockStyle.Top;
             this.lPropertiesCaption.Height = 40;
             this.tbPropertiesValue.Multiline = true;
-            this.tbPropertiesValue.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tbPropertiesValue.Location = new System.Drawing.Point(6, 60);
+            this.tbPropertiesValue.Size = new System.Drawing.Size(288, 300);
+            this.tbPropertiesValue.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             this.tbPropertiesValue.ReadOnly = true;
             this.tbPropertiesValue.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
