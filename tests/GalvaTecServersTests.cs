@@ -330,7 +330,7 @@ namespace Tests
             Assert.StartsWith("HTTP/1.1 400", Http(f.HttpPort, "getstat?pass=pw", true, "other"));
             for (int i = 0; i < 3; i++)
                 Assert.StartsWith("HTTP/1.1 404", Http(f.HttpPort, "getstat?pass=bad"));
-            Assert.True(GalvaTecService.Wait(() => Svc.LogList.Cast<Svc.LogData>().Any(l => l.mess.StartsWith("Попытка подбора пароля")), 5));
+            Assert.True(GalvaTecService.Wait(() => GalvaTecTests.Log().Any(l => l.mess.StartsWith("Попытка подбора пароля")), 5));
             s.vmParam.tcpFilter = true;
             try
             {
@@ -494,7 +494,7 @@ System.Console.ReadLine();
                 SsClient.Frame back = x.Receive(5000);
                 Assert.Equal(new object[] { 0x56, "MSB1", GalvaTecService.E2 }, new object[] { back.Cmd, back.From, back.Equ });
                 x.Send(0x55, "MSA1", "NONE", GalvaTecService.E1, 1);
-                Assert.True(GalvaTecService.Wait(() => Svc.LogList.Cast<Svc.LogData>().Any(l => l.mess.Contains("[127.0.0.1:" + (f.MssPort + 5) + "] HTTP/1.1 404")), 5));
+                Assert.True(GalvaTecService.Wait(() => GalvaTecTests.Log().Any(l => l.mess.Contains("[127.0.0.1:" + (f.MssPort + 5) + "] HTTP/1.1 404")), 5));
             }
         }
     }

@@ -197,7 +197,7 @@ namespace Tests
             Assert.Contains(File.ReadAllLines(file), l => l.StartsWith("[db][e][-][") && l.EndsWith("] Проверка ошибки"));
         }
 
-        static Svc.LogData[] Log()
+        internal static Svc.LogData[] Log()
         {
             lock (Svc.LogList) return Svc.LogList.Cast<Svc.LogData>().ToArray();
         }
@@ -234,7 +234,7 @@ namespace Tests
             GalvaTecService.Invoke(svc, "OnStart", new object[] { new string[0] });
             try
             {
-                Assert.True(GalvaTecService.Wait(() => Svc.LogList.Cast<Svc.LogData>().Any(l => l.mess.StartsWith("Службой не обнаружен LK-ключ")), 10));
+                Assert.True(GalvaTecService.Wait(() => GalvaTecTests.Log().Any(l => l.mess.StartsWith("Службой не обнаружен LK-ключ")), 10));
                 Thread.Sleep(500);
                 Assert.False(svc.licSentinelKey.keyPresent);
                 Assert.Null(Svc.dbThread);

@@ -446,7 +446,7 @@ namespace Tests
         public void EventFramesReachTheDriverThroughTheSsServer()
         {
             VALNOTRA.Global.WriteToReg("IPAddress", "127.0.0.1", "");
-            VALNOTRA.Global.WriteToReg("IPPort", "21050", "");
+            VALNOTRA.Global.WriteToReg("IPPort", GalvaTecService.Fixture.SsPort.ToString(), "");
             using (SsClient drv = SsClient.Reg("DRV1"))
             {
                 string file; TreeView tv;
