@@ -137,6 +137,15 @@ namespace VALNOTRA
             {
             }
 
+            // the worker threads log too: the list is changed on the window's thread
+            if (lvLog.InvokeRequired)
+                lvLog.BeginInvoke(new Action<String, String>(ToLogList), Mess, MessType);
+            else
+                ToLogList(Mess, MessType);
+        }
+
+        void ToLogList(String Mess, String MessType)
+        {
             int nIndex = 0;
             if (MessType.ToUpper() == "E") nIndex = 3;
             else if (MessType.ToUpper() == "W") nIndex = 2;
