@@ -104,6 +104,26 @@ namespace Tests
             Assert.True(opened);
         }
 
+        [Fact]
+        public void SettingsBrowseFillsTheProgramPath()
+        {
+            Param p = new Param();
+            string exe = typeof(fMain).Assembly.Location;
+            var t = Ui.Answer(w =>
+            {
+                if (w.GetType().Name != "DialogForm") return false;
+                // Mono's dialog: the file name typed into its box, then its Open button.
+                Func<string, object> part = n => typeof(FileDialog).GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Ui.Field<OpenFileDialog>(p, "openFileDialog"));
+                ((ComboBox)part("fileNameComboBox")).Text = exe;
+                ((Button)part("openSaveButton")).PerformClick();
+                return true;
+            });
+            Ui.Call(p, "pictureBox3_Click", p, EventArgs.Empty);
+            t.Stop();
+            Assert.Equal(exe, Ui.Field<TextBox>(p, "txtApp1").Text);
+            p.Dispose();
+        }
+
         [Theory]
         [InlineData("10", "5", true)]
         [InlineData("120", "30", true)]
