@@ -402,8 +402,8 @@ set term ; ^
 /* 008_RPM: the replication between the local (master) main database and its branch databases.
    RPM reads the queues rpl_iu (event log), rpl_iu_person, rpl_iu_sch (staff and schedules) and rpl_del
    (deletes) here, filled by the triggers below, and writes each branch (a database of the same schema)
-   through its repl_set_* procedures. Tables that other parts may hold already get only the columns
-   RPM needs that they lack (rpm_column). Ids carry the branch code: <code>000000000000 < id < <code+1>000000000000. */
+   through its repl_set_* procedures. The tables it copies that other parts hold get the columns
+   RPM needs that they lack. Ids carry the branch code: <code>000000000000 < id < <code+1>000000000000. */
 
 create table sys_config (
   sys_config_name varchar(60) not null primary key,
@@ -648,297 +648,161 @@ create table rpl_chk (
 
 insert into rpl_chk (rpl_chk_name) values ('PERSON_KEYS');
 
-set term ^ ;
+create table equipment (
+  equipment_id bigint,
+  equipment_type_id bigint,
+  equipment_name varchar(250),
+  equipment_family integer,
+  equipment_revision integer,
+  equipment_sernum varchar(250),
+  equipment_binary blob sub_type 0,
+  equipment_descr varchar(250)
+);
 
-/* Creates the table with the column, or adds the column, unless it is there. */
-create procedure rpm_column (tbl varchar(31), col varchar(31), typ varchar(40))
-as
-declare variable n integer;
-begin
-  execute statement ('select count(*) from rdb$relations where rdb$relation_name = upper(:t)') (t := :tbl)
-    with autonomous transaction into :n;
-  if (n = 0) then
-    execute statement 'create table ' || tbl || ' (' || col || ' ' || typ || ')' with autonomous transaction;
-  else
-  begin
-    execute statement ('select count(*) from rdb$relation_fields where rdb$relation_name = upper(:t) and rdb$field_name = upper(:c)')
-      (t := :tbl, c := :col) with autonomous transaction into :n;
-    if (n = 0) then
-      execute statement 'alter table ' || tbl || ' add ' || col || ' ' || typ with autonomous transaction;
-  end
-end^
+alter table object add object_name_rcp varchar(250), add xmlfile blob sub_type 0;
 
-set term ; ^
+alter table sector add sector_name_rcp varchar(250);
 
-execute procedure rpm_column('EQUIPMENT', 'EQUIPMENT_ID', 'bigint');
-execute procedure rpm_column('EQUIPMENT', 'EQUIPMENT_TYPE_ID', 'bigint');
-execute procedure rpm_column('EQUIPMENT', 'EQUIPMENT_NAME', 'varchar(250)');
-execute procedure rpm_column('EQUIPMENT', 'EQUIPMENT_FAMILY', 'integer');
-execute procedure rpm_column('EQUIPMENT', 'EQUIPMENT_REVISION', 'integer');
-execute procedure rpm_column('EQUIPMENT', 'EQUIPMENT_SERNUM', 'varchar(250)');
-execute procedure rpm_column('EQUIPMENT', 'EQUIPMENT_BINARY', 'blob sub_type 0');
-execute procedure rpm_column('EQUIPMENT', 'EQUIPMENT_DESCR', 'varchar(250)');
-execute procedure rpm_column('OBJECT', 'OBJECT_ID', 'bigint');
-execute procedure rpm_column('OBJECT', 'OBJECT_TYPE_ID', 'bigint');
-execute procedure rpm_column('OBJECT', 'OBJECT_NAME', 'varchar(250)');
-execute procedure rpm_column('OBJECT', 'OBJECT_NAME_RCP', 'varchar(250)');
-execute procedure rpm_column('OBJECT', 'OBJECT_TCP_CODE', 'varchar(250)');
-execute procedure rpm_column('OBJECT', 'EQUIPMENT_CODE', 'varchar(250)');
-execute procedure rpm_column('OBJECT', 'OBJECT_DEL_FL', 'integer');
-execute procedure rpm_column('OBJECT', 'XMLFILE', 'blob sub_type 0');
-execute procedure rpm_column('SECTOR', 'SECTOR_ID', 'bigint');
-execute procedure rpm_column('SECTOR', 'OBJECT_ID', 'bigint');
-execute procedure rpm_column('SECTOR', 'OBJECT_TYPE_ID', 'bigint');
-execute procedure rpm_column('SECTOR', 'SECTOR_NAME', 'varchar(250)');
-execute procedure rpm_column('SECTOR', 'SECTOR_NAME_RCP', 'varchar(250)');
-execute procedure rpm_column('SECTOR', 'SECTOR_TCP_CODE', 'varchar(250)');
-execute procedure rpm_column('SECTOR', 'EQUIPMENT_CODE', 'varchar(250)');
-execute procedure rpm_column('SECTOR', 'SECTOR_DEL_FL', 'integer');
-execute procedure rpm_column('SECTOR', 'OBJECT_SUBTYPE_ID', 'bigint');
-execute procedure rpm_column('VPIU', 'VPIU_ID', 'bigint');
-execute procedure rpm_column('VPIU', 'VPIU_NM', 'varchar(250)');
-execute procedure rpm_column('VPIU', 'VPIU_NUM', 'integer');
-execute procedure rpm_column('VPIU', 'VPIU_EQU_CODE', 'varchar(250)');
-execute procedure rpm_column('VPIU', 'VPIU_TCP_CODE', 'varchar(250)');
-execute procedure rpm_column('VPIU', 'VPIU_ADV_COUNT', 'integer');
-execute procedure rpm_column('VPIU', 'VPIU_DRV_TCP_CODE', 'varchar(250)');
-execute procedure rpm_column('VPIU_IND', 'VPIU_IND_ID', 'bigint');
-execute procedure rpm_column('VPIU_IND', 'VPIU_ID', 'bigint');
-execute procedure rpm_column('VPIU_IND', 'VPIU_IND_NM', 'varchar(250)');
-execute procedure rpm_column('VPIU_IND', 'VPIU_IND_NUM', 'integer');
-execute procedure rpm_column('VPIU_SYS_IND', 'VPIU_SYS_IND_ID', 'bigint');
-execute procedure rpm_column('VPIU_SYS_IND', 'VPIU_ID', 'bigint');
-execute procedure rpm_column('VPIU_SYS_IND', 'VPIU_SYS_IND_NM', 'varchar(250)');
-execute procedure rpm_column('VPIU_SYS_IND', 'VPIU_SYS_IND_NUM', 'integer');
-execute procedure rpm_column('VPIU_SYS_IND', 'IND', 'integer');
-execute procedure rpm_column('VPIU_SYS_IND', 'STAT', 'integer');
-execute procedure rpm_column('VPIU_STAT', 'VPIU_STAT_ID', 'bigint');
-execute procedure rpm_column('VPIU_STAT', 'VPIU_ID', 'bigint');
-execute procedure rpm_column('VPIU_STAT', 'STAT', 'integer');
-execute procedure rpm_column('VPIU_STAT', 'IND', 'integer');
-execute procedure rpm_column('VPIU_STAT', 'COLOR', 'integer');
-execute procedure rpm_column('ZONE', 'ZONE_ID', 'bigint');
-execute procedure rpm_column('ZONE', 'SECTOR_ID', 'bigint');
-execute procedure rpm_column('ZONE', 'OBJECT_TYPE_ID', 'bigint');
-execute procedure rpm_column('ZONE', 'ZONE_NAME', 'varchar(250)');
-execute procedure rpm_column('ZONE', 'ZONE_NAME_RCP', 'varchar(250)');
-execute procedure rpm_column('ZONE', 'ZONE_TCP_CODE', 'varchar(250)');
-execute procedure rpm_column('ZONE', 'OBJ_STATUS_TYPE_ID', 'bigint');
-execute procedure rpm_column('ZONE', 'EQUIPMENT_CODE', 'varchar(250)');
-execute procedure rpm_column('ZONE', 'OBJECT_SUBTYPE_ID', 'bigint');
-execute procedure rpm_column('ZONE', 'ZONE_DEL_FL', 'integer');
-execute procedure rpm_column('ZONE', 'ZONE_NOTE', 'varchar(250)');
-execute procedure rpm_column('ZONE', 'VPIU_IND_ID', 'bigint');
-execute procedure rpm_column('ZONE', 'REG_NUM', 'integer');
-execute procedure rpm_column('ZONE', 'ZONE_TVP', 'integer');
-execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_ID', 'bigint');
-execute procedure rpm_column('EL_OBJECT', 'OBJECT_TYPE_ID', 'bigint');
-execute procedure rpm_column('EL_OBJECT', 'EQUIPMENT_ID', 'bigint');
-execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_NAME', 'varchar(250)');
-execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_NAME_RCP', 'varchar(250)');
-execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_TCP_CODE', 'varchar(250)');
-execute procedure rpm_column('EL_OBJECT', 'OBJECT_ID', 'bigint');
-execute procedure rpm_column('EL_OBJECT', 'SECTOR_ID', 'bigint');
-execute procedure rpm_column('EL_OBJECT', 'OBJ_STATUS_TYPE_ID', 'bigint');
-execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_STATUS_TIME', 'timestamp');
-execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_STATUS_TIMPER', 'timestamp');
-execute procedure rpm_column('EL_OBJECT', 'EQUIPMENT_CODE', 'varchar(250)');
-execute procedure rpm_column('EL_OBJECT', 'OBJECT_SUBTYPE_ID', 'bigint');
-execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_DEL_FL', 'integer');
-execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_NOTE', 'varchar(250)');
-execute procedure rpm_column('EL_OBJECT', 'VPIU_IND_ID', 'bigint');
-execute procedure rpm_column('EL_OBJECT', 'REG_NUM', 'integer');
-execute procedure rpm_column('EL_OBJECT', 'ZONE_ID', 'bigint');
-execute procedure rpm_column('EL_OBJECT', 'IN_ZONE_ID', 'bigint');
-execute procedure rpm_column('EL_OBJECT', 'OUT_ZONE_ID', 'bigint');
-execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_DISABLED', 'integer');
-execute procedure rpm_column('EL_OBJECT', 'NUM_CARD_ALESYA', 'varchar(250)');
-execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_SAMPLE1', 'blob sub_type 0');
-execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_PARENT_ID', 'bigint');
-execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_CAM_IP', 'varchar(250)');
-execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_CAM_PORT', 'integer');
-execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_CAM_CH', 'integer');
-execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_CAM_USER', 'varchar(250)');
-execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_CAM_PWD', 'varchar(250)');
-execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_CON_IP_B1', 'integer');
-execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_CON_IP_B2', 'integer');
-execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_CON_IP_B3', 'integer');
-execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_CON_IP_B4', 'integer');
-execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_CON_PORT', 'integer');
-execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_CON_TYPE', 'integer');
-execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_CAM_MODEL', 'varchar(250)');
-execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_REC_TYPE', 'integer');
-execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_REC_TIME_BEFORE', 'integer');
-execute procedure rpm_column('EL_OBJECT', 'EL_OBJECT_REC_TIME_AFTER', 'integer');
-execute procedure rpm_column('ZONE_EL_OBJECT', 'ZONE_EL_OBJECT_ID', 'bigint');
-execute procedure rpm_column('ZONE_EL_OBJECT', 'ZONE_ID', 'bigint');
-execute procedure rpm_column('ZONE_EL_OBJECT', 'EL_OBJECT_ID', 'bigint');
-execute procedure rpm_column('FIRM', 'FIRM_ID', 'bigint');
-execute procedure rpm_column('FIRM', 'FIRM_NAME', 'varchar(250)');
-execute procedure rpm_column('FIRM', 'FIRM_NOTE', 'varchar(250)');
-execute procedure rpm_column('FIRM', 'REPL_FOR_UPDATE', 'timestamp');
-execute procedure rpm_column('DIVISION', 'DIVISION_ID', 'bigint');
-execute procedure rpm_column('DIVISION', 'FIRM_ID', 'bigint');
-execute procedure rpm_column('DIVISION', 'DIVISION_NAME', 'varchar(250)');
-execute procedure rpm_column('DIVISION', 'DIVISION_NOTE', 'varchar(250)');
-execute procedure rpm_column('DEPT', 'DEPT_ID', 'bigint');
-execute procedure rpm_column('DEPT', 'FIRM_ID', 'bigint');
-execute procedure rpm_column('DEPT', 'DEPT_NAME', 'varchar(250)');
-execute procedure rpm_column('DEPT', 'DEPT_NOTE', 'varchar(250)');
-execute procedure rpm_column('DEPT', 'DIVISION_ID', 'bigint');
-execute procedure rpm_column('POST', 'POST_ID', 'bigint');
-execute procedure rpm_column('POST', 'DEPT_ID', 'bigint');
-execute procedure rpm_column('POST', 'POST_NAME', 'varchar(250)');
-execute procedure rpm_column('POST', 'POST_NOTE', 'varchar(250)');
-execute procedure rpm_column('PERSON', 'PERSON_ID', 'bigint');
-execute procedure rpm_column('PERSON', 'POST_ID', 'bigint');
-execute procedure rpm_column('PERSON', 'DEPT_ID', 'bigint');
-execute procedure rpm_column('PERSON', 'FIRM_ID', 'bigint');
-execute procedure rpm_column('PERSON', 'PERSON_FNAME', 'varchar(250)');
-execute procedure rpm_column('PERSON', 'PERSON_SNAME', 'varchar(250)');
-execute procedure rpm_column('PERSON', 'PERSON_SURNAME', 'varchar(250)');
-execute procedure rpm_column('PERSON', 'PERSON_SEX', 'integer');
-execute procedure rpm_column('PERSON', 'PERSON_TABNUM', 'varchar(250)');
-execute procedure rpm_column('PERSON', 'PERSON_DATE_ADD', 'timestamp');
-execute procedure rpm_column('PERSON', 'PERSON_DATE_EDIT', 'timestamp');
-execute procedure rpm_column('PERSON', 'PERSON_DOC_DESCR', 'varchar(250)');
-execute procedure rpm_column('PERSON', 'PERSON_DOC_NUM', 'integer');
-execute procedure rpm_column('PERSON', 'PERSON_DOC_DATE', 'timestamp');
-execute procedure rpm_column('PERSON', 'PERSON_DOC_BY', 'varchar(250)');
-execute procedure rpm_column('PERSON', 'PERSON_DOC_NOTE', 'varchar(250)');
-execute procedure rpm_column('PERSON', 'PERSON_ADDR_CITY', 'varchar(250)');
-execute procedure rpm_column('PERSON', 'PERSON_ADDR_STREET', 'varchar(250)');
-execute procedure rpm_column('PERSON', 'PERSON_ADDR_HOUSE', 'varchar(250)');
-execute procedure rpm_column('PERSON', 'PERSON_ADDR_FLAT', 'varchar(250)');
-execute procedure rpm_column('PERSON', 'PERSON_ADDR_NOTE', 'varchar(250)');
-execute procedure rpm_column('PERSON', 'PERSON_WPHONE', 'varchar(250)');
-execute procedure rpm_column('PERSON', 'PERSON_HPHONE', 'varchar(250)');
-execute procedure rpm_column('PERSON', 'PERSON_CPHONE', 'varchar(250)');
-execute procedure rpm_column('PERSON', 'PERSON_BIRTH', 'timestamp');
-execute procedure rpm_column('PERSON', 'PERSON_ADDR_COUNTRY', 'integer');
-execute procedure rpm_column('PERSON', 'PERSON_ADDR_STATE', 'varchar(250)');
-execute procedure rpm_column('PERSON', 'PERSON_NOTE', 'varchar(250)');
-execute procedure rpm_column('PERSON', 'PERSON_DEL_FLAG', 'integer');
-execute procedure rpm_column('PERSON', 'PERSON_PHOTO', 'blob sub_type 0');
-execute procedure rpm_column('PERSON', 'DIVISION_ID', 'bigint');
-execute procedure rpm_column('PERSON', 'PERSON_REAL_PHOTO', 'blob sub_type 0');
-execute procedure rpm_column('KEYS', 'KEYS_ID', 'bigint');
-execute procedure rpm_column('KEYS', 'KEYS_BID', 'varchar(250)');
-execute procedure rpm_column('KEYS', 'KEYS_ISPIN', 'integer');
-execute procedure rpm_column('KEYS', 'KEYS_KEY_NUM', 'integer');
-execute procedure rpm_column('KEYS', 'EL_OBJECT_ID', 'bigint');
-execute procedure rpm_column('KEYS', 'KEYS_NM', 'varchar(250)');
-execute procedure rpm_column('KEYS', 'KEYS_PASSWORD', 'varchar(250)');
-execute procedure rpm_column('KEYS', 'KEYS_CODE_VERSION', 'integer');
-execute procedure rpm_column('KEYS', 'KEYS_CODE_FAMILY', 'integer');
-execute procedure rpm_column('KEYS', 'KEYS_DEL_FL', 'integer');
-execute procedure rpm_column('SHABLON', 'SHABLON_ID', 'bigint');
-execute procedure rpm_column('SHABLON', 'SHABLON_NM', 'varchar(250)');
-execute procedure rpm_column('SHABLON', 'SHABLON_NOTE', 'varchar(250)');
-execute procedure rpm_column('SHABLON', 'SUBSYSTEM_ID', 'bigint');
-execute procedure rpm_column('SHABLON', 'KEYS_USER_TYPE_ID', 'bigint');
-execute procedure rpm_column('SHABLON', 'KEYS_CATEGORY_ID', 'bigint');
-execute procedure rpm_column('SHABLON', 'KEYS_SYS_TYPE_ID', 'bigint');
-execute procedure rpm_column('SHABLON', 'SHABLON_DATE_BEG', 'timestamp');
-execute procedure rpm_column('SHABLON', 'SHABLON_DATE_END', 'timestamp');
-execute procedure rpm_column('SHABLON', 'SHABLON_REASON', 'varchar(250)');
-execute procedure rpm_column('SHABLON', 'SHABLON_HAND_INPUT', 'integer');
-execute procedure rpm_column('SHABLON', 'SHABLON_VISIBLE', 'integer');
-execute procedure rpm_column('PERSON_KEYS', 'PERSON_KEYS_ID', 'bigint');
-execute procedure rpm_column('PERSON_KEYS', 'PERSON_ID', 'bigint');
-execute procedure rpm_column('PERSON_KEYS', 'KEYS_ID', 'bigint');
-execute procedure rpm_column('PERSON_KEYS', 'SHABLON_ID', 'bigint');
-execute procedure rpm_column('PERSON_KEYS', 'KEYS_SYS_TYPE_ID', 'bigint');
-execute procedure rpm_column('PERSON_KEYS', 'KEYS_USER_TYPE_ID', 'bigint');
-execute procedure rpm_column('PERSON_KEYS', 'KEYS_CATEGORY_ID', 'bigint');
-execute procedure rpm_column('PERSON_KEYS', 'PERSON_KEYS_BEG', 'timestamp');
-execute procedure rpm_column('PERSON_KEYS', 'PERSON_KEYS_END', 'timestamp');
-execute procedure rpm_column('PERSON_KEYS', 'PERSON_KEYS_REASON', 'varchar(250)');
-execute procedure rpm_column('PERSON_KEYS', 'PERSON_KEYS_NOTE', 'varchar(250)');
-execute procedure rpm_column('PERSON_KEYS', 'PERSON_KEYS_DATE_ADD', 'timestamp');
-execute procedure rpm_column('PERSON_KEYS', 'PERSON_KEYS_DATE_EDIT', 'timestamp');
-execute procedure rpm_column('PERSON_KEYS', 'PERSON_KEYS_HOLIDAY_FL', 'integer');
-execute procedure rpm_column('PERSON_KEYS', 'PERSON_KEYS_ALARM_FL', 'integer');
-execute procedure rpm_column('PERSON_KEYS', 'PERSON_KEYS_MARK_FL', 'integer');
-execute procedure rpm_column('PERSON_KEYS', 'PERSON_KEYS_MASK_FL', 'integer');
-execute procedure rpm_column('ACCESS_LEVEL', 'ACCESS_LEVEL_ID', 'bigint');
-execute procedure rpm_column('ACCESS_LEVEL', 'ACCESS_LEVEL_NM', 'varchar(250)');
-execute procedure rpm_column('ACCESS_LEVEL', 'ACCESS_LEVEL_NOTE', 'varchar(250)');
-execute procedure rpm_column('ACCESS_LEVEL_ZONE', 'ACCESS_LEVEL_ZONE_ID', 'bigint');
-execute procedure rpm_column('ACCESS_LEVEL_ZONE', 'ACCESS_LEVEL_ID', 'bigint');
-execute procedure rpm_column('ACCESS_LEVEL_ZONE', 'ACCESS_TYPE_ID', 'bigint');
-execute procedure rpm_column('ACCESS_LEVEL_ZONE', 'ZONE_ID', 'bigint');
-execute procedure rpm_column('ACCESS_LEVEL_ZONE', 'EL_OBJECT_ID', 'bigint');
-execute procedure rpm_column('SCHEDULE', 'SCHEDULE_ID', 'bigint');
-execute procedure rpm_column('SCHEDULE', 'SCHEDULE_NUM', 'integer');
-execute procedure rpm_column('SCHEDULE', 'SCHEDULE_NAME', 'varchar(250)');
-execute procedure rpm_column('SCHEDULE', 'SHEDULE_NOTE', 'varchar(250)');
-execute procedure rpm_column('SCHEDULE', 'SCHEDULE_BODY_BEGIN', 'timestamp');
-execute procedure rpm_column('SCHEDULE', 'SCHEDULE_BODY_MONTHS', 'integer');
-execute procedure rpm_column('SCHEDULE', 'SCHEDULE_CYCLE', 'integer');
-execute procedure rpm_column('SCHEDULE', 'SCHEDULE_CYCLE_BEGIN', 'timestamp');
-execute procedure rpm_column('SCHEDULE', 'SCHEDULE_CYCLE_DAYS', 'integer');
-execute procedure rpm_column('SCHEDULE', 'SCHEDULE_CYCLE_BEGINWEEK', 'integer');
-execute procedure rpm_column('VT_SCHEDULE_INTERVALS', 'SCHEDULE_INTERVALS_ID', 'bigint');
-execute procedure rpm_column('VT_SCHEDULE_INTERVALS', 'SCHEDULE_INT_1', 'integer');
-execute procedure rpm_column('VT_SCHEDULE_INTERVALS', 'SCHEDULE_INT_2', 'integer');
-execute procedure rpm_column('VT_SCHEDULE_INTERVALS', 'SCHEDULE_INT_3', 'integer');
-execute procedure rpm_column('VT_SCHEDULE_INTERVALS', 'SCHEDULE_INT_4', 'integer');
-execute procedure rpm_column('VT_SCHEDULE_INTERVALS', 'SCHEDULE_INT_5', 'integer');
-execute procedure rpm_column('VT_SCHEDULE_INTERVALS', 'SCHEDULE_INT_6', 'integer');
-execute procedure rpm_column('VT_SCHEDULE_INTERVALS', 'SCHEDULE_INT_7', 'integer');
-execute procedure rpm_column('VT_SCHEDULE_INTERVALS', 'SCHEDULE_INT_8', 'integer');
-execute procedure rpm_column('VT_SCHEDULE_INTERVALS', 'SCHEDULE_INT_9', 'integer');
-execute procedure rpm_column('VT_SCHEDULE_INTERVALS', 'SCHEDULE_INT_10', 'integer');
-execute procedure rpm_column('VT_SCHEDULE_INTERVALS', 'SCHEDULE_INT_11', 'integer');
-execute procedure rpm_column('VT_SCHEDULE_INTERVALS', 'SCHEDULE_INT_12', 'integer');
-execute procedure rpm_column('VT_SCHEDULE_BODY', 'SCHEDULE_BODY_ID', 'bigint');
-execute procedure rpm_column('VT_SCHEDULE_BODY', 'SCHEDULE_ID', 'bigint');
-execute procedure rpm_column('VT_SCHEDULE_BODY', 'SCHEDULE_BODY_DATE', 'timestamp');
-execute procedure rpm_column('VT_SCHEDULE_BODY', 'SCHEDULE_BODY_HOLIDAY', 'integer');
-execute procedure rpm_column('VT_SCHEDULE_BODY', 'SCHEDULE_INTERVALS_ID', 'bigint');
-execute procedure rpm_column('VT_SCHEDULE_CYCLE', 'SCHEDULE_CYCLE_ID', 'bigint');
-execute procedure rpm_column('VT_SCHEDULE_CYCLE', 'SCHEDULE_ID', 'bigint');
-execute procedure rpm_column('VT_SCHEDULE_CYCLE', 'SCHEDULE_CYCLE_DAY', 'integer');
-execute procedure rpm_column('VT_SCHEDULE_CYCLE', 'SCHEDULE_INTERVALS_ID', 'bigint');
-execute procedure rpm_column('SHABLON_ZONE', 'SHABLON_ZONE_ID', 'bigint');
-execute procedure rpm_column('SHABLON_ZONE', 'SHABLON_ID', 'bigint');
-execute procedure rpm_column('SHABLON_ZONE', 'ZONE_ID', 'bigint');
-execute procedure rpm_column('SHABLON_ZONE', 'SCHEDULE_ID', 'bigint');
-execute procedure rpm_column('SHABLON_ZONE', 'SHABLON_ZONE_FROM', 'varchar(250)');
-execute procedure rpm_column('SHABLON_ZONE', 'SHABLON_ZONE_TO', 'varchar(250)');
-execute procedure rpm_column('SHABLON_ZONE', 'SHABLON_ZONE_DAYS', 'integer');
-execute procedure rpm_column('SHABLON_ZONE', 'ACCESS_CONDITION_ID', 'bigint');
-execute procedure rpm_column('SHABLON_ZONE', 'ACCESS_LEVEL_ID', 'bigint');
-execute procedure rpm_column('SHABLON_ZONE', 'NUMBER_KEY', 'integer');
-execute procedure rpm_column('LOCAL_ELOG', 'LOCAL_ELOG_ID', 'bigint');
-execute procedure rpm_column('LOCAL_ELOG', 'OBJECT_ID', 'bigint');
-execute procedure rpm_column('LOCAL_ELOG', 'SECTOR_ID', 'bigint');
-execute procedure rpm_column('LOCAL_ELOG', 'ZONE_ID', 'bigint');
-execute procedure rpm_column('LOCAL_ELOG', 'EL_OBJECT_ID', 'bigint');
-execute procedure rpm_column('LOCAL_ELOG', 'ELOG_TYPE_ID', 'bigint');
-execute procedure rpm_column('LOCAL_ELOG', 'ELOG_INSERT_TIME', 'timestamp');
-execute procedure rpm_column('LOCAL_ELOG', 'ELOG_SEND_TIME', 'timestamp');
-execute procedure rpm_column('LOCAL_ELOG', 'ELOG_SECV_TIME', 'timestamp');
-execute procedure rpm_column('LOCAL_ELOG', 'ELOG_OPER_TIME', 'timestamp');
-execute procedure rpm_column('LOCAL_ELOG', 'ELOG_WORK_TIME', 'timestamp');
-execute procedure rpm_column('LOCAL_ELOG', 'ELOG_DO_TIME1', 'timestamp');
-execute procedure rpm_column('LOCAL_ELOG', 'ELOG_DO_TIME2', 'timestamp');
-execute procedure rpm_column('LOCAL_ELOG', 'ELOG_DO_TIME3', 'timestamp');
-execute procedure rpm_column('LOCAL_ELOG', 'ELOG_DO_TIME4', 'timestamp');
-execute procedure rpm_column('LOCAL_ELOG', 'ELOG_DO_TIME5', 'timestamp');
-execute procedure rpm_column('LOCAL_ELOG', 'ELOG_NOTE', 'varchar(250)');
-execute procedure rpm_column('LOCAL_ELOG', 'ELOG_OPER_CHECK', 'integer');
-execute procedure rpm_column('LOCAL_ELOG', 'ELOG_BID', 'varchar(250)');
-execute procedure rpm_column('LOCAL_ELOG', 'ELOG_IMAGE', 'blob sub_type 0');
-execute procedure rpm_column('LOCAL_ELOG', 'ELOG_ALARM_VIDEO_PATH', 'varchar(250)');
-execute procedure rpm_column('LOCAL_ELOG', 'PERSON_ID', 'bigint');
-execute procedure rpm_column('LOCAL_ELOG', 'KEYS_ID', 'bigint');
-execute procedure rpm_column('ZONE', 'REPL_LAST_UPDATE_TIME', 'timestamp');
-execute procedure rpm_column('EL_OBJECT', 'REPL_LAST_UPDATE_TIME', 'timestamp');
-execute procedure rpm_column('OBJ_STATUS_TYPE', 'OBJ_STATUS_TYPE_ID', 'bigint');
-execute procedure rpm_column('OBJ_STATUS_TYPE', 'OBJECT_TYPE_ID', 'bigint');
-execute procedure rpm_column('OBJ_STATUS_TYPE', 'OBJ_STATUS_TYPE_STFLAG', 'integer');
+alter table zone add zone_name_rcp varchar(250), add zone_note varchar(250), add reg_num integer, add zone_tvp integer;
+
+alter table el_object add equipment_id bigint, add el_object_name_rcp varchar(250), add el_object_status_time timestamp, add el_object_status_timper timestamp, add el_object_note varchar(250), add reg_num integer, add zone_id bigint, add in_zone_id bigint, add out_zone_id bigint, add num_card_alesya varchar(250), add el_object_sample1 blob sub_type 0, add el_object_cam_model varchar(250), add el_object_rec_type integer, add el_object_rec_time_before integer, add el_object_rec_time_after integer, add repl_last_update_time timestamp;
+
+create table firm (
+  firm_id bigint,
+  firm_name varchar(250),
+  firm_note varchar(250),
+  repl_for_update timestamp
+);
+
+create table division (
+  division_id bigint,
+  firm_id bigint,
+  division_name varchar(250),
+  division_note varchar(250)
+);
+
+create table dept (
+  dept_id bigint,
+  firm_id bigint,
+  dept_name varchar(250),
+  dept_note varchar(250),
+  division_id bigint
+);
+
+create table post (
+  post_id bigint,
+  dept_id bigint,
+  post_name varchar(250),
+  post_note varchar(250)
+);
+
+alter table person add post_id bigint, add dept_id bigint, add firm_id bigint, add person_sex integer, add person_tabnum varchar(250), add person_date_add timestamp, add person_date_edit timestamp, add person_doc_descr varchar(250), add person_doc_num integer, add person_doc_date timestamp, add person_doc_by varchar(250), add person_doc_note varchar(250), add person_addr_city varchar(250), add person_addr_street varchar(250), add person_addr_house varchar(250), add person_addr_flat varchar(250), add person_addr_note varchar(250), add person_wphone varchar(250), add person_hphone varchar(250), add person_cphone varchar(250), add person_birth timestamp, add person_addr_country integer, add person_addr_state varchar(250), add person_note varchar(250), add person_del_flag integer, add person_photo blob sub_type 0, add division_id bigint, add person_real_photo blob sub_type 0;
+
+create table shablon (
+  shablon_id bigint,
+  shablon_nm varchar(250),
+  shablon_note varchar(250),
+  subsystem_id bigint,
+  keys_user_type_id bigint,
+  keys_category_id bigint,
+  keys_sys_type_id bigint,
+  shablon_date_beg timestamp,
+  shablon_date_end timestamp,
+  shablon_reason varchar(250),
+  shablon_hand_input integer,
+  shablon_visible integer
+);
+
+create table person_keys (
+  person_keys_id bigint,
+  person_id bigint,
+  keys_id bigint,
+  shablon_id bigint,
+  keys_sys_type_id bigint,
+  keys_user_type_id bigint,
+  keys_category_id bigint,
+  person_keys_beg timestamp,
+  person_keys_end timestamp,
+  person_keys_reason varchar(250),
+  person_keys_note varchar(250),
+  person_keys_date_add timestamp,
+  person_keys_date_edit timestamp,
+  person_keys_holiday_fl integer,
+  person_keys_alarm_fl integer,
+  person_keys_mark_fl integer,
+  person_keys_mask_fl integer
+);
+
+create table access_level (
+  access_level_id bigint,
+  access_level_nm varchar(250),
+  access_level_note varchar(250)
+);
+
+create table access_level_zone (
+  access_level_zone_id bigint,
+  access_level_id bigint,
+  access_type_id bigint,
+  zone_id bigint,
+  el_object_id bigint
+);
+
+create table schedule (
+  schedule_id bigint,
+  schedule_num integer,
+  schedule_name varchar(250),
+  shedule_note varchar(250),
+  schedule_body_begin timestamp,
+  schedule_body_months integer,
+  schedule_cycle integer,
+  schedule_cycle_begin timestamp,
+  schedule_cycle_days integer,
+  schedule_cycle_beginweek integer
+);
+
+create table vt_schedule_intervals (
+  schedule_intervals_id bigint,
+  schedule_int_1 integer,
+  schedule_int_2 integer,
+  schedule_int_3 integer,
+  schedule_int_4 integer,
+  schedule_int_5 integer,
+  schedule_int_6 integer,
+  schedule_int_7 integer,
+  schedule_int_8 integer,
+  schedule_int_9 integer,
+  schedule_int_10 integer,
+  schedule_int_11 integer,
+  schedule_int_12 integer
+);
+
+create table vt_schedule_body (
+  schedule_body_id bigint,
+  schedule_id bigint,
+  schedule_body_date timestamp,
+  schedule_body_holiday integer,
+  schedule_intervals_id bigint
+);
+
+create table vt_schedule_cycle (
+  schedule_cycle_id bigint,
+  schedule_id bigint,
+  schedule_cycle_day integer,
+  schedule_intervals_id bigint
+);
+
+create table shablon_zone (
+  shablon_zone_id bigint,
+  shablon_id bigint,
+  zone_id bigint,
+  schedule_id bigint,
+  shablon_zone_from varchar(250),
+  shablon_zone_to varchar(250),
+  shablon_zone_days integer,
+  access_condition_id bigint,
+  access_level_id bigint,
+  number_key integer
+);
 
 commit;
 
