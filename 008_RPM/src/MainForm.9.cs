@@ -7,14 +7,8 @@ namespace RPM
 {
     public partial class MainForm : Form
     {
-        // The packet cipher table, as it stands in 009 (VALNOTRA MainForm.5.cs).
+        // The packet cipher table, as it stands in 009 (VALNOTRA MainForm.5.cs); the packet queue item Data is 009's.
         private static byte[] KeyData = { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
-
-        public struct Data
-        {
-            public Byte[] InBuff;
-            public int InBuffLen;
-        };
 
         public struct stZone
         {
