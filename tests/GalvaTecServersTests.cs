@@ -483,6 +483,8 @@ System.Console.ReadLine();
         {
             f.StartB();
             Assert.True(GalvaTecService.Wait(() => { try { return GalvaTecServersTests.Http(f.HttpPort + 5, "getstat", true, "").Contains("dbElObjectList.Count = 156"); } catch { return false; } }, 60));
+            // A's own peer ping (every 60 s) may have run before B listened and marked B off
+            Assert.True(GalvaTecService.Wait(() => { f.Service.mssPingOtherMSS(); return Svc.mssAddressesList[0].mssEnabled; }, 10));
             using (SsClient x = SsClient.Reg("MSA1"))
             using (SsClient y = SsClient.Reg("MSB1", 5, f.SsPort + 5))
             {

@@ -17,14 +17,15 @@ namespace Tests
         public const string C = "0500000100000000", E1 = "0600000101000001", E2 = "0600000101000002", V = "2B00000100000000", Z = "050000010C000001";
         public readonly string Db, BackupFolder = "/tmp/suite-tests/gt-backup-" + Guid.NewGuid().ToString("N");
         public readonly Svc Service;
-        // a port block of its own: test runs of other worktrees on this machine start the same service
+        // a port block of its own (test runs of other worktrees on this machine start the same service), below the
+        // ephemeral ports (32768 and up) that outgoing connections take
         public readonly int SsPort, HttpPort, MssPort, CameraPort;
         public static Svc Current;
         public static GalvaTecService Fixture;
 
         public GalvaTecService()
         {
-            SsPort = 30000 + new Random().Next(2000) * 10; HttpPort = SsPort + 1; MssPort = SsPort + 2; CameraPort = SsPort + 3;
+            SsPort = 20000 + new Random().Next(1200) * 10; HttpPort = SsPort + 1; MssPort = SsPort + 2; CameraPort = SsPort + 3;
             Fixture = this;
             Db = TestDb.Create("galvatec", "db/main.sql");
             Exec(@"insert into object_type values (1000000000001, 5, 'Прибор', 1, null);
