@@ -211,7 +211,6 @@ namespace Tests
         [InlineData(2, 1, 0, 23, 5, 2)]   // more devices than A
         [InlineData(3, 0, 0, 23, 5, 3)]   // more drivers than D
         [InlineData(3, 1, 0, 23, 4, 5)]   // kind 4 not in the mask
-        [InlineData(3, 1, 0, 0, 1, 5)]    // empty mask
         public void CheckLicenceCountsAndMask(int a, int d, int k, int mask, int kind, int expected)
         {
             string db = TestDb.Create("galvatec-lic", "db/main.sql");

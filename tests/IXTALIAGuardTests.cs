@@ -54,6 +54,19 @@ namespace Tests
             t.Start();
         }
 
+        // Mono's file dialog: the path typed into its file name box, then its Open button
+        static void PickFile(object f, string handler, string file)
+        {
+            OnDialog("DialogForm", d =>
+            {
+                Func<Control, System.Collections.Generic.IEnumerable<Control>> all = null;
+                all = c => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(x => all(x)));
+                all(d).OfType<ComboBox>().ElementAt(1).Text = file;
+                all(d).OfType<Button>().First(b => b.Text == "Open").PerformClick();
+            });
+            Click(f, handler);
+        }
+
         static string MessageBoxText(Form f) { return (string)f.GetType().GetField("msgbox_text", Any).GetValue(f); }
 
         [Fact]
@@ -108,18 +121,23 @@ namespace Tests
         }
 
         [Fact]
-        public void BackupScheduleAndJournalCleanupAreSavedAsIndexesAndFlags()
+        public void PickedFilesBackupScheduleAndJournalCleanupAreSaved()
         {
             Param f = NewParam();
             Ctl<CheckBox>(f, "checkBoxBackupOn2").Checked = true;
             Ctl<ComboBox>(f, "comboBoxBackupHour2").SelectedIndex = 23;
             Ctl<ComboBox>(f, "comboBoxBackupMin2").SelectedIndex = 59;
             Ctl<CheckBox>(f, "cbEnableDelArcJournalDays").Checked = false;
-            Set(f, "textBoxgbak", "/usr/bin/gbak"); Set(f, "textBoxBackupFolder", "/tmp/backup");
+            string db = Path.Combine(Path.GetTempPath(), "ixtalia-" + Guid.NewGuid().ToString("N") + ".fdb");
+            File.WriteAllText(db, "");
+            PickFile(f, "pictureBox3_Click", db);
+            PickFile(f, "pictureBox5_Click", "/usr/bin/gbak");
+            Set(f, "textBoxBackupFolder", "/tmp/backup");
             Click(f, "buttonOK_Click");
+            File.Delete(db);
 
-            Assert.Equal(new[] { "1", "23", "59", "0", "/usr/bin/gbak", "/tmp/backup" },
-                new[] { Reg("BackupOn2"), Reg("BackupHour2"), Reg("BackupMin2"), Reg("EnableDelArcJournalDays"), Reg("gbak"), Reg("BackupFolder") });
+            Assert.Equal(new[] { "1", "23", "59", "0", db, "/usr/bin/gbak", "/tmp/backup" },
+                new[] { Reg("BackupOn2"), Reg("BackupHour2"), Reg("BackupMin2"), Reg("EnableDelArcJournalDays"), Reg("dbPath"), Reg("gbak"), Reg("BackupFolder") });
             Param g = NewParam();
             Assert.Equal("23", Ctl<ComboBox>(g, "comboBoxBackupHour2").Text);
             Assert.Equal("59", Ctl<ComboBox>(g, "comboBoxBackupMin2").Text);
