@@ -7,37 +7,17 @@ namespace VALNOTRA
     /// Выбор значения-переключателя (код - порядковый номер варианта в имени типа, с 0)
     /// или дней недели (код - маска, бит 0 - воскресенье).
     /// </summary>
-    public class selCheck : Form
+    public class selCheck : selForm
     {
         private CheckedListBox clbValues;
-        private Button bbOK;
-        private Button bbCancel;
         private bool isDaysOfWeek = false;
 
         public selCheck()
         {
             clbValues = new CheckedListBox();
-            bbOK = new Button();
-            bbCancel = new Button();
-            clbValues.Location = new System.Drawing.Point(12, 12);
-            clbValues.Size = new System.Drawing.Size(250, 130);
             clbValues.CheckOnClick = true;
             clbValues.ItemCheck += new ItemCheckEventHandler(clbValues_ItemCheck);
-            bbOK.Location = new System.Drawing.Point(106, 150);
-            bbOK.Text = "OK";
-            bbOK.DialogResult = DialogResult.OK;
-            bbCancel.Location = new System.Drawing.Point(187, 150);
-            bbCancel.Text = "Отмена";
-            bbCancel.DialogResult = DialogResult.Cancel;
-            ClientSize = new System.Drawing.Size(280, 185);
-            Controls.AddRange(new Control[] { clbValues, bbOK, bbCancel });
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            AcceptButton = bbOK;
-            CancelButton = bbCancel;
+            placeValue(clbValues, 128);
         }
 
         private static string[] getItems(string _refType)
