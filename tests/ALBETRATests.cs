@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using FirebirdSql.Data.FirebirdClient;
 using Microsoft.Win32;
 using Xunit;
+using static Tests.Ui;
 using ALBETRA;
 using Global = VALNOTRA.Global;
 
@@ -48,16 +49,6 @@ namespace Tests
             Thread.CurrentThread.CurrentUICulture = uiCulture;
         }
 
-        static T Get<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
-        static object Call(object o, string name, params object[] args)
-        {
-            return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
-        }
-
         [Fact]
         public void MainWindowConnectsToTheMainDatabase()
         {
@@ -72,21 +63,21 @@ namespace Tests
         public void SettingsLoadDefaultsAndOkSavesThemForTheNextStart()
         {
             Param p = new Param();
-            Assert.Equal("127.0.0.1", Get<TextBox>(p, "txtIPAddr").Text);
-            Assert.Equal("1050", Get<TextBox>(p, "txtIPPort").Text);
-            Assert.Equal("ALBETRA1", Get<TextBox>(p, "txtIPCode").Text);
-            Assert.Equal("'DRV1','CLN1'", Get<TextBox>(p, "txtDrvCodes").Text);
-            Assert.Equal("1", Get<TextBox>(p, "tbIntervalReloadKeysAutoMode").Text);
-            Assert.Equal(db, Get<TextBox>(p, "txtDBPath").Text);
-            Assert.Equal("ru-RU", Get<ComboBox>(p, "cbLang").Text);
-            Assert.Equal(TimeSpan.Zero, Get<DateTimePicker>(p, "dateTimePickerKeysBegin").Value.TimeOfDay);
+            Assert.Equal("127.0.0.1", Field<TextBox>(p, "txtIPAddr").Text);
+            Assert.Equal("1050", Field<TextBox>(p, "txtIPPort").Text);
+            Assert.Equal("ALBETRA1", Field<TextBox>(p, "txtIPCode").Text);
+            Assert.Equal("'DRV1','CLN1'", Field<TextBox>(p, "txtDrvCodes").Text);
+            Assert.Equal("1", Field<TextBox>(p, "tbIntervalReloadKeysAutoMode").Text);
+            Assert.Equal(db, Field<TextBox>(p, "txtDBPath").Text);
+            Assert.Equal("ru-RU", Field<ComboBox>(p, "cbLang").Text);
+            Assert.Equal(TimeSpan.Zero, Field<DateTimePicker>(p, "dateTimePickerKeysBegin").Value.TimeOfDay);
 
-            Get<TextBox>(p, "txtIPCode").Text = "ALB2";
-            Get<TextBox>(p, "tbIntervalReloadKeysAutoMode").Text = " 5 ";
-            Get<DateTimePicker>(p, "dateTimePickerKeysBegin").Value = DateTime.Today.AddHours(8.5);
-            Get<DateTimePicker>(p, "dateTimePickerKeysEnd").Value = DateTime.Today.AddHours(17.75);
-            Get<MaskedTextBox>(p, "txtDBPass").Text = "secret";
-            Get<ComboBox>(p, "cbLang").Text = "en-US";
+            Field<TextBox>(p, "txtIPCode").Text = "ALB2";
+            Field<TextBox>(p, "tbIntervalReloadKeysAutoMode").Text = " 5 ";
+            Field<DateTimePicker>(p, "dateTimePickerKeysBegin").Value = DateTime.Today.AddHours(8.5);
+            Field<DateTimePicker>(p, "dateTimePickerKeysEnd").Value = DateTime.Today.AddHours(17.75);
+            Field<MaskedTextBox>(p, "txtDBPass").Text = "secret";
+            Field<ComboBox>(p, "cbLang").Text = "en-US";
             Call(p, "button1_Click_1", null, EventArgs.Empty);   // fbcon is closed: the codes go unchecked
             Assert.Equal("secret", Global.ReadPassFromReg(MainForm.APP_TYPE, ""));
             Assert.Equal("5", Global.ReadFromReg("IntervalReloadKeysAutoMode", "", ""));
@@ -95,10 +86,10 @@ namespace Tests
             // the next start runs under the newly chosen language
             Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
             p = new Param();
-            Assert.Equal("ALB2", Get<TextBox>(p, "txtIPCode").Text);
-            Assert.Equal("en-US", Get<ComboBox>(p, "cbLang").Text);
-            Assert.Equal(new TimeSpan(8, 30, 0), Get<DateTimePicker>(p, "dateTimePickerKeysBegin").Value.TimeOfDay);
-            Assert.Equal(new TimeSpan(17, 45, 0), Get<DateTimePicker>(p, "dateTimePickerKeysEnd").Value.TimeOfDay);
+            Assert.Equal("ALB2", Field<TextBox>(p, "txtIPCode").Text);
+            Assert.Equal("en-US", Field<ComboBox>(p, "cbLang").Text);
+            Assert.Equal(new TimeSpan(8, 30, 0), Field<DateTimePicker>(p, "dateTimePickerKeysBegin").Value.TimeOfDay);
+            Assert.Equal(new TimeSpan(17, 45, 0), Field<DateTimePicker>(p, "dateTimePickerKeysEnd").Value.TimeOfDay);
         }
 
         [Theory]
@@ -109,12 +100,12 @@ namespace Tests
         public void PortAboveLimitOrNotANumberIsRefused(string port, bool refused)
         {
             Param p = new Param();
-            TextBox t = Get<TextBox>(p, "txtIPPort");
+            TextBox t = Field<TextBox>(p, "txtIPPort");
             t.Text = port;
             CancelEventArgs e = new CancelEventArgs();
             Call(p, "tbIPPort_Validating", t, e);
             Assert.Equal(refused, e.Cancel);
-            Assert.Equal(refused, Get<ErrorProvider>(p, "errMain").GetError(t) != "");
+            Assert.Equal(refused, Field<ErrorProvider>(p, "errMain").GetError(t) != "");
         }
 
         [Theory]
@@ -125,13 +116,13 @@ namespace Tests
         public void OkSavesNothingOnBadIntervalOrKeysWindow(string interval, int beginHour, int endHour)
         {
             Param p = new Param();
-            Get<TextBox>(p, "txtIPCode").Text = "NOTSAVED";
-            Get<TextBox>(p, "tbIntervalReloadKeysAutoMode").Text = interval;
-            Get<DateTimePicker>(p, "dateTimePickerKeysBegin").Value = DateTime.Today.AddHours(beginHour);
-            Get<DateTimePicker>(p, "dateTimePickerKeysEnd").Value = DateTime.Today.AddHours(endHour);
+            Field<TextBox>(p, "txtIPCode").Text = "NOTSAVED";
+            Field<TextBox>(p, "tbIntervalReloadKeysAutoMode").Text = interval;
+            Field<DateTimePicker>(p, "dateTimePickerKeysBegin").Value = DateTime.Today.AddHours(beginHour);
+            Field<DateTimePicker>(p, "dateTimePickerKeysEnd").Value = DateTime.Today.AddHours(endHour);
             Call(p, "button1_Click_1", null, EventArgs.Empty);
             Assert.Equal("", Global.ReadFromReg("IPCode", "", ""));
-            Assert.Equal(interval == "3" ? "3" : "", Get<TextBox>(p, "tbIntervalReloadKeysAutoMode").Text);
+            Assert.Equal(interval == "3" ? "3" : "", Field<TextBox>(p, "tbIntervalReloadKeysAutoMode").Text);
         }
 
         [Theory]
@@ -142,7 +133,7 @@ namespace Tests
             MainForm.fbcon.Open();
             new FbCommand("insert into el_object (el_object_id, el_object_tcp_code) values (1, 'DRV1')", MainForm.fbcon).ExecuteNonQuery();
             Param p = new Param();
-            Get<TextBox>(p, "txtDrvCodes").Text = codes;
+            Field<TextBox>(p, "txtDrvCodes").Text = codes;
             System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer();   // closes the "not found" message
             closer.Interval = 300;
             closer.Tick += delegate { foreach (Form f in new System.Collections.ArrayList(Application.OpenForms)) if (f != p) f.Close(); };

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using ELDEVO;
 using FirebirdSql.Data.FirebirdClient;
 using Xunit;
+using static Tests.Ui;
 
 namespace Tests
 {
@@ -24,16 +25,6 @@ namespace Tests
         public void Dispose()
         {
             fMainForm.fbcon.Close();
-        }
-
-        static object Call(object o, string name, params object[] args)
-        {
-            return o.GetType().GetMethod(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
-        }
-
-        static T Get<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         }
 
         static void Shown(Form f)
@@ -68,9 +59,9 @@ namespace Tests
         static List<string> SavePanel(edrefVPIU f, string name, string drv, string num)
         {
             Shown(f);
-            if (name != null) Get<TextBox>(f, "tbNM").Text = name;
-            Get<TextBox>(f, "tbDRIVER_CODE").Text = drv;
-            Get<ComboBox>(f, "cbVPIU_NUM").Text = num;
+            if (name != null) Field<TextBox>(f, "tbNM").Text = name;
+            Field<TextBox>(f, "tbDRIVER_CODE").Text = drv;
+            Field<ComboBox>(f, "cbVPIU_NUM").Text = num;
             return Modal(delegate { Call(f, "SaveData"); });
         }
 
@@ -151,15 +142,15 @@ namespace Tests
             edrefVPIU_IND f = new edrefVPIU_IND();
             f.ACTION = "Edit";
             f.UID = ind;
-            ListView sel = Get<ListView>(f, "listViewSelElObj"), unsel = Get<ListView>(f, "listViewUnSelElObj");
-            ListView unselZone = Get<ListView>(f, "listViewUnSelZone");
+            ListView sel = Field<ListView>(f, "listViewSelElObj"), unsel = Field<ListView>(f, "listViewUnSelElObj");
+            ListView unselZone = Field<ListView>(f, "listViewUnSelZone");
             // Mono keeps a list's selection only once the list has its handle.
             IntPtr h = sel.Handle; h = unsel.Handle; h = unselZone.Handle;
             Shown(f);
             Assert.Equal("Дверь", sel.Items[0].Text);
-            Assert.Equal("Индикатор 5", Get<TextBox>(f, "tbNM").Text);
+            Assert.Equal("Индикатор 5", Field<TextBox>(f, "tbNM").Text);
 
-            Get<TextBox>(f, "tbNM").Text = "Вход";
+            Field<TextBox>(f, "tbNM").Text = "Вход";
             unsel.Items[0].Selected = true;
             Call(f, "bbSelElObj_Click", f, EventArgs.Empty);
             sel.Items[0].Selected = true;
@@ -182,8 +173,8 @@ namespace Tests
         static List<string> SaveKey(edrefVPIU_KEYS f, string num, string drvCode)
         {
             Shown(f);
-            Get<ComboBox>(f, "cbKeyNum").Text = num;
-            Get<TextBox>(f, "tbKeyScrDrvCode").Text = drvCode;
+            Field<ComboBox>(f, "cbKeyNum").Text = num;
+            Field<TextBox>(f, "tbKeyScrDrvCode").Text = drvCode;
             return Modal(delegate { Call(f, "SaveData"); });
         }
 
@@ -231,7 +222,7 @@ namespace Tests
             fMainForm.fbcon.Close();
             fMainForm main = new fMainForm();
             Shown(main);
-            Assert.Equal("Пульт", Get<ListView>(main, "lvVPIU").Items[0].Text);
+            Assert.Equal("Пульт", Field<ListView>(main, "lvVPIU").Items[0].Text);
             Assert.Equal(224, fMainForm.vpiuArrayList[0].vpiuLedCount);
 
             Color lamp = Color.Empty, sysLamp = Color.Empty, offLamp = Color.Empty, red = Color.Empty, off = Color.Empty;
@@ -239,12 +230,12 @@ namespace Tests
             int ticks = 0;
             Modal(delegate { new VPIUDetails().ShowForm(vpiu, "Пульт"); }, delegate (Form f)
             {
-                red = ((Bitmap)Get<ImageList>(f, "ilVPIUDetail").Images[3]).GetPixel(8, 8);
-                off = ((Bitmap)Get<ImageList>(f, "ilVPIUDetail").Images[2]).GetPixel(8, 8);
+                red = ((Bitmap)Field<ImageList>(f, "ilVPIUDetail").Images[3]).GetPixel(8, 8);
+                off = ((Bitmap)Field<ImageList>(f, "ilVPIUDetail").Images[2]).GetPixel(8, 8);
                 lamp = Pixel(f, "Image3");
                 offLamp = Pixel(f, "Image4");
                 sysLamp = Pixel(f, "SysImage2");
-                tip = Get<ToolTip>(f, "toolTip").GetToolTip(f.Controls["Image3"]);
+                tip = Field<ToolTip>(f, "toolTip").GetToolTip(f.Controls["Image3"]);
                 sysName = f.Controls["SysLabel2"].Text;
                 return ++ticks == 4;
             });
@@ -260,12 +251,12 @@ namespace Tests
         public void LampDialogKeepsColumnWidths()
         {
             edrefVPIU_IND f = new edrefVPIU_IND();
-            Get<ListView>(f, "listViewSelZone").Columns[1].Width = 77;
+            Field<ListView>(f, "listViewSelZone").Columns[1].Width = 77;
             Call(f, "edrefVPIU_IND_FormClosing", f, new FormClosingEventArgs(CloseReason.UserClosing, false));
             edrefVPIU_IND g = new edrefVPIU_IND();
             Shown(g);
-            Assert.Equal(77, Get<ListView>(g, "listViewSelZone").Columns[1].Width);
-            Assert.NotEqual(77, Get<ListView>(g, "listViewSelElObj").Columns[1].Width);
+            Assert.Equal(77, Field<ListView>(g, "listViewSelZone").Columns[1].Width);
+            Assert.NotEqual(77, Field<ListView>(g, "listViewSelElObj").Columns[1].Width);
         }
     }
 }

@@ -74,7 +74,7 @@ namespace Tests
             Service = new Svc();
             Current = Service;
             Service.licSentinelKey = Key(1000, 10, 10, 23);
-            Invoke(Service, "OnStart", new object[] { new string[0] });
+            Ui.Call(Service, "OnStart", new object[] { new string[0] });
             object myClass = typeof(Svc).GetField("myClass", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Service);
             myClass.GetType().GetMethod("ChangeName").Invoke(myClass, new object[] { true });
             Assert.True(Wait(() => Svc.velIndexList.Length == 1, 20));
@@ -87,11 +87,6 @@ namespace Tests
         public static Svc.sentinelKey Key(int a, int d, int k, int mask)
         {
             return new Svc.sentinelKey { keyPresent = true, keyMode = 1, keyNumber = 7, keyFilialNum = 1, keyADeviceCount = (ushort)a, keyDDeviceCount = (ushort)d, keyKDeviceCount = (ushort)k, keyMask = (ushort)mask, keyTvpB1 = 0x8001, keyTvpB2 = 0xC000, keyTvpB3 = 0x8000, keyMemo = "test" };
-        }
-
-        public static object Invoke(object o, string name, object[] args)
-        {
-            return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, args);
         }
 
         public static bool Wait(Func<bool> cond, int seconds)
@@ -118,7 +113,7 @@ namespace Tests
 
         public virtual void Dispose()
         {
-            Invoke(Service, "OnStop", new object[0]);
+            Ui.Call(Service, "OnStop", new object[0]);
         }
     }
 
@@ -231,7 +226,7 @@ namespace Tests
         public void WithoutAKeyNothingStarts()
         {
             Svc svc = new Svc();
-            GalvaTecService.Invoke(svc, "OnStart", new object[] { new string[0] });
+            Ui.Call(svc, "OnStart", new object[] { new string[0] });
             try
             {
                 Assert.True(GalvaTecService.Wait(() => GalvaTecTests.Log().Any(l => l.mess.StartsWith("Службой не обнаружен LK-ключ")), 10));
@@ -243,7 +238,7 @@ namespace Tests
             }
             finally
             {
-                GalvaTecService.Invoke(svc, "OnStop", new object[0]);
+                Ui.Call(svc, "OnStop", new object[0]);
             }
         }
     }

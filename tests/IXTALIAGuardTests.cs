@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using Microsoft.Win32;
 using Xunit;
+using static Tests.Ui;
 using vmParam = GalvaTec.vmParam;
 using Param = IXTALIAGuard.Param;
 using fLicence = IXTALIAGuard.fLicence;
@@ -34,8 +35,7 @@ namespace Tests
             return new Param(p);
         }
 
-        static T Ctl<T>(object f, string name) { return (T)f.GetType().GetField(name, Any).GetValue(f); }
-        static void Set(object f, string name, string text) { Ctl<Control>(f, name).Text = text; }
+        static void Set(object f, string name, string text) { Field<Control>(f, name).Text = text; }
         static void Click(object f, string handler) { f.GetType().GetMethod(handler, Any).Invoke(f, new object[] { null, EventArgs.Empty }); }
         static string Reg(string name) { return (string)Registry.LocalMachine.OpenSubKey(IxKey).GetValue(name); }
 
@@ -77,7 +77,7 @@ namespace Tests
             Set(f, "textBoxtcpTimeout", "3000"); Set(f, "devsinSyncChannel", "10"); Set(f, "edDelArcJournalDays", "30");
             Set(f, "dbPath", "localhost:/tmp/x.fdb"); Set(f, "dbUser", "SYSDBA"); Set(f, "dbPass", "masterkey");
             Set(f, "mtbHTTPPass", "pw"); Set(f, "textBoxCryptKey", "key1");
-            Ctl<CheckBox>(f, "checkBoxUsemss").Checked = true;
+            Field<CheckBox>(f, "checkBoxUsemss").Checked = true;
             Click(f, "buttonOK_Click");
 
             Assert.Equal("7790", Reg("httpPort"));
@@ -88,8 +88,8 @@ namespace Tests
             Assert.Equal(new object[] { 1060, 7790, 7781, 3000, 10, 30, "localhost:/tmp/x.fdb", "masterkey", "pw", "key1", true },
                 new object[] { p.ssPort, p.httpPort, p.mssPort, p.tcpTimeOut, p.devsinSyncChannel, p.DelArcJournalDays, p.dbPath, p.dbPass, p.mtbHTTPPass, p.cryptKey, p.UseMSS });
             Param g = NewParam();
-            Assert.Equal("7790", Ctl<Control>(g, "httpPort").Text);
-            Assert.Equal("masterkey", Ctl<Control>(g, "dbPass").Text);
+            Assert.Equal("7790", Field<Control>(g, "httpPort").Text);
+            Assert.Equal("masterkey", Field<Control>(g, "dbPass").Text);
         }
 
         [Theory]
@@ -116,7 +116,7 @@ namespace Tests
             Set(f, "dbUser", "marker");
             Set(f, field, value);
             Click(f, "buttonOK_Click");
-            Assert.Equal(shown, Ctl<Control>(f, field).Text);
+            Assert.Equal(shown, Field<Control>(f, field).Text);
             Assert.Equal(saved, Reg("dbUser") == "marker");
         }
 
@@ -124,10 +124,10 @@ namespace Tests
         public void PickedFilesBackupScheduleAndJournalCleanupAreSaved()
         {
             Param f = NewParam();
-            Ctl<CheckBox>(f, "checkBoxBackupOn2").Checked = true;
-            Ctl<ComboBox>(f, "comboBoxBackupHour2").SelectedIndex = 23;
-            Ctl<ComboBox>(f, "comboBoxBackupMin2").SelectedIndex = 59;
-            Ctl<CheckBox>(f, "cbEnableDelArcJournalDays").Checked = false;
+            Field<CheckBox>(f, "checkBoxBackupOn2").Checked = true;
+            Field<ComboBox>(f, "comboBoxBackupHour2").SelectedIndex = 23;
+            Field<ComboBox>(f, "comboBoxBackupMin2").SelectedIndex = 59;
+            Field<CheckBox>(f, "cbEnableDelArcJournalDays").Checked = false;
             string db = Path.Combine(Path.GetTempPath(), "ixtalia-" + Guid.NewGuid().ToString("N") + ".fdb");
             File.WriteAllText(db, "");
             PickFile(f, "pictureBox3_Click", db);
@@ -139,9 +139,9 @@ namespace Tests
             Assert.Equal(new[] { "1", "23", "59", "0", db, "/usr/bin/gbak", "/tmp/backup" },
                 new[] { Reg("BackupOn2"), Reg("BackupHour2"), Reg("BackupMin2"), Reg("EnableDelArcJournalDays"), Reg("dbPath"), Reg("gbak"), Reg("BackupFolder") });
             Param g = NewParam();
-            Assert.Equal("23", Ctl<ComboBox>(g, "comboBoxBackupHour2").Text);
-            Assert.Equal("59", Ctl<ComboBox>(g, "comboBoxBackupMin2").Text);
-            Assert.False(Ctl<CheckBox>(g, "cbEnableDelArcJournalDays").Checked);
+            Assert.Equal("23", Field<ComboBox>(g, "comboBoxBackupHour2").Text);
+            Assert.Equal("59", Field<ComboBox>(g, "comboBoxBackupMin2").Text);
+            Assert.False(Field<CheckBox>(g, "cbEnableDelArcJournalDays").Checked);
         }
 
         [Fact]
@@ -154,9 +154,9 @@ namespace Tests
             Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Firebird Project\Firebird Server\Instances").SetValue("DefaultInstance", dir + "/");
 
             Param f = NewParam();
-            Assert.Equal("#CpuAffinityMask = 0", Ctl<Label>(f, "cpuAffMask").Text);
+            Assert.Equal("#CpuAffinityMask = 0", Field<Label>(f, "cpuAffMask").Text);
             Click(f, "button1_Click");
-            Assert.Equal("CpuAffinityMask = 1", Ctl<Label>(f, "cpuAffMask").Text);
+            Assert.Equal("CpuAffinityMask = 1", Field<Label>(f, "cpuAffMask").Text);
             Assert.Equal("# Which CPUs should be used (Windows Only)\n#\nCpuAffinityMask = 1\n#\nRemoteServicePort = 3050\n", File.ReadAllText(conf));
             Click(f, "button2_Click");
             Assert.Contains("\nCpuAffinityMask = 0\n", File.ReadAllText(conf));
@@ -164,7 +164,7 @@ namespace Tests
             File.WriteAllText(conf, "RemoteServicePort = 3050\n");
             f = NewParam();
             Click(f, "button1_Click");
-            Assert.Equal("CpuAffinityMask not found!", Ctl<Label>(f, "cpuAffMask").Text);
+            Assert.Equal("CpuAffinityMask not found!", Field<Label>(f, "cpuAffMask").Text);
             Assert.Equal("RemoteServicePort = 3050\n", File.ReadAllText(conf));
             Directory.Delete(dir, true);
         }
@@ -175,12 +175,12 @@ namespace Tests
             // Mono has no ServiceController: each button's own catch shows the message.
             Param f = NewParam();
             string msg = new NotImplementedException().Message;
-            Assert.Equal(msg, Ctl<Label>(f, "lServiceStatus").Text);
+            Assert.Equal(msg, Field<Label>(f, "lServiceStatus").Text);
             foreach (string h in new[] { "buttonServiceStart_Click", "buttonStopService_Click", "buttonStatus_Click" })
             {
-                Ctl<Label>(f, "lServiceStatus").Text = "";
+                Field<Label>(f, "lServiceStatus").Text = "";
                 Click(f, h);
-                Assert.Equal(msg, Ctl<Label>(f, "lServiceStatus").Text);
+                Assert.Equal(msg, Field<Label>(f, "lServiceStatus").Text);
             }
         }
 
@@ -189,7 +189,7 @@ namespace Tests
         {
             Param f = NewParam();
             f.Show();
-            ListView lv = Ctl<ListView>(f, "listViewmss");
+            ListView lv = Field<ListView>(f, "listViewmss");
             OnDialog("fProfile", d => { Set(d, "tbNum", "1"); Set(d, "tbIP", "127.0.0.5"); Set(d, "tbPort", "7780"); Click(d, "bOK_Click"); });
             Click(f, "addToolStripMenuItem_Click");
             OnDialog("fProfile", d => { Set(d, "tbNum", "2"); Set(d, "tbIP", "127.0.0.6"); Set(d, "tbPort", "7781"); Click(d, "bOK_Click"); });
@@ -199,7 +199,7 @@ namespace Tests
 
             lv.Items.Cast<ListViewItem>().First(i => i.Text == "2").Selected = true;
             string shown = null;
-            OnDialog("fProfile", d => { shown = Ctl<Control>(d, "tbIP").Text; Assert.True(Ctl<TextBox>(d, "tbNum").ReadOnly); Set(d, "tbIP", "127.0.0.7"); Click(d, "bOK_Click"); });
+            OnDialog("fProfile", d => { shown = Field<Control>(d, "tbIP").Text; Assert.True(Field<TextBox>(d, "tbNum").ReadOnly); Set(d, "tbIP", "127.0.0.7"); Click(d, "bOK_Click"); });
             Click(f, "editToolStripMenuItem_Click");
             Assert.Equal("127.0.0.6", shown);
             Assert.Equal("127.0.0.7", (string)Registry.LocalMachine.OpenSubKey(IxKey + @"\Profiles\2").GetValue("IP"));
@@ -221,8 +221,8 @@ namespace Tests
             string h = null;
             OnDialog("fLicence", d =>
             {
-                rows = Ctl<ListView>(d, "lvSettings").Items.Cast<ListViewItem>().Select(i => i.Text + "=" + (i.SubItems.Count > 1 ? i.SubItems[1].Text : "")).ToArray();
-                h = Ctl<TextBox>(d, "textBoxSettingsHint").Text;
+                rows = Field<ListView>(d, "lvSettings").Items.Cast<ListViewItem>().Select(i => i.Text + "=" + (i.SubItems.Count > 1 ? i.SubItems[1].Text : "")).ToArray();
+                h = Field<TextBox>(d, "textBoxSettingsHint").Text;
             });
             new fLicence(new vmParam()).EditFormShow(XDocument.Parse(xml));
             hint = h;
@@ -288,10 +288,10 @@ namespace Tests
                 string hint = null;
                 OnDialog("fLicence", d =>
                 {
-                    ListView lv = Ctl<ListView>(d, "lvSettings");
+                    ListView lv = Field<ListView>(d, "lvSettings");
                     rows = lv.Items.Cast<ListViewItem>().Select(i => i.Text + "=" + i.SubItems[1].Text).ToArray();
                     lv.Items[3].Selected = true;
-                    hint = Ctl<TextBox>(d, "textBoxSettingsHint").Text;
+                    hint = Field<TextBox>(d, "textBoxSettingsHint").Text;
                 });
                 Thread.Sleep(500);
                 Click(NewParam(), "button3_Click");
@@ -310,7 +310,7 @@ namespace Tests
         public void LicenceButtonShowsTheErrorWhenTheServiceIsAbsent()
         {
             Param f = NewParam();
-            Ctl<vmParam>(f, "vmParam").httpPort = FreePort();
+            Field<vmParam>(f, "vmParam").httpPort = FreePort();
             string text = null;
             bool licence = false;
             OnDialog("MessageBoxForm", d => { text = MessageBoxText(d); licence = Application.OpenForms.Cast<Form>().Any(x => x is fLicence); });

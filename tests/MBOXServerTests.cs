@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using MBOXServer;
 using Xunit;
+using static Tests.Ui;
 
 namespace Tests
 {
@@ -32,16 +33,6 @@ namespace Tests
             if (!f.IsDisposed) { AnswerYes(); f.Close(); }
             // Under Mono a tray icon left to its finalizer fails at exit, once the X connection is gone.
             f.notifyIcon.Dispose();
-        }
-
-        internal static object Call(object o, string name, params object[] args)
-        {
-            return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
-        }
-
-        internal static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
         }
 
         // Ends the next modal windows of the given type (Mono's message box: "MessageBoxForm") with the given results, in turn.

@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using FirebirdSql.Data.FirebirdClient;
 using Xunit;
+using static Tests.Ui;
 using RPM;
 
 namespace Tests
@@ -48,18 +49,6 @@ namespace Tests
                 foreach (string s in sql.Split(';'))
                     if (s.Trim() != "") new FbCommand(s, con).ExecuteNonQuery();
             }
-        }
-
-        static object Call(object o, string name, params object[] args)
-        {
-            Type t = o as Type ?? o.GetType();
-            return t.GetMethod(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static)
-                .Invoke(o is Type ? null : o, args);
-        }
-
-        static object Field(Type t, object o, string name)
-        {
-            return t.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).GetValue(o);
         }
 
         static bool WaitFor(Func<bool> cond, int seconds)
@@ -212,7 +201,7 @@ namespace Tests
             }
             finally
             {
-                ((AutoResetEvent)Field(typeof(MainForm), null, "sysReplThreadStopEvent")).Set();
+                (Field<AutoResetEvent>(typeof(MainForm), "sysReplThreadStopEvent")).Set();
                 t.Join();
                 MainForm.fbcon_main.Close();
             }
@@ -243,7 +232,7 @@ namespace Tests
                 Call(f, "RegInSCS", a);
                 ans[4] = 0x10;
                 s.Send(Pack(ans, (int)a[1]));
-                Assert.True(WaitFor(() => (bool)Field(typeof(MainForm), f, "isRegInSCS"), 10));
+                Assert.True(WaitFor(() => Field<bool>(f, "isRegInSCS"), 10));
 
                 Call(f, "tPingSocket_Tick", null, EventArgs.Empty);
                 byte[] ping = Frame(s);
@@ -252,7 +241,7 @@ namespace Tests
             }
             finally
             {
-                ((AutoResetEvent)Field(typeof(MainForm), null, "socketThreadStopEvent")).Set();
+                (Field<AutoResetEvent>(typeof(MainForm), "socketThreadStopEvent")).Set();
                 t.Join();
                 peer.Stop();
                 MainForm.fbcon_main.Close();
@@ -296,14 +285,14 @@ namespace Tests
                     "update rpl_iu_person set rpl_iu_f2 = 1 where rpl_iu_id = 1000000000001");
             NewMain();
             Stat st = new Stat();
-            CheckedListBox list = (CheckedListBox)Field(typeof(Stat), st, "checkedListBoxFilial");
+            CheckedListBox list = Field<CheckedListBox>(st, "checkedListBoxFilial");
             list.SetItemChecked(1, true);
             Call(st, "initStatisticPerson");
             Call(st, "calcStatisticPerson");
-            ListView lv = (ListView)Field(typeof(Stat), st, "lvReplInsUpdPerson");
+            ListView lv = Field<ListView>(st, "lvReplInsUpdPerson");
             Assert.Equal(new[] { "2", "1", "1" }, new[] { lv.Items[0].Text, lv.Items[0].SubItems[1].Text, lv.Items[0].SubItems[2].Text });
 
-            ((ComboBox)Field(typeof(Stat), st, "cbFilialNum")).SelectedIndex = 1;
+            (Field<ComboBox>(st, "cbFilialNum")).SelectedIndex = 1;
             st.reloadThreadExecute(false, true);
             Assert.Equal(0L, Count(m, "select count(*) from rpl_iu_person where rpl_iu_f2 = 1"));
             MainForm.fbcon_main.Close();
@@ -316,7 +305,7 @@ namespace Tests
             NewMain();
             UsedFilials u = new UsedFilials();
             Call(u, "LoadUsedFilials");
-            CheckedListBox list = (CheckedListBox)Field(typeof(UsedFilials), u, "checkedListBox");
+            CheckedListBox list = Field<CheckedListBox>(u, "checkedListBox");
             Assert.Equal(new[] { 1, 2 }, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Cast<int>(list.CheckedIndices)));
             list.SetItemChecked(0, true);
             list.SetItemChecked(39, true);
@@ -329,11 +318,11 @@ namespace Tests
         public void ParamWritesSettingsAndProfiles()
         {
             Param p = new Param();
-            ((ComboBox)Field(typeof(Param), p, "cbProfile")).SelectedIndex = 4;
-            ((TextBox)Field(typeof(Param), p, "txtPrDBPath")).Text = "localhost:/tmp/b5.fdb";
-            ((TextBox)Field(typeof(Param), p, "txtPrDBPass")).Text = "secret";
-            ((CheckBox)Field(typeof(Param), p, "chPrUsed")).Checked = false;
-            ((TextBox)Field(typeof(Param), p, "txtIPCode")).Text = "RPM9";
+            (Field<ComboBox>(p, "cbProfile")).SelectedIndex = 4;
+            (Field<TextBox>(p, "txtPrDBPath")).Text = "localhost:/tmp/b5.fdb";
+            (Field<TextBox>(p, "txtPrDBPass")).Text = "secret";
+            (Field<CheckBox>(p, "chPrUsed")).Checked = false;
+            (Field<TextBox>(p, "txtIPCode")).Text = "RPM9";
             Call(p, "bbOK_Click", null, EventArgs.Empty);
             Assert.Equal("RPM9", RPM.Global.ReadFromReg("IPCode", "", ""));
             Assert.Equal("localhost:/tmp/b5.fdb", RPM.Global.Profiles_getParamValue("5", "dbPath"));

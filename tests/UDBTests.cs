@@ -51,7 +51,7 @@ namespace Tests
         [Fact]
         public void ShowsTheDatabaseVersion()
         {
-            MBOXServerTests.Call(f, "button1_Click", null, EventArgs.Empty);
+            Ui.Call(f, "button1_Click", null, EventArgs.Empty);
             Assert.True(Logged("Версия БД: 2000"));
         }
 
@@ -63,7 +63,7 @@ namespace Tests
             File.WriteAllText(Script("2001"), "insert into no_such_table values (1);\ninsert into db_updates values (2002);\n");
             File.WriteAllText(Script("2003"), "insert into db_updates values (2004);\n");
             MBOXServerTests.Answer("MessageBoxForm", DialogResult.Yes, DialogResult.No);
-            MBOXServerTests.Call(f, "bbExec_Click", null, EventArgs.Empty);
+            Ui.Call(f, "bbExec_Click", null, EventArgs.Empty);
             Assert.Equal(2002, Ver());
             Assert.Equal(0, Convert.ToInt32(TestDb.Scalar(db, "select count(*) from t2000")));
             Assert.True(Logged("Выполнено команд (с ошибкой): 2 (1)"));
@@ -79,7 +79,7 @@ namespace Tests
             TestDb.Scalar(db, "update db_updates set db_updates_ver = 1999");
             File.WriteAllText(Script("1999"), "insert into db_updates values (2000);\n");
             MBOXServerTests.AnswerYes();
-            MBOXServerTests.Call(f, "bbExec_Click", null, EventArgs.Empty);
+            Ui.Call(f, "bbExec_Click", null, EventArgs.Empty);
             Assert.Equal(1999, Ver());
             Assert.True(Logged("Версия БД ниже допустимой - 2000"));
         }

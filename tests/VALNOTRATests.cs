@@ -6,22 +6,13 @@ using System.Windows.Forms;
 using System.Xml;
 using VALNOTRA;
 using Xunit;
+using static Tests.Ui;
 
 namespace Tests
 {
     public class VALNOTRATests
     {
         static readonly string Shablons = Path.Combine(TestDb.Root, "009_VALNOTRA", "VALNOTRA_Shablons.xml");
-
-        internal static object Call(object o, string name, params object[] args)
-        {
-            return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(o, args);
-        }
-
-        internal static T Get<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o);
-        }
 
         // Answers the next modal windows (dialogs or message boxes) in turn while the code under test waits in them.
         static void Answer(Action<Form> fill, params DialogResult[] results)
@@ -87,7 +78,7 @@ namespace Tests
         {
             MainForm f = NewForm(TestDb.Create("valnotra", "db/main.sql"));
             file = NewScript(f);
-            tv = Get<TreeView>(f, "tvScript");
+            tv = Field<TreeView>(f, "tvScript");
             return f;
         }
 
@@ -105,8 +96,8 @@ namespace Tests
 
             VALNOTRA.Global.WriteToReg("ScriptAutoRun", file, "");
             Call(f, "tAutoLaunchScript_Tick", null, EventArgs.Empty);
-            for (int i = 0; i < 50 && !Get<bool>(f, "isRuningScript"); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(100); }
-            Assert.True(Get<bool>(f, "isRuningScript"));
+            for (int i = 0; i < 50 && !Field<bool>(f, "isRuningScript"); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(100); }
+            Assert.True(Field<bool>(f, "isRuningScript"));
             Call(f, "tsbStopRunScript_Click", null, EventArgs.Empty);
             for (int i = 0; i < 100 && MainForm.runScriptThread != null; i++) System.Threading.Thread.Sleep(100);
             Assert.Null(MainForm.runScriptThread);
@@ -229,7 +220,7 @@ namespace Tests
             MainForm f = formWithScript(out file, out tv);
             f.addNodeFromShablon(Template("Command", "1"));
             f.addNodeFromShablon(Template("Command", "1"));
-            TextBox find = Get<TextBox>(f, "textBoxFind");
+            TextBox find = Field<TextBox>(f, "textBoxFind");
             find.Text = "пауза";
             string[] seen = new string[5];
             for (int i = 0; i < 5; i++) { Call(f, "buttonFind_Click", null, EventArgs.Empty); seen[i] = tv.SelectedNode.Tag.ToString(); }
@@ -256,14 +247,14 @@ namespace Tests
 
             Call(f, "timerMinimized_Tick", null, EventArgs.Empty);
             // (Without a window manager Mono keeps reporting Normal; the timer's one-shot rule is what is checked.)
-            Assert.False(Get<Timer>(f, "timerMinimize").Enabled);
+            Assert.False(Field<Timer>(f, "timerMinimize").Enabled);
 
             Call(f, "resetStatusToolStripMenuItem_Click", null, EventArgs.Empty);
             f.ToLog("x", "e");
             f.ToLog("y", "W");
-            Assert.Equal(1, Get<int>(f, "globalWarningsCount"));
+            Assert.Equal(1, Field<int>(f, "globalWarningsCount"));
             Call(f, "resetStatusToolStripMenuItem_Click", null, EventArgs.Empty);
-            Assert.Equal(0, Get<int>(f, "globalErrorsCount") + Get<int>(f, "globalWarningsCount"));
+            Assert.Equal(0, Field<int>(f, "globalErrorsCount") + Field<int>(f, "globalWarningsCount"));
             Done(f);
         }
 
@@ -297,7 +288,7 @@ namespace Tests
             file = NewScript(f);
             File.WriteAllText(file, "<Scripts>" + xml + "</Scripts>");
             Assert.True(f.loadScriptFile(file));
-            tv = Get<TreeView>(f, "tvScript");
+            tv = Field<TreeView>(f, "tvScript");
             return f;
         }
 
@@ -312,7 +303,7 @@ namespace Tests
             {
                 int count = -1;
                 string ids = "", names = "";
-                Answer(d => count = d is selRef ? Get<TreeView>(d, "tvUnSel").Nodes.Count : -2, DialogResult.Cancel);
+                Answer(d => count = d is selRef ? Field<TreeView>(d, "tvUnSel").Nodes.Count : -2, DialogResult.Cancel);
                 new selRef().EditFormShow("", "", ref ids, ref names, kind, kind);
                 Assert.True(count > 0, kind);
             }
@@ -320,7 +311,7 @@ namespace Tests
             tv.SelectedNode = tv.Nodes[0].Nodes[0];
             Answer(d =>
             {
-                TreeNode n = VALNOTRA.Global.SearchNode2("1000000000200", Get<TreeView>(d, "tvUnSel").Nodes[0]);
+                TreeNode n = VALNOTRA.Global.SearchNode2("1000000000200", Field<TreeView>(d, "tvUnSel").Nodes[0]);
                 n.Checked = true;
                 Call(d, "bbSel_Click", null, EventArgs.Empty);
                 Call(d, "bbOK_Click", null, EventArgs.Empty);
@@ -374,7 +365,7 @@ namespace Tests
                 "<Node ID=\"31\" NodeType=\"Command\" NodeSubType=\"3\" CommandNum=\"53\" Value=\"После окна\"><Param ID=\"32\" Value=\"1000000000300\" /></Node>";
             string file; TreeView tv;
             MainForm f = formWithObjects(xml.Replace("<Param ID", "<Param Name=\"P\" ID"), out file, out tv);
-            System.Collections.ArrayList frames = Get<System.Collections.ArrayList>(f, "DataList");
+            System.Collections.ArrayList frames = Field<System.Collections.ArrayList>(f, "DataList");
             System.Threading.Thread.Sleep(500);
             f.GetType().GetField("isRegInSCS", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(f, true);
 
@@ -454,9 +445,9 @@ namespace Tests
                     "<Node ID=\"1\" NodeType=\"Event\" NodeSubType=\"3\" Value=\"E\"><Param ID=\"2\" Name=\"P\" Value=\"1\" /></Node>" +
                     "<Node ID=\"3\" NodeType=\"Command\" NodeSubType=\"2\" CommandNum=\"4\" Value=\"Реле\"><Param ID=\"4\" Name=\"P\" Value=\"1000000000200\" /><Param ID=\"5\" Name=\"P\" Value=\"1\" /></Node>" +
                     "<Node ID=\"6\" NodeType=\"Command\" NodeSubType=\"5\" Value=\"Блок\"><Param ID=\"7\" Name=\"P\" Value=\"1000000000200\" /><Param ID=\"8\" Name=\"P\" Value=\"2\" /></Node>", out file, out tv);
-                Assert.True(GalvaTecService.Wait(() => VALNOTRATests.Get<bool>(f, "isRegInSCS"), 20));
+                Assert.True(GalvaTecService.Wait(() => Field<bool>(f, "isRegInSCS"), 20));
                 tv.SelectedNode = tv.Nodes[0];
-                VALNOTRATests.Call(f, "runEventToolStripMenuItem_Click", null, EventArgs.Empty);
+                Call(f, "runEventToolStripMenuItem_Click", null, EventArgs.Empty);
 
                 SsClient.Frame relay = drv.Receive(15000), unlock = drv.Receive(5000);
                 Assert.Equal(new object[] { 4, "VALN", "DRV1", "0000000100000000", (byte)1 }, new object[] { relay.Cmd, relay.From, relay.To, relay.Equ, relay.Data[0] });
