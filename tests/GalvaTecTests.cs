@@ -67,9 +67,7 @@ namespace Tests
             Settings(p);
             Assert.True(p.saveParams());
 
-            // the static stop events outlive a stop in this process (the db thread even clears its own): fresh ones for this run
-            foreach (FieldInfo fi in typeof(Svc).GetFields(BindingFlags.NonPublic | BindingFlags.Static).Where(fi => fi.FieldType == typeof(AutoResetEvent)))
-                fi.SetValue(null, new AutoResetEvent(false));
+            FreshStopEvents();
             Svc.backupTodayExec1 = Svc.backupTodayExec2 = DateTime.MinValue;   // each slot runs once a day per process
             Service = new Svc();
             Current = Service;
@@ -78,6 +76,14 @@ namespace Tests
             object myClass = typeof(Svc).GetField("myClass", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Service);
             myClass.GetType().GetMethod("ChangeName").Invoke(myClass, new object[] { true });
             Assert.True(Wait(() => Svc.velIndexList.Length == 1, 20));
+        }
+
+        // the static stop events outlive a stop in this process (a stop with no thread leaves its event set, the db thread
+        // even clears its own): fresh ones before each start
+        public static void FreshStopEvents()
+        {
+            foreach (FieldInfo fi in typeof(Svc).GetFields(BindingFlags.NonPublic | BindingFlags.Static).Where(fi => fi.FieldType == typeof(AutoResetEvent)))
+                fi.SetValue(null, new AutoResetEvent(false));
         }
 
         protected virtual void Settings(GalvaTec.vmParam p)

@@ -281,6 +281,7 @@ namespace Tests
             Assert.Equal(new object[] { port, "pw", "key1", true }, new object[] { s.vmParam.httpPort, s.vmParam.mtbHTTPPass, s.vmParam.cryptKey, s.vmParam.httpCryptData });
             s.licSentinelKey = new GalvaTec.GalvaTec.sentinelKey { keyPresent = true, keyMode = 1, keyNumber = 0x1234, keyFilialNum = 3, keyMask = 5,
                 keyADeviceCount = 100, keyDDeviceCount = 20, keyKDeviceCount = 10, keyTvpB1 = 6, keyTvpB2 = 0, keyTvpB3 = 1, keyMemo = "test key" };
+            GalvaTecService.FreshStopEvents();
             s.httpStart();
             try
             {
@@ -322,12 +323,8 @@ namespace Tests
         [Fact]
         public void PingFailsWhenTheLicenceServerIsUnreachableOrRefuses()
         {
+            // (its button pings the licence server that the code names, outside this machine: the ping itself is tried here)
             fLicence f = new fLicence(new vmParam { tcpTimeOut = 1000 });
-            string text = null;
-            OnDialog("MessageBoxForm", d => text = MessageBoxText(d));
-            Click(f, "button2_Click");
-            Assert.Equal("", text);
-
             TcpListener l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
             Thread t = new Thread(() =>
@@ -340,7 +337,9 @@ namespace Tests
                 }
             });
             t.Start();
-            string body = "", code = "";
+            string body = "x", code = "x";
+            Assert.False(f.licPingLicense("127.0.0.1", FreePort(), ref body, ref code));
+            Assert.Equal("", body + code);
             Assert.False(f.licPingLicense("127.0.0.1", ((IPEndPoint)l.LocalEndpoint).Port, ref body, ref code));
             t.Join();
             l.Stop();

@@ -9,7 +9,7 @@ RUNNER="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tool
 export HOME="$(mktemp -d)"          # a registry of its own (Mono keeps HKCU under $HOME/.mono)
 export MONO_REGISTRY_PATH="$HOME/registry"
 set +e
-xvfb-run -a mono "$RUNNER" tests/bin/Debug/net48/Tests.dll -parallel none -noshadow "$@" | tee "$HOME/out.txt"
+timeout 2400 xvfb-run -a mono "$RUNNER" tests/bin/Debug/net48/Tests.dll -parallel none -noshadow "$@" | tee "$HOME/out.txt"
 rc=${PIPESTATUS[0]}
 sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\).*/\1 \2 \3/p' "$HOME/out.txt" | tail -1 \
   | while read t e f; do echo "$((t-f)) passed, $((f+e)) failed"; done
