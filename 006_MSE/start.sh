@@ -4,6 +4,9 @@
 DIR="$ROOT/006_MSE/bin/Debug/net48"
 [ -f "$DIR/MSE.exe" ] || dotnet build "$ROOT/006_MSE/MSE.csproj" -v q
 mkdb "$DATA/777NETA.FDB" "$ROOT/db/main.sql"
-regset "Software\\Drametix\\777NETA\\MSE\\$DIR" dbUser SYSDBA dbPath "localhost:$DATA/777NETA.FDB"
-csharp -r:"$DIR/MBOXServer.exe" -e 'MBOXServer.Global.WritePassToReg("masterkey", "5");' >/dev/null
+KEY="Software\\Drametix\\777NETA\\MSE\\$DIR"
+if regnew "$KEY" dbPath; then
+  regset "$KEY" dbUser SYSDBA dbPath "localhost:$DATA/777NETA.FDB"
+  csharp -r:"$DIR/MBOXServer.exe" -e 'MBOXServer.Global.WritePassToReg("masterkey", "5");' >/dev/null
+fi
 run "$DIR/MSE.exe"

@@ -7,8 +7,9 @@ cd "$(dirname "$0")"
 BIN="$PWD/bin/Debug/net48"
 [ -f "$BIN/ALBETRA.exe" ] || dotnet build ALBETRA.csproj -v q -nologo
 mkdb "$DATA/777NETA.FDB" "$ROOT/db/main.sql"
-K='Software\\Drametix\\777NETA\\ALBETRA\\'"$BIN"
-csharp -r:"$BIN/VALNOTRA.exe" -e "var k = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(\"$K\");
-  if (k.GetValue(\"dbPath\") == null) { k.SetValue(\"dbPath\", \"localhost:$DATA/777NETA.FDB\"); k.SetValue(\"dbUser\", \"SYSDBA\");
-  VALNOTRA.Global.WritePassToReg(\"masterkey\", \"5\"); }" >/dev/null
+KEY="Software\\Drametix\\777NETA\\ALBETRA\\$BIN"
+if regnew "$KEY" dbPath; then
+  regset "$KEY" dbPath "localhost:$DATA/777NETA.FDB" dbUser SYSDBA
+  csharp -r:"$BIN/VALNOTRA.exe" -e 'VALNOTRA.Global.WritePassToReg("masterkey", "5");' >/dev/null
+fi
 run "$BIN/ALBETRA.exe"

@@ -8,19 +8,24 @@ EXE="$BIN/RPM.exe"
 [ -f "$EXE" ] || dotnet build "$ROOT/008_RPM/RPM.csproj" -v q
 MASTER="$DATA/777NETA.FDB"
 mkdb "$MASTER" "$ROOT/db/main.sql"
-isql-fb -q -user SYSDBA -password masterkey "localhost:$MASTER" <<'SQL'
+KEY="Software\\Drametix\\777NETA\\RPM\\$BIN"
+if regnew "$KEY" dbPath; then       # the first start; later starts keep what the dialogs saved
+  isql-fb -q -user SYSDBA -password masterkey "localhost:$MASTER" <<'SQL'
 update sys_config set sys_config_txt_value = '1' where sys_config_name in ('FILIAL_CODE', 'USE_REPL');
 update sys_config set sys_config_txt_value = '_0110000000000000000000000000000000000000' where sys_config_name = 'USE_REPL_FILIALS';
 commit;
 SQL
-KEY="Software\\Drametix\\777NETA\\RPM\\$BIN"
-regset "$KEY" dbPath "localhost:$MASTER" dbUser SYSDBA IPAddress 127.0.0.1 IPPort 1050 IPCode RPM1
-csharp -r:"$BIN/VALNOTRA.exe" -r:"$EXE" -e 'RPM.Global.WritePassToReg("masterkey", "5");' >/dev/null
-PASS=$(csharp -r:"$BIN/VALNOTRA.exe" -r:"$EXE" -e 'string p = ""; RPM.Global.CryptData("masterkey", ref p); print(p);' | head -1)
+  regset "$KEY" dbPath "localhost:$MASTER" dbUser SYSDBA IPAddress 127.0.0.1 IPPort 1050 IPCode RPM1
+  csharp -r:"$BIN/VALNOTRA.exe" -r:"$EXE" -e 'RPM.Global.WritePassToReg("masterkey", "5");' >/dev/null
+  PASS=$(csharp -r:"$BIN/VALNOTRA.exe" -r:"$EXE" -e 'string p = ""; RPM.Global.CryptData("masterkey", ref p); print(p);' | head -1)
+  for n in 2 3; do
+    regset "$KEY\\Profiles\\$n" dbPath "localhost:$DATA/rpm-branch$n.fdb" dbUser SYSDBA dbPass "$PASS" Used True
+  done
+fi
 for n in 2 3; do
+  [ -f "$DATA/rpm-branch$n.fdb" ] && continue
   mkdb "$DATA/rpm-branch$n.fdb" "$ROOT/db/main.sql"
   echo "update sys_config set sys_config_txt_value = '$n' where sys_config_name = 'FILIAL_CODE'; commit;" \
     | isql-fb -q -user SYSDBA -password masterkey "localhost:$DATA/rpm-branch$n.fdb"
-  regset "$KEY\\Profiles\\$n" dbPath "localhost:$DATA/rpm-branch$n.fdb" dbUser SYSDBA dbPass "$PASS" Used True
 done
 cd "$BIN" && run "$EXE"

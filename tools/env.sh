@@ -28,6 +28,14 @@ regset() {
   csharp -e "var k = Microsoft.Win32.Registry.$hive.CreateSubKey(\"${key//\\/\\\\}\"); $code k.Close();" >/dev/null
 }
 
+# regnew KEY NAME: true while HKCU\KEY (HKLM\... as for regset) has no value NAME, i.e. at a program's first start;
+# the start scripts write their settings only then, so later starts keep what the program's dialog saved.
+regnew() {
+  local key="$1" hive="CurrentUser"
+  case "$key" in HKLM\\*) hive="LocalMachine"; key="${key#HKLM\\}";; esac
+  [ "$(csharp -e "var k = Microsoft.Win32.Registry.$hive.OpenSubKey(\"${key//\\/\\\\}\"); print(k == null || k.GetValue(\"$2\") == null);")" = True ]
+}
+
 # run EXE [ARGS]: starts a Windows Forms program under Mono, on the X display or else on a virtual one.
 run() {
   if [ -n "$DISPLAY" ]; then mono "$@"; else xvfb-run -a mono "$@"; fi
