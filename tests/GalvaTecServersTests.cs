@@ -322,6 +322,14 @@ namespace Tests
         }
 
         [Fact]
+        public void LogCommandsAnswerTheCountAsked()
+        {
+            Assert.True(GalvaTecTests.Log().Length > 3);
+            Assert.Equal(4, Http(f.HttpPort, "xmlgetlogdesc?count=3&pass=pw").Split(new[] { "<rec " }, StringSplitOptions.None).Length);
+            Assert.Equal(4, Http(f.HttpPort, "xmlgetlog?count=3&id=0&pass=pw").Split(new[] { "<rec " }, StringSplitOptions.None).Length);
+        }
+
+        [Fact]
         public void HttpBadRequestsPasswordAndFilter()
         {
             Assert.StartsWith("HTTP/1.1 400", Http(f.HttpPort, "getstat/..?pass=pw", false));

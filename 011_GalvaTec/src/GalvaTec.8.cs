@@ -238,7 +238,7 @@ namespace GalvaTec
                             root.Add(xRec);
 
                             recnum++;
-                            if (recnum > reccount) break;
+                            if (recnum >= reccount) break;
                         }
                     }
                     else
@@ -258,7 +258,7 @@ namespace GalvaTec
                                 root.Add(xRec);
 
                                 recnum++;
-                                if (recnum > reccount) break;
+                                if (recnum >= reccount) break;
                             }
 
                         }
@@ -318,7 +318,7 @@ namespace GalvaTec
                                 "</tr>";
 
                             recnum++;
-                            if (recnum > reccount) break;
+                            if (recnum >= reccount) break;
                         }
                     }
                     else
@@ -338,7 +338,7 @@ namespace GalvaTec
                                     "</tr>";
 
                                 recnum++;
-                                if (recnum > reccount) break;
+                                if (recnum >= reccount) break;
                             }
 
                         }

@@ -66,7 +66,7 @@ namespace GalvaTec
 
                         i++;
 
-                        if (i > count)
+                        if (i >= count)
                             break;
                     }
                 }

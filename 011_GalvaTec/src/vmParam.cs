@@ -512,7 +512,9 @@ namespace GalvaTec
         private static void ixtaliaWriteToReg(string paramName, string paramValue)
         {
             RegistryKey regKey = Registry.LocalMachine;
-            regKey.OpenSubKey("Software", true).CreateSubKey("Drametix\\777NETA\\IXTALIA").SetValue(paramName, paramValue);
+            using (RegistryKey software = regKey.OpenSubKey("Software", true))
+            using (RegistryKey ixtalia = software.CreateSubKey("Drametix\\777NETA\\IXTALIA"))
+                ixtalia.SetValue(paramName, paramValue);
         }
 
         /// <summary>
@@ -527,8 +529,10 @@ namespace GalvaTec
             if (_result == "param_not_found")
             {
                 regKey.SetValue(_paramName, _defValue);
+                regKey.Close();
                 return _defValue;
             }
+            regKey.Close();
             return _result;
         }
 
