@@ -165,6 +165,16 @@ create table local_elog (
   keys_id bigint
 );
 
+/* this database's branch code (FILIAL_CODE, the first digits of its journal ids) and 008's replication switches */
+create table sys_config (
+  sys_config_name varchar(60) not null primary key,
+  sys_config_txt_value varchar(250)
+);
+
+insert into sys_config values ('FILIAL_CODE', '1');
+insert into sys_config values ('USE_REPL', '0');
+insert into sys_config values ('USE_REPL_FILIALS', '_0000000000000000000000000000000000000000');
+
 create generator gen_local_elog;
 
 set term ^ ;
@@ -225,9 +235,10 @@ declare variable v_num bigint;
 begin
   v_num = gen_id(gen_local_elog, 1);
   insert into local_elog (local_elog_id, local_elog_num, elog_insert_time, elog_send_time, elog_type_id, elog_note)
-  values (:v_num, :v_num, current_timestamp, current_timestamp,
+  values ((select cast(sys_config_txt_value as bigint) from sys_config where sys_config_name = 'FILIAL_CODE') * 1000000000000 + :v_num,
+    :v_num, current_timestamp, current_timestamp,
     (select first 1 elog_type_id from elog_type where elog_type_numcode = :inelog_type_numcode),
-    coalesce(:in_node_id || ': ', '') || :in_message);
+    iif(:in_node_id > '', :in_node_id || ': ', '') || :in_message);
 end^
 
 /* status of one device (flag in_st of obj_status_type for its object type) */
@@ -404,15 +415,6 @@ set term ; ^
    (deletes) here, filled by the triggers below, and writes each branch (a database of the same schema)
    through its repl_set_* procedures. The tables it copies that other parts hold get the columns
    RPM needs that they lack. Ids carry the branch code: <code>000000000000 < id < <code+1>000000000000. */
-
-create table sys_config (
-  sys_config_name varchar(60) not null primary key,
-  sys_config_txt_value varchar(250)
-);
-
-insert into sys_config values ('FILIAL_CODE', '1');
-insert into sys_config values ('USE_REPL', '0');
-insert into sys_config values ('USE_REPL_FILIALS', '_0000000000000000000000000000000000000000');
 
 create table rpl_iu (
   rpl_iu_id bigint not null,

@@ -139,7 +139,7 @@ namespace Tests
         {
             // saved by another process, as 010_IXTALIAGuard does
             System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("csharp", "-r:\"" + typeof(Svc).Assembly.Location
-                + "\" -e \"var p = new GalvaTec.vmParam(); p.loadParams(); p.tcpTimeOut = 2500; p.saveParams();\"") { UseShellExecute = false }).WaitForExit();
+                + "\" -e \"var p = new GalvaTec.vmParam(); p.loadParams(); p.tcpTimeOut = 2500; bool saved = p.saveParams();\"") { UseShellExecute = false }).WaitForExit();
             Assert.True(GalvaTecService.Wait(() => s.vmParam.tcpTimeOut == 2500, 25));
             Assert.True(Svc.isdbConnected);
         }
@@ -192,7 +192,7 @@ namespace Tests
         {
             s.toLog("Проверка ошибки", "e", "db");
             s.toLog("Проверка ошибки", "e", "db");
-            Assert.Equal(1, f.Count("local_elog where elog_type_id = 3 and elog_note = 'Проверка ошибки'"));
+            Assert.Equal(1, f.Count("local_elog where elog_type_id = 3 and elog_note = 'Проверка ошибки' and local_elog_id > 1000000000000"));
             Assert.Contains(Log(), l => l.mess == "Проверка ошибки" && l.messtype == "e" && l.parttype == "db");
             string file = Path.Combine(Path.GetDirectoryName(typeof(Svc).Assembly.Location), "GalvaTec.log");
             Assert.Contains(File.ReadAllLines(file), l => l.StartsWith("[db][e][-][") && l.EndsWith("] Проверка ошибки"));

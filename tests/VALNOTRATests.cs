@@ -277,7 +277,7 @@ namespace Tests
                 "insert into obj_status_type (obj_status_type_id, object_type_id, obj_status_type_nm, obj_status_type_stflag, obj_status_type_code) values (1000000000402, 1000000000009, 'Норма', 1, '52')",
                 "insert into elog_type (elog_type_id, elog_type_name, elog_type_numcode) values (1000000000777, 'Тест', 777)",
                 "insert into elog_type_gr (elog_type_gr_id, elog_type_gr_name, elog_type_gr_numcode) values (1000000000888, 'Группа', 1)",
-                "insert into local_elog (local_elog_id, elog_type_id) values (1000000000005, 1000000000777)" })
+                "insert into local_elog (local_elog_id, elog_type_id) values (1000000900005, 1000000000777)" })
                 TestDb.Scalar(db, sql);
             return db;
         }
@@ -302,10 +302,15 @@ namespace Tests
             foreach (string kind in kinds)
             {
                 int count = -1;
-                string ids = "", names = "";
-                Answer(d => count = d is selRef ? Field<TreeView>(d, "tvUnSel").Nodes.Count : -2, DialogResult.Cancel);
+                string ids = "", names = "", hidden = "";
+                Answer(d =>
+                {
+                    count = d is selRef ? Field<TreeView>(d, "tvUnSel").Nodes.Count : -2;
+                    hidden = string.Join(" ", d.Controls.Cast<Control>().Where(c => !d.ClientRectangle.Contains(c.Bounds)).Select(c => c.Name));
+                }, DialogResult.Cancel);
                 new selRef().EditFormShow("", "", ref ids, ref names, kind, kind);
                 Assert.True(count > 0, kind);
+                Assert.Equal("", hidden);   // every control in view at the first size (420 x 300)
             }
 
             tv.SelectedNode = tv.Nodes[0].Nodes[0];
@@ -374,7 +379,7 @@ namespace Tests
             // Growth (4, 23, lock 0x15 + direct 0x16), today's time (50), not the other weekday (51),
             // not the closed window (52), after the window (53).
             Assert.Equal(new[] { 4, 23, 0x15, 0x16, 50, 53 }, cmds(frames));
-            Assert.Equal("1000000000005", Attr(file, "//*[@ID='1']/@LastRunValue"));
+            Assert.Equal("1000000900005", Attr(file, "//*[@ID='1']/@LastRunValue"));
             Assert.Equal("2", Attr(file, "//*[@ID='23']/@LastRunValue"));
             Assert.Equal(DateTime.Today, Convert.ToDateTime(Attr(file, "//*[@ID='13']/@LastRunValue")).Date);
 
@@ -392,7 +397,9 @@ namespace Tests
             Assert.Equal(6, cmds(frames).Length);
             Call(f, "tsbStopRunScript_Click", null, EventArgs.Empty);
             for (int i = 0; i < 100 && MainForm.runScriptThread != null; i++) System.Threading.Thread.Sleep(100);
-            Assert.Equal(5L, Convert.ToInt64(new FirebirdSql.Data.FirebirdClient.FbCommand("select count(*) from local_elog where elog_type_id = 904", MainForm.fbcon).ExecuteScalar()));
+            // journal rows in branch 1's id range; the start row has no node id
+            Assert.Equal(5L, Convert.ToInt64(new FirebirdSql.Data.FirebirdClient.FbCommand("select count(*) from local_elog where elog_type_id = 904 and local_elog_id > 1000000000000", MainForm.fbcon).ExecuteScalar()));
+            Assert.Equal(1L, Convert.ToInt64(new FirebirdSql.Data.FirebirdClient.FbCommand("select count(*) from local_elog where elog_type_id = 901 and elog_note not starting with ':'", MainForm.fbcon).ExecuteScalar()));
 
             // Run one event now: only its own commands.
             frames.Clear();
