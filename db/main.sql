@@ -856,6 +856,34 @@ begin
   execute statement ('update rpl_del set rpl_iu_f' || in_filial_num || ' = :a where rpl_del_id = :id and rpl_del_table_name = :t') (a := :in_action, id := :in_id, t := :in_table_name);
 end^
 
+/* A resend from 008's statistics (a branch's flag set back to 0 in rpl_iu_person or rpl_iu_sch) raises that
+   branch's PERSON_KEYS check flag, so its worker reads the queue again on its next pass. */
+create procedure rpl_chk_resend (reset varchar(40))
+as
+declare variable n integer = 1;
+begin
+  while (n <= 40) do
+  begin
+    if (substring(reset from n for 1) = '1') then
+      execute statement 'update rpl_chk set rpl_iu_f' || n || ' = 1 where rpl_chk_name = ''PERSON_KEYS''';
+    n = n + 1;
+  end
+end^
+
+create trigger rpl_iu_person_resend for rpl_iu_person after update as
+declare variable reset varchar(40);
+begin
+  reset = iif(new.rpl_iu_f1 < old.rpl_iu_f1, '1', '0') || iif(new.rpl_iu_f2 < old.rpl_iu_f2, '1', '0') || iif(new.rpl_iu_f3 < old.rpl_iu_f3, '1', '0') || iif(new.rpl_iu_f4 < old.rpl_iu_f4, '1', '0') || iif(new.rpl_iu_f5 < old.rpl_iu_f5, '1', '0') || iif(new.rpl_iu_f6 < old.rpl_iu_f6, '1', '0') || iif(new.rpl_iu_f7 < old.rpl_iu_f7, '1', '0') || iif(new.rpl_iu_f8 < old.rpl_iu_f8, '1', '0') || iif(new.rpl_iu_f9 < old.rpl_iu_f9, '1', '0') || iif(new.rpl_iu_f10 < old.rpl_iu_f10, '1', '0') || iif(new.rpl_iu_f11 < old.rpl_iu_f11, '1', '0') || iif(new.rpl_iu_f12 < old.rpl_iu_f12, '1', '0') || iif(new.rpl_iu_f13 < old.rpl_iu_f13, '1', '0') || iif(new.rpl_iu_f14 < old.rpl_iu_f14, '1', '0') || iif(new.rpl_iu_f15 < old.rpl_iu_f15, '1', '0') || iif(new.rpl_iu_f16 < old.rpl_iu_f16, '1', '0') || iif(new.rpl_iu_f17 < old.rpl_iu_f17, '1', '0') || iif(new.rpl_iu_f18 < old.rpl_iu_f18, '1', '0') || iif(new.rpl_iu_f19 < old.rpl_iu_f19, '1', '0') || iif(new.rpl_iu_f20 < old.rpl_iu_f20, '1', '0') || iif(new.rpl_iu_f21 < old.rpl_iu_f21, '1', '0') || iif(new.rpl_iu_f22 < old.rpl_iu_f22, '1', '0') || iif(new.rpl_iu_f23 < old.rpl_iu_f23, '1', '0') || iif(new.rpl_iu_f24 < old.rpl_iu_f24, '1', '0') || iif(new.rpl_iu_f25 < old.rpl_iu_f25, '1', '0') || iif(new.rpl_iu_f26 < old.rpl_iu_f26, '1', '0') || iif(new.rpl_iu_f27 < old.rpl_iu_f27, '1', '0') || iif(new.rpl_iu_f28 < old.rpl_iu_f28, '1', '0') || iif(new.rpl_iu_f29 < old.rpl_iu_f29, '1', '0') || iif(new.rpl_iu_f30 < old.rpl_iu_f30, '1', '0') || iif(new.rpl_iu_f31 < old.rpl_iu_f31, '1', '0') || iif(new.rpl_iu_f32 < old.rpl_iu_f32, '1', '0') || iif(new.rpl_iu_f33 < old.rpl_iu_f33, '1', '0') || iif(new.rpl_iu_f34 < old.rpl_iu_f34, '1', '0') || iif(new.rpl_iu_f35 < old.rpl_iu_f35, '1', '0') || iif(new.rpl_iu_f36 < old.rpl_iu_f36, '1', '0') || iif(new.rpl_iu_f37 < old.rpl_iu_f37, '1', '0') || iif(new.rpl_iu_f38 < old.rpl_iu_f38, '1', '0') || iif(new.rpl_iu_f39 < old.rpl_iu_f39, '1', '0') || iif(new.rpl_iu_f40 < old.rpl_iu_f40, '1', '0');
+  if (reset containing '1') then execute procedure rpl_chk_resend(reset);
+end^
+
+create trigger rpl_iu_sch_resend for rpl_iu_sch after update as
+declare variable reset varchar(40);
+begin
+  reset = iif(new.rpl_iu_f1 < old.rpl_iu_f1, '1', '0') || iif(new.rpl_iu_f2 < old.rpl_iu_f2, '1', '0') || iif(new.rpl_iu_f3 < old.rpl_iu_f3, '1', '0') || iif(new.rpl_iu_f4 < old.rpl_iu_f4, '1', '0') || iif(new.rpl_iu_f5 < old.rpl_iu_f5, '1', '0') || iif(new.rpl_iu_f6 < old.rpl_iu_f6, '1', '0') || iif(new.rpl_iu_f7 < old.rpl_iu_f7, '1', '0') || iif(new.rpl_iu_f8 < old.rpl_iu_f8, '1', '0') || iif(new.rpl_iu_f9 < old.rpl_iu_f9, '1', '0') || iif(new.rpl_iu_f10 < old.rpl_iu_f10, '1', '0') || iif(new.rpl_iu_f11 < old.rpl_iu_f11, '1', '0') || iif(new.rpl_iu_f12 < old.rpl_iu_f12, '1', '0') || iif(new.rpl_iu_f13 < old.rpl_iu_f13, '1', '0') || iif(new.rpl_iu_f14 < old.rpl_iu_f14, '1', '0') || iif(new.rpl_iu_f15 < old.rpl_iu_f15, '1', '0') || iif(new.rpl_iu_f16 < old.rpl_iu_f16, '1', '0') || iif(new.rpl_iu_f17 < old.rpl_iu_f17, '1', '0') || iif(new.rpl_iu_f18 < old.rpl_iu_f18, '1', '0') || iif(new.rpl_iu_f19 < old.rpl_iu_f19, '1', '0') || iif(new.rpl_iu_f20 < old.rpl_iu_f20, '1', '0') || iif(new.rpl_iu_f21 < old.rpl_iu_f21, '1', '0') || iif(new.rpl_iu_f22 < old.rpl_iu_f22, '1', '0') || iif(new.rpl_iu_f23 < old.rpl_iu_f23, '1', '0') || iif(new.rpl_iu_f24 < old.rpl_iu_f24, '1', '0') || iif(new.rpl_iu_f25 < old.rpl_iu_f25, '1', '0') || iif(new.rpl_iu_f26 < old.rpl_iu_f26, '1', '0') || iif(new.rpl_iu_f27 < old.rpl_iu_f27, '1', '0') || iif(new.rpl_iu_f28 < old.rpl_iu_f28, '1', '0') || iif(new.rpl_iu_f29 < old.rpl_iu_f29, '1', '0') || iif(new.rpl_iu_f30 < old.rpl_iu_f30, '1', '0') || iif(new.rpl_iu_f31 < old.rpl_iu_f31, '1', '0') || iif(new.rpl_iu_f32 < old.rpl_iu_f32, '1', '0') || iif(new.rpl_iu_f33 < old.rpl_iu_f33, '1', '0') || iif(new.rpl_iu_f34 < old.rpl_iu_f34, '1', '0') || iif(new.rpl_iu_f35 < old.rpl_iu_f35, '1', '0') || iif(new.rpl_iu_f36 < old.rpl_iu_f36, '1', '0') || iif(new.rpl_iu_f37 < old.rpl_iu_f37, '1', '0') || iif(new.rpl_iu_f38 < old.rpl_iu_f38, '1', '0') || iif(new.rpl_iu_f39 < old.rpl_iu_f39, '1', '0') || iif(new.rpl_iu_f40 < old.rpl_iu_f40, '1', '0');
+  if (reset containing '1') then execute procedure rpl_chk_resend(reset);
+end^
+
 /* The queue triggers of the master. */
 
 create trigger rpm_firm_iu for firm after insert or update as

@@ -139,7 +139,7 @@ namespace Tests
         {
             // saved by another process, as 010_IXTALIAGuard does
             System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("csharp", "-r:\"" + typeof(Svc).Assembly.Location
-                + "\" -e \"var p = new GalvaTec.vmParam(); p.loadParams(); p.tcpTimeOut = 2500; bool saved = p.saveParams();\"") { UseShellExecute = false }).WaitForExit();
+                + "\" -e \"var p = new GalvaTec.vmParam(); if (p.loadParams()) { p.tcpTimeOut = 2500; p.saveParams(); }\"") { UseShellExecute = false }).WaitForExit();
             Assert.True(GalvaTecService.Wait(() => s.vmParam.tcpTimeOut == 2500, 25));
             Assert.True(Svc.isdbConnected);
         }

@@ -283,7 +283,7 @@ namespace Tests
             Exec(m, "insert into firm (firm_id, firm_name) values (1000000000001, 'f');" +
                     "insert into firm (firm_id, firm_name) values (1000000000002, 'g');" +
                     "update rpl_iu_person set rpl_iu_f2 = 1 where rpl_iu_id = 1000000000001");
-            NewMain();
+            MainForm f = Form();
             Stat st = new Stat();
             CheckedListBox list = Field<CheckedListBox>(st, "checkedListBoxFilial");
             list.SetItemChecked(1, true);
@@ -292,9 +292,24 @@ namespace Tests
             ListView lv = Field<ListView>(st, "lvReplInsUpdPerson");
             Assert.Equal(new[] { "2", "1", "1" }, new[] { lv.Items[0].Text, lv.Items[0].SubItems[1].Text, lv.Items[0].SubItems[2].Text });
 
-            (Field<ComboBox>(st, "cbFilialNum")).SelectedIndex = 1;
-            st.reloadThreadExecute(false, true);
-            Assert.Equal(0L, Count(m, "select count(*) from rpl_iu_person where rpl_iu_f2 = 1"));
+            // resend to branch 2, synced and idle, that has lost the rows: they arrive with no other change
+            string b2 = Branch("2");
+            AutoResetEvent s2 = new AutoResetEvent(false);
+            Thread t2 = Worker(f, "2", s2);
+            try
+            {
+                Assert.True(WaitFor(() => Count(m, "select count(*) from rpl_iu_person where rpl_iu_f2 = 0") == 0
+                    && Count(m, "select rpl_iu_f2 from rpl_chk") == 0, 40));
+                Thread.Sleep(5000);   // past the one more pass that follows the reset of the check flag (a pass each 2 s)
+                Exec(b2, "delete from firm");
+                (Field<ComboBox>(st, "cbFilialNum")).SelectedIndex = 1;
+                st.reloadThreadExecute(false, true);
+                Assert.True(WaitFor(() => Count(b2, "select count(*) from firm") == 2, 30));
+            }
+            finally
+            {
+                s2.Set(); t2.Join();
+            }
             MainForm.fbcon_main.Close();
         }
 
