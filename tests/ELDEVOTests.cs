@@ -248,6 +248,20 @@ namespace Tests
         }
 
         [Fact]
+        public void TheDefaultPathShowsTheConnectionErrorAndTheWindowOpens()
+        {
+            // the path read when no settings are stored (a start from 002 on a fresh $HOME): refused by the connection string
+            MBOXServer.Global.WriteToReg("dbPath", @"c:\Program files\taltelix\777NETA.FDB", "");
+            fMainForm.fbcon.Close();
+            fMainForm main = null;
+            List<string> shown = Modal(delegate { main = new fMainForm(); });
+            Assert.Contains(@"c:\Program files\taltelix\777NETA.FDB", Assert.Single(shown));
+            main.Show();
+            Assert.True(main.Visible);
+            main.Close();
+        }
+
+        [Fact]
         public void LampDialogKeepsColumnWidths()
         {
             edrefVPIU_IND f = new edrefVPIU_IND();

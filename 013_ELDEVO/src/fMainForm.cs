@@ -64,9 +64,10 @@ namespace ELDEVO
 			_builder.Dialect = 3;
 			_builder.Charset = "UTF8";
 			_builder.Pooling = false;
-			fbcon = new FbConnection(_builder.ToString());
+			fbcon = new FbConnection();
 			try
 			{
+				fbcon.ConnectionString = _builder.ToString();
 				fbcon.Open();
 			}
 			catch (Exception ex)
