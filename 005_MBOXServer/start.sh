@@ -5,9 +5,5 @@ cd "$(dirname "$0")/.."
 dotnet build 005_MBOXServer/MBOXServer.csproj -v q -nologo >/dev/null || exit 1
 EXE="$ROOT/005_MBOXServer/bin/Debug/net48/MBOXServer.exe"
 mkdb "$DATA/MBOX.FDB" db/MBOX.sql
-KEY="Software\\Drametix\\777NETA\\MBOXServer\\$(dirname "$EXE")"
-if regnew "$KEY" dbPath; then
-  regset "$KEY" dbPath "localhost:$DATA/MBOX.FDB" dbUser SYSDBA
-  csharp -r:"$EXE" -e 'MBOXServer.Global.WritePassToReg("masterkey", "5");' >/dev/null
-fi
+dbsettings "Software\\Drametix\\777NETA\\MBOXServer\\$(dirname "$EXE")" "$DATA/MBOX.FDB" "$EXE" MBOXServer.Global
 run "$EXE"

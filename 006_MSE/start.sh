@@ -4,9 +4,5 @@
 DIR="$ROOT/006_MSE/bin/Debug/net48"
 [ -f "$DIR/MSE.exe" ] || dotnet build "$ROOT/006_MSE/MSE.csproj" -v q
 mkdb "$DATA/777NETA.FDB" "$ROOT/db/main.sql"
-KEY="Software\\Drametix\\777NETA\\MSE\\$DIR"
-if regnew "$KEY" dbPath; then
-  regset "$KEY" dbUser SYSDBA dbPath "localhost:$DATA/777NETA.FDB"
-  csharp -r:"$DIR/MBOXServer.exe" -e 'MBOXServer.Global.WritePassToReg("masterkey", "5");' >/dev/null
-fi
+dbsettings "Software\\Drametix\\777NETA\\MSE\\$DIR" "$DATA/777NETA.FDB" "$DIR/MBOXServer.exe" MBOXServer.Global
 run "$DIR/MSE.exe"

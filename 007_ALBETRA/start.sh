@@ -7,9 +7,5 @@ cd "$(dirname "$0")"
 BIN="$PWD/bin/Debug/net48"
 [ -f "$BIN/ALBETRA.exe" ] || dotnet build ALBETRA.csproj -v q -nologo
 mkdb "$DATA/777NETA.FDB" "$ROOT/db/main.sql"
-KEY="Software\\Drametix\\777NETA\\ALBETRA\\$BIN"
-if regnew "$KEY" dbPath; then
-  regset "$KEY" dbPath "localhost:$DATA/777NETA.FDB" dbUser SYSDBA
-  csharp -r:"$BIN/VALNOTRA.exe" -e 'VALNOTRA.Global.WritePassToReg("masterkey", "5");' >/dev/null
-fi
+dbsettings "Software\\Drametix\\777NETA\\ALBETRA\\$BIN" "$DATA/777NETA.FDB" "$BIN/VALNOTRA.exe" VALNOTRA.Global
 run "$BIN/ALBETRA.exe"

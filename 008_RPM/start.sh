@@ -15,13 +15,13 @@ update sys_config set sys_config_txt_value = '1' where sys_config_name in ('FILI
 update sys_config set sys_config_txt_value = '_0110000000000000000000000000000000000000' where sys_config_name = 'USE_REPL_FILIALS';
 commit;
 SQL
-  regset "$KEY" dbPath "localhost:$MASTER" dbUser SYSDBA IPAddress 127.0.0.1 IPPort 1050 IPCode RPM1
-  csharp -r:"$BIN/VALNOTRA.exe" -r:"$EXE" -e 'RPM.Global.WritePassToReg("masterkey", "5");' >/dev/null
+  regset "$KEY" IPAddress 127.0.0.1 IPPort 1050 IPCode RPM1
   PASS=$(csharp -r:"$BIN/VALNOTRA.exe" -r:"$EXE" -e 'string p = ""; RPM.Global.CryptData("masterkey", ref p); print(p);' | head -1)
   for n in 2 3; do
     regset "$KEY\\Profiles\\$n" dbPath "localhost:$DATA/rpm-branch$n.fdb" dbUser SYSDBA dbPass "$PASS" Used True
   done
 fi
+dbsettings "$KEY" "$MASTER" "$BIN/VALNOTRA.exe" VALNOTRA.Global
 for n in 2 3; do
   [ -f "$DATA/rpm-branch$n.fdb" ] && continue
   mkdb "$DATA/rpm-branch$n.fdb" "$ROOT/db/main.sql"

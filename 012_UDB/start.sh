@@ -6,9 +6,5 @@ cd "$(dirname "$0")/.."
 dotnet build 012_UDB/UDB.csproj -v q -nologo >/dev/null || exit 1
 EXE="$ROOT/012_UDB/bin/Debug/net48/UDB.exe"
 mkdb "$DATA/777NETA.FDB" db/main.sql
-KEY="Software\\Drametix\\777NETA\\UDB\\$(dirname "$EXE")"
-if regnew "$KEY" dbPath; then
-  regset "$KEY" dbPath "localhost:$DATA/777NETA.FDB" dbUser SYSDBA
-  csharp -r:"$(dirname "$EXE")/MBOXServer.exe" -e 'MBOXServer.Global.WritePassToReg("masterkey", "5");' >/dev/null
-fi
+dbsettings "Software\\Drametix\\777NETA\\UDB\\$(dirname "$EXE")" "$DATA/777NETA.FDB" "$(dirname "$EXE")/MBOXServer.exe" MBOXServer.Global
 run "$EXE"

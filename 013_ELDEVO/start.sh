@@ -6,9 +6,5 @@ EXE="$ROOT/013_ELDEVO/bin/Debug/net48/ELDEVO.exe"
 [ -f "$EXE" ] || dotnet build 013_ELDEVO/ELDEVO.csproj -v q
 mkdb "$DATA/777NETA.FDB" db/main.sql
 DIR="$(dirname "$EXE")"
-KEY="Software\\Drametix\\777NETA\\ELDEVO\\$DIR"
-if regnew "$KEY" dbPath; then
-  regset "$KEY" dbPath "localhost:$DATA/777NETA.FDB" dbUser SYSDBA
-  csharp -r:"$DIR/MBOXServer.exe" -e 'MBOXServer.Global.WritePassToReg("masterkey", "5");' >/dev/null
-fi
+dbsettings "Software\\Drametix\\777NETA\\ELDEVO\\$DIR" "$DATA/777NETA.FDB" "$DIR/MBOXServer.exe" MBOXServer.Global
 run "$EXE"

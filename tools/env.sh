@@ -36,6 +36,15 @@ regnew() {
   [ "$(csharp -e "var k = Microsoft.Win32.Registry.$hive.OpenSubKey(\"${key//\\/\\\\}\"); print(k == null || k.GetValue(\"$2\") == null);")" = True ]
 }
 
+# dbsettings KEY DB ASSEMBLY GLOBAL: a program's database settings, each written only while it is not there yet:
+# dbPath localhost:DB and dbUser SYSDBA under HKCU\KEY, and the password masterkey through the program's own
+# GLOBAL.WritePassToReg (HKCU Software\ODBC\5, which every program of type 5 reads).
+dbsettings() {
+  regnew "$1" dbPath && regset "$1" dbPath "localhost:$2" dbUser SYSDBA
+  regnew 'Software\ODBC\5' 5 && csharp -r:"$3" -e "$4.WritePassToReg(\"masterkey\", \"5\");" >/dev/null
+  return 0
+}
+
 # run EXE [ARGS]: starts a Windows Forms program under Mono, on the X display or else on a virtual one.
 run() {
   if [ -n "$DISPLAY" ]; then mono "$@"; else xvfb-run -a mono "$@"; fi
