@@ -53,6 +53,10 @@ namespace Tests
             for (int i = 1; i <= 6; i++)
                 Exec("insert into local_elog (local_elog_id, local_elog_num, elog_insert_time, elog_send_time) values (" + (900 + i) + ", " + (900 + i) + ", current_timestamp - 400, current_timestamp - 400)");
             Exec("insert into local_elog (local_elog_id, local_elog_num, elog_insert_time, elog_send_time) values (999, 999, current_timestamp - 10, current_timestamp - 10)");
+            // the journal refuses notes with 'refused', as a full or read-only database would (before the service's
+            // procedures are compiled); the sequence ends the refusals, should the failure line be sent again
+            Exec("create exception journal_refused 'refused';create sequence gen_journal_refused");
+            TestDb.Scalar(Db, "create trigger local_elog_refuse for local_elog before insert as begin if (new.elog_note containing 'refused' and gen_id(gen_journal_refused, 1) <= 20) then exception journal_refused; end");
 
             DateTime now = DateTime.Now, next = now.AddMinutes(1);
             GalvaTec.vmParam p = new GalvaTec.vmParam();
@@ -198,6 +202,15 @@ namespace Tests
             Assert.Contains(File.ReadAllLines(file), l => l.StartsWith("[db][e][-][") && l.EndsWith("] Проверка ошибки"));
         }
 
+        [Fact]
+        public void AJournalThatRefusesWritesLeavesOneFailureLine()
+        {
+            string marker = Guid.NewGuid().ToString("N");
+            s.toLog("refused " + marker, "e", "db", "");
+            string file = Path.Combine(Path.GetDirectoryName(typeof(Svc).Assembly.Location), "GalvaTec.log");
+            Assert.Single(File.ReadAllLines(file).SkipWhile(l => !l.EndsWith(marker)), l => l.StartsWith("[db][e]") && l.Contains("Ошибка записи архивного журнала"));
+        }
+
         internal static Svc.LogData[] Log()
         {
             lock (Svc.LogList) return Svc.LogList.Cast<Svc.LogData>().ToArray();
@@ -221,7 +234,9 @@ namespace Tests
                 for (int i = 1; i <= 3; i++)
                     new FbCommand("insert into el_object (el_object_id, el_object_tcp_code, object_type_id) values (100000000000" + i + ", 'DRV1', 1000000000001)", con).ExecuteNonQuery();
                 Svc svc = (Svc)FormatterServices.GetUninitializedObject(typeof(Svc));
-                Assert.Equal(expected, svc.checkLicence(con, GalvaTecService.Key(a, d, k, mask), kind));
+                svc.vmParam = new GalvaTec.vmParam { dbPath = db, dbUser = "SYSDBA", dbPass = "masterkey" };
+                using (con.BeginTransaction())   // the DB thread's work pending on the connection passed in
+                    Assert.Equal(expected, svc.checkLicence(con, GalvaTecService.Key(a, d, k, mask), kind));
                 con.Close();
                 Assert.Equal(1, svc.checkLicence(con, GalvaTecService.Key(a, d, k, mask), kind));
             }

@@ -493,7 +493,9 @@ namespace GalvaTec
             }
             catch (Exception e)
             {
-                toLog(Properties.Resources.ErrorToDBJournal + ": " + e.Message, "e", "db");
+                lastLogDBErrorMess = Properties.Resources.ErrorToDBJournal + ": " + e.Message;
+                lastLogDBErrorTime = System.DateTime.Now;
+                toLog(lastLogDBErrorMess, "e", "db");
                 return (false);
             }
             finally

@@ -818,8 +818,9 @@ namespace GalvaTec
                 if (messType == "e")
                 {
                     // The same error text is not sent to the database again within 20 seconds. The
-                    // remembered text and time change only when ToDBLog succeeds, so a failed
-                    // database write is retried on the next identical error.
+                    // remembered text and time change when ToDBLog succeeds, so a failed database
+                    // write is retried on the next identical error; ToDBLog remembers its own failure
+                    // text before it logs it, so that line goes to the file only.
                     if (lastLogDBErrorTime.AddSeconds(20) < System.DateTime.Now) lastLogDBErrorMess = "";
                     if (lastLogDBErrorMess != mess && ToDBLog(ELOG_TYPE_SCS_LOG_ERROR, mess))
                     {

@@ -71,7 +71,8 @@ namespace GalvaTec
             return true;
         }
 
-        // Проверка лицензии: 0 - разрешено; 1 - нет БД; 2, 3, 4 - превышено ИУ, УУ, адаптеров; 5 - маска запрещает тип _kind
+        // Проверка лицензии: 0 - разрешено; 1 - нет БД; 2, 3, 4 - превышено ИУ, УУ, адаптеров; 5 - маска запрещает тип _kind.
+        // Счёт идёт на своём соединении: вызывает и поток клиента SS, пока поток БД занят соединением _con
         public int checkLicence(FbConnection _con, sentinelKey _key, int _kind)
         {
             if (_con == null || _con.State != ConnectionState.Open)
@@ -84,12 +85,14 @@ namespace GalvaTec
                 long _lo = _key.keyFilialNum * 1000000000000L;
                 string _devs = " from el_object, object_type where el_object.object_type_id = object_type.object_type_id " +
                                " and el_object.el_object_del_fl is null and el_object_id > @lo and el_object_id < @hi ";
+                using (FbConnection _own = new FbConnection(dbGetConnectionString()))
                 using (FbCommand _cmd = new FbCommand(
                     " select (select count(*) " + _devs + " and object_type.object_type_isobj = 1), " +
                     "        (select count(distinct el_object.el_object_tcp_code) " + _devs + " and object_type.object_type_isobj = 1), " +
                     "        (select count(*) " + _devs + " and object_type.object_type_numcode in (" + DEV_VPIU_CODE.ToString() + ", " + DEV_AIU_CODE.ToString() + ")) " +
-                    "   from rdb$database", _con))
+                    "   from rdb$database", _own))
                 {
+                    _own.Open();
                     _cmd.Parameters.Add(new FbParameter("@lo", _lo));
                     _cmd.Parameters.Add(new FbParameter("@hi", _lo + 1000000000000L));
                     using (FbDataReader _r = _cmd.ExecuteReader())
