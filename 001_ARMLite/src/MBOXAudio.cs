@@ -28,14 +28,15 @@ namespace ARMLite
         }
 
         /// <summary>
-        /// Returns false if the device, format or file path is rejected. Fields already assigned
-        /// before the failure keep their values.
+        /// Returns false if the device, format or file path is rejected. recfilePath keeps the new
+        /// path; the device and writer are released.
         /// </summary>
         public static bool recStartRecToFile(int _devNum, int _rate, int _bits, int _chanels, string _infilePath)
         {
             try
             {
                 recfilePath = _infilePath;
+                recReleaseCapture();
                 recwaveIn = new WaveIn();
                 recwaveIn.DeviceNumber = _devNum;
                 recwaveIn.DataAvailable += recwaveIn_DataAvailable;
@@ -47,7 +48,24 @@ namespace ARMLite
             }
             catch (Exception)
             {
+                recReleaseCapture();
                 return false;
+            }
+        }
+
+        private static void recReleaseCapture()
+        {
+            if (recwaveIn != null)
+            {
+                recwaveIn.DataAvailable -= recwaveIn_DataAvailable;
+                recwaveIn.RecordingStopped -= recwaveIn_RecordingStopped;
+                recwaveIn.Dispose();
+                recwaveIn = null;
+            }
+            if (recwriter != null)
+            {
+                recwriter.Close();
+                recwriter = null;
             }
         }
 
