@@ -31,7 +31,7 @@ namespace MBOXServer
 
         public static short TimeToDecMins(DateTime src) // Перевод времени в десятиминутки
         {
-            return Convert.ToInt16(src.TimeOfDay.TotalMinutes / 10.0);
+            return (short)(src.TimeOfDay.TotalMinutes / 10.0);
         }
 
 
