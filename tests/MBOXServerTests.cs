@@ -194,6 +194,9 @@ namespace Tests
             // Recording needs Windows' audio DLLs: here it fails without a crash and the status stays empty.
             Call(f, "bbMicRec_Click", null, EventArgs.Empty);
             Assert.Equal("", Field<Label>(f, "lMicStatus").Text);
+            // The failed start closes its file: a complete WAV header with no data.
+            byte[] wav = File.ReadAllBytes(mic);
+            Assert.Equal(wav.Length - 8, BitConverter.ToInt32(wav, 4));
             Call(f, "tMicStop_Tick", null, EventArgs.Empty);
             if (File.Exists(mic)) File.Delete(mic);
             Call(f, "bbMicSave_Click", null, EventArgs.Empty);

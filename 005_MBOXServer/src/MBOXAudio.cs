@@ -33,6 +33,7 @@ namespace MBOXServer {
             try
             {
                 recfilePath = _infilePath;
+                recReleaseCapture();
 
                 recwaveIn = new WaveIn();
                 recwaveIn.DeviceNumber = _devNum;
@@ -47,7 +48,27 @@ namespace MBOXServer {
                 recwaveIn.StartRecording();
                 return true;
             }
-            catch (Exception) { return false; }
+            catch (Exception)
+            {
+                recReleaseCapture();
+                return false;
+            }
+        }
+
+        private static void recReleaseCapture()
+        {
+            if (recwaveIn != null)
+            {
+                recwaveIn.DataAvailable -= recwaveIn_DataAvailable;
+                recwaveIn.RecordingStopped -= recwaveIn_RecordingStopped;
+                recwaveIn.Dispose();
+                recwaveIn = null;
+            }
+            if (recwriter != null)
+            {
+                recwriter.Close();
+                recwriter = null;
+            }
         }
 
         static void recwaveIn_DataAvailable(object sender, WaveInEventArgs e)
