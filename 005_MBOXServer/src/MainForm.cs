@@ -996,7 +996,7 @@ namespace MBOXServer
           fbcon.Close();
         }
         this.ToLog(Resources.AppClosed, "I");
-        this.sw.Close();
+        if (this.sw != null) this.sw.Close();
       }
     }
     private void MainForm_Resize(object sender, System.EventArgs e)
