@@ -16,8 +16,15 @@ namespace ALBETRA
             // into backslashes; a same-named program started from another folder does not count.
             foreach (System.Diagnostics.Process process in processes)
                 if (process.Id != current.Id)
-                    if (Assembly.GetExecutingAssembly().Location.Replace("/", "\\") == process.MainModule.FileName)
-                        return process;
+                {
+                    try
+                    {
+                        if (Assembly.GetExecutingAssembly().Location.Replace("/", "\\") == process.MainModule.FileName)
+                            return process;
+                    }
+                    catch (System.ComponentModel.Win32Exception) { }
+                    catch (InvalidOperationException) { }
+                }
 
             return null;
         }
