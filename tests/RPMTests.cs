@@ -238,6 +238,13 @@ namespace Tests
                 byte[] ping = Frame(s);
                 Assert.Equal(0x08, ping[2]);
                 Assert.Equal("RPM7", System.Text.Encoding.ASCII.GetString(ping, 5, 4));
+
+                // a link the server resets is dropped and dialled again
+                s.LingerState = new LingerOption(true, 0);
+                s.Close();
+                Thread.Sleep(200);
+                Call(f, "tPingSocket_Tick", null, EventArgs.Empty);
+                Assert.True(WaitFor(() => peer.Pending(), 20));
             }
             finally
             {

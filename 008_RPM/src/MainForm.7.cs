@@ -159,7 +159,7 @@ namespace RPM
 
             try
             {
-                sw.WriteLine(DateTime.Now.ToString() + " " + Mess);
+                lock (sw) sw.WriteLine(DateTime.Now.ToString() + " " + Mess);
             }
             catch
             {
@@ -229,6 +229,16 @@ namespace RPM
             }
         }
 
+        private void SetStatusText(String text)
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new MethodInvoker(delegate { toolStripStatusLabel1.Text = text; }));
+                return;
+            }
+            toolStripStatusLabel1.Text = text;
+        }
+
         public Boolean SocketThreadAdd(byte[] _InBuff, Int32 _InBuffLen)
         {
             try
@@ -291,7 +301,7 @@ namespace RPM
                 System.Threading.Thread.CurrentThread.CurrentCulture = ci;
                 System.Threading.Thread.CurrentThread.CurrentUICulture = ci;
 
-                toolStripStatusLabel1.Text = RPM.Properties.Resources.SCSNotConnected2;
+                SetStatusText(RPM.Properties.Resources.SCSNotConnected2);
 
                 while (!socketThreadStopEvent.WaitOne(100, false))
                 {
@@ -371,7 +381,7 @@ namespace RPM
                                                                         if (!isRegInSCS)
                                                                         {
                                                                             ToLog(RPM.Properties.Resources.SCSRegOK, "WI");
-                                                                            toolStripStatusLabel1.Text = RPM.Properties.Resources.SCSConnected2;
+                                                                            SetStatusText(RPM.Properties.Resources.SCSConnected2);
                                                                         }
                                                                         isRegInSCS = true;
                                                                     }
@@ -490,13 +500,13 @@ namespace RPM
                                                     }
                                                     catch
                                                     {
-                                                        ThreadSocket.Shutdown(SocketShutdown.Both);
+                                                        try { ThreadSocket.Shutdown(SocketShutdown.Both); } catch { }
                                                         ThreadSocket.Close();
                                                         ThreadSocket = null;
                                                         isSocketConnect = false;
                                                         isRegInSCS = false;
                                                         isRegInSCSSend = false;
-                                                        toolStripStatusLabel1.Text = RPM.Properties.Resources.SCSNotConnected2;
+                                                        SetStatusText(RPM.Properties.Resources.SCSNotConnected2);
                                                         ToLog(RPM.Properties.Resources.SCSNotConnected, "E");
                                                     }
                                                 }
@@ -543,13 +553,13 @@ namespace RPM
                                     }
                                     catch
                                     {
-                                        ThreadSocket.Shutdown(SocketShutdown.Both);
+                                        try { ThreadSocket.Shutdown(SocketShutdown.Both); } catch { }
                                         ThreadSocket.Close();
                                         ThreadSocket = null;
                                         isSocketConnect = false;
                                         isRegInSCS = false;
                                         isRegInSCSSend = false;
-                                        toolStripStatusLabel1.Text = RPM.Properties.Resources.SCSNotConnected2;
+                                        SetStatusText(RPM.Properties.Resources.SCSNotConnected2);
                                         ToLog(RPM.Properties.Resources.SCSNotConnected, "E");
                                     }
                                 }

@@ -115,8 +115,8 @@ namespace RPM
             Thread.CurrentThread.CurrentCulture = ci; 
             Thread.CurrentThread.CurrentUICulture = ci; 
 
-			// The replication thread calls ToLog and writes to form controls from outside the UI
-			// thread. Turning off this check stops that from throwing.
+			// The replication and socket threads change form controls only through ToLog and
+			// SetStatusText, which hand the change to the UI thread.
 			Control.CheckForIllegalCrossThreadCalls = false;
 			
             InitializeComponent();
