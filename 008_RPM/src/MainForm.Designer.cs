@@ -460,7 +460,10 @@ namespace RPM
                                 return -1;
                             }
                         }
-                        catch {
+                        catch (Exception e) {
+                            ToLog(RPM.Properties.Resources.ErrorSyncReplDel + " (" + fbcon_dest.DataSource + ":" + fbcon_dest.Database + ") : : " + e.Message, "W");
+                            if (cmd_delete != null) cmd_delete.Dispose();
+                            continue;
                             
                         }
                         i++;
