@@ -35,6 +35,11 @@ namespace RPM
 
         public void calcThreadExecute()
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new MethodInvoker(calcThreadExecute));
+                return;
+            }
             try
             {
                 try
@@ -376,6 +381,11 @@ namespace RPM
         /// </summary>
         public void reloadThreadExecute(bool _reloadJournal, bool _action)
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new MethodInvoker(() => reloadThreadExecute(_reloadJournal, _action)));
+                return;
+            }
             try
             {
                 try
