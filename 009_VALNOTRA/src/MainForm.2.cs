@@ -711,7 +711,7 @@ namespace VALNOTRA
                                             if (curID != "") curID += ",";
                                             curID += newID;
                                         }
-                                        else if (checkIDinDBres == 1)
+                                        else if (checkIDinDBres == 1 || checkIDinDBres == -1)
                                         {
                                             if (curID != "") curID += ",";
                                             curID += tmpIDs[i];
