@@ -355,6 +355,7 @@ namespace Tests
             int today = 1 << (int)DateTime.Now.DayOfWeek;
             string now = DateTime.Now.ToString("HH:mm:ss");
             string xml =
+                "<Node ID=\"33\" NodeType=\"Event\" NodeSubType=\"1\" Value=\"Пусто\" LastRunValue=\"\" InSQL=\"select local_elog_id from local_elog where 1=0\" />" +
                 "<Node ID=\"1\" NodeType=\"Event\" NodeSubType=\"1\" Value=\"Рост\" LastRunValue=\"0\" InSQL=\"select max(local_elog.local_elog_id) from local_elog where 1=1\"><Param ID=\"2\" SQL=\"and local_elog.elog_type_id\" Type=\"in\" Value=\"1000000000777\" /></Node>" +
                 "<Node ID=\"3\" NodeType=\"Command\" NodeSubType=\"2\" CommandNum=\"4\" Value=\"Реле\"><Param ID=\"4\" Value=\"1000000000200\" /><Param ID=\"5\" Value=\"1\" /></Node>" +
                 "<Node ID=\"6\" NodeType=\"Command\" NodeSubType=\"4\" CommandNum=\"23\" Value=\"Ключ\"><Param ID=\"7\" Value=\"1000000000200\" /><Param ID=\"8\" Value=\"3\" /><Param ID=\"9\" Value=\"10203040506070\" /></Node>" +
@@ -376,7 +377,7 @@ namespace Tests
 
             Call(f, "tsbStartRunScript_Click", null, EventArgs.Empty);
             for (int i = 0; i < 150 && cmds(frames).Length < 6; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(100); }
-            // Growth (4, 23, lock 0x15 + direct 0x16), today's time (50), not the other weekday (51),
+            // No row: nothing fires and the pass goes on. Growth (4, 23, lock 0x15 + direct 0x16), today's time (50), not the other weekday (51),
             // not the closed window (52), after the window (53).
             Assert.Equal(new[] { 4, 23, 0x15, 0x16, 50, 53 }, cmds(frames));
             Assert.Equal("1000000900005", Attr(file, "//*[@ID='1']/@LastRunValue"));
@@ -403,7 +404,7 @@ namespace Tests
 
             // Run one event now: only its own commands.
             frames.Clear();
-            tv.SelectedNode = tv.Nodes[0];
+            tv.SelectedNode = tv.Nodes[1];
             Call(f, "runEventToolStripMenuItem_Click", null, EventArgs.Empty);
             for (int i = 0; i < 150 && MainForm.runScriptThread != null; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(100); }
             Assert.Equal(new[] { 4, 23, 0x15, 0x16 }, cmds(frames));

@@ -52,7 +52,7 @@ namespace VALNOTRA
             Thread.CurrentThread.CurrentCulture = ci;
             Thread.CurrentThread.CurrentUICulture = ci;
 
-            // The script thread calls ToLog and runScriptControls directly.
+            // The script thread calls ToLog and runScriptControls, which hand their control changes to the UI thread.
             Control.CheckForIllegalCrossThreadCalls = false;
 
             InitializeComponent();
@@ -131,7 +131,7 @@ namespace VALNOTRA
             if (Mess == "") Mess = " ";
             try
             {
-                if (sw != null) sw.WriteLine(DateTime.Now.ToString() + " " + Mess);
+                if (sw != null) lock (sw) sw.WriteLine(DateTime.Now.ToString() + " " + Mess);
             }
             catch
             {

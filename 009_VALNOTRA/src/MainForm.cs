@@ -53,6 +53,11 @@ namespace VALNOTRA
         /// </summary>
         public void runScriptControls(int _mode)
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action<int>(runScriptControls), _mode);
+                return;
+            }
             if (_mode == 1)
             {
                 tsbStartRunScript.Enabled = false;
@@ -266,8 +271,7 @@ namespace VALNOTRA
                                                     try {
                                                         // An empty result from the query leaves sqlVal
                                                         // empty, and the event does not fire.
-                                                        fbreader.Read();
-                                                        sqlVal = fbreader[0].ToString();
+                                                        sqlVal = fbreader.Read() ? fbreader[0].ToString() : "";
                                                         if (sqlVal != "") {
                                                             // With no stored value, the first non-empty result
                                                             // fires at once and becomes the baseline.
