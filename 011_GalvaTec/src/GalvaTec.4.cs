@@ -87,16 +87,19 @@ namespace GalvaTec
                 if (scClients[i].tcpClientCode == _mess.recvTcpCode && i != _scid
                     && scClients[i].tcpInUse)
                 {
-                    Monitor.Enter(scClients[i].inscMessList);
+                    ArrayList targetList = scClients[i].inscMessList;
+                    if (targetList == null)
+                        continue;
+                    Monitor.Enter(targetList);
                     try
                     {
                         ssMessage omess = new ssMessage();
                         copyssMessage(_mess, ref omess);
-                        scClients[i].inscMessList.Add(omess);
+                        targetList.Add(omess);
                     }
                     finally
                     {
-                        Monitor.Exit(scClients[i].inscMessList);
+                        Monitor.Exit(targetList);
                     }
 
                     return true;
@@ -110,6 +113,7 @@ namespace GalvaTec
 
             byte[] recvBuff = new byte[scBuffSize];
             int recvBuffLen = 0;
+            int recvPend = 0;
             ssBuff oBuff = new ssBuff();
             byte[] globrecvBuff = new byte[scBuffSize];
             int globrecvBuffLen = 0;
@@ -152,8 +156,12 @@ namespace GalvaTec
 
                     if (_sc.scTcpClient.Available > 0)
                     {
-                        recvBuffLen = _sc.scTcpClient.Receive(recvBuff);
-                        procReceiveData(_sc.scid, recvBuff, recvBuffLen, ref globrecvBuff, ref globrecvBuffLen, ref intcpDataList);
+                        recvBuffLen = recvPend + _sc.scTcpClient.Receive(recvBuff, recvPend, scBuffSize - recvPend, SocketFlags.None);
+                        recvPend = recvBuffLen % 2;
+                        if (recvBuffLen - recvPend > 0)
+                            procReceiveData(_sc.scid, recvBuff, recvBuffLen - recvPend, ref globrecvBuff, ref globrecvBuffLen, ref intcpDataList);
+                        if (recvPend > 0)
+                            recvBuff[0] = recvBuff[recvBuffLen - 1];
                         while (intcpDataList.Count > 0)
                         {
                             Monitor.Enter(intcpDataList);
