@@ -204,6 +204,8 @@ namespace Tests
         [Fact]
         public void DeviceListInPacketsOfHundred()
         {
+            // a disabled object is neither sent nor counted
+            f.Exec("insert into el_object (el_object_id, el_object_name, el_object_tcp_code, equipment_code, object_type_id, el_object_disabled) values (1000000002001, 'Отключён', 'DRV2', '0700000200000001', 1000000000012, 1)");
             using (SsClient a = SsClient.Reg("DRV2"))
             {
                 a.Send(0x12, "DRV2", "SRVR", "0000000000000000");

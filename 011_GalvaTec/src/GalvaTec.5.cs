@@ -65,6 +65,7 @@ namespace GalvaTec
                                       from EL_OBJECT LEFT JOIN OBJECT_TYPE on EL_OBJECT.object_type_id = OBJECT_TYPE.object_type_id
                                                      LEFT JOIN OBJECT_SUBTYPE on EL_OBJECT.object_subtype_id = OBJECT_SUBTYPE.object_subtype_id 
                                      where EL_OBJECT.el_object_tcp_code = @tcpCode
+                                      and ((EL_OBJECT.EL_OBJECT_DISABLED <> 1) or (EL_OBJECT.EL_OBJECT_DISABLED is null))
                                       and EL_OBJECT.el_object_del_fl is null 
                                       and el_object.el_object_id > " + filialCode.ToString() + @"000000000000 
                                       and el_object.el_object_id < " + (filialCode + 1).ToString() + @"000000000000 
@@ -709,6 +710,7 @@ namespace GalvaTec
         public bool getKeysOld(ref scClient _sc, string _bid, string _equcode, string _tcpcode)
         {
             if ((_sc.scisdbConnected) && (_sc.scdbcon.State == ConnectionState.Open))
+            lock (_sc.scdbcon)
             {
                 FbCommand cmd = null;
                 try
@@ -743,6 +745,7 @@ namespace GalvaTec
         // Проверка если соединение открыто
         public bool testDB(ref scClient _sc)
         {
+            lock (_sc.scdbcon)
             if (testsendDB(ref _sc.scdbcon))
             {
                 if (!_sc.scisdbConnected)
@@ -816,7 +819,7 @@ namespace GalvaTec
             try
             {
                 cmd = new FbCommand(_mess.scSQL, _sc.scdbcon);
-                cmd.ExecuteNonQuery();
+                lock (_sc.scdbcon) { cmd.ExecuteNonQuery(); }
                 _sc.scdbTestLastTime = DateTime.Now;
                 return true;
             }
