@@ -122,12 +122,13 @@ namespace Tests
             s = fixture.Service;
         }
 
-        public static string Http(int port, string path, bool crypt = true, string key = "k1")
+        public static string Http(int port, string path, bool crypt = true, string key = "k1", int delay = 0)
         {
             if (crypt)
                 path = GalvaTec.classCryptKey.Encrypt(path + (path.Contains("?") ? "&" : "?") + "utc=" + DateTime.UtcNow.ToBinary(), key);
             using (TcpClient c = new TcpClient("127.0.0.1", port))
             {
+                Thread.Sleep(delay);
                 byte[] req = Encoding.UTF8.GetBytes("GET /" + path + " HTTP/1.1\r\n\r\n");
                 c.GetStream().Write(req, 0, req.Length);
                 return new StreamReader(c.GetStream(), Encoding.UTF8).ReadToEnd();
@@ -345,6 +346,8 @@ namespace Tests
             try
             {
                 Assert.StartsWith("HTTP/1.1 200", Http(f.HttpPort, "getstat?pass=pw"));   // 127.0.0.1 always passes
+                // a request sent a moment after connecting is still read
+                Assert.StartsWith("HTTP/1.1 200", Http(f.HttpPort, "getstat?pass=pw", delay: 300));
                 string other = System.Net.Dns.GetHostAddresses(System.Net.Dns.GetHostName()).Select(a => a.ToString()).FirstOrDefault(a => a.Contains('.') && !a.StartsWith("127."));
                 if (other != null)
                     using (TcpClient c = new TcpClient())

@@ -51,7 +51,7 @@ namespace GalvaTec
                 executeIND = 2;
                 // Читаем то что прислал клиент
                 executeIND = 3;
-                if (_tcpClient.Available > 0)
+                if (_tcpClient.Available > 0 || _tcpClient.Client.Poll(this.vmParam.tcpTimeOut * 1000, SelectMode.SelectRead))
                 {
                     executeIND = 4;
                     try
