@@ -196,14 +196,19 @@ namespace Tests
             b.VPIUID = p2;
             Assert.Empty(SaveKey(b, "4", "CD34"));
 
-            // Editing refuses a number that any panel's button has.
+            edrefVPIU_KEYS c = new edrefVPIU_KEYS();
+            c.VPIUID = p2;
+            c.ACTION = "Add";
+            Assert.Empty(SaveKey(c, "5", "GH78"));
+
+            // Editing refuses a number of another button on the same panel, not one of another panel.
             edrefVPIU_KEYS e = new edrefVPIU_KEYS();
             e.UID = b.UID;
             e.ACTION = "Edit";
-            Assert.Equal(new[] { ELDEVO.Properties.Resources.VPIUButtonExist }, SaveKey(e, "3", "CD34"));
-            Assert.Empty(SaveKey(e, "5", "EF56"));
-            Assert.Equal("5|EF56", TestDb.Scalar(db, "select vpiu_keys_num || '|' || vpiu_keys_scr_drv_code from vpiu_keys where vpiu_keys_id = " + b.UID));
-            Assert.Equal(2L, TestDb.Scalar(db, "select count(*) from vpiu_keys"));
+            Assert.Equal(new[] { ELDEVO.Properties.Resources.VPIUButtonExist }, SaveKey(e, "5", "CD34"));
+            Assert.Empty(SaveKey(e, "3", "EF56"));
+            Assert.Equal("3|EF56", TestDb.Scalar(db, "select vpiu_keys_num || '|' || vpiu_keys_scr_drv_code from vpiu_keys where vpiu_keys_id = " + b.UID));
+            Assert.Equal(3L, TestDb.Scalar(db, "select count(*) from vpiu_keys"));
         }
 
         [Fact]

@@ -197,11 +197,13 @@ namespace ELDEVO
                     // Проверить наличие кнопки на пульте
                     cmdcheck = new FbCommand("select * from vpiu_keys " +
                                                         " where vpiu_keys.vpiu_keys_id <> @vpiu_keys_id" +
+                                                        "   and vpiu_keys.vpiu_id = (select k.vpiu_id from vpiu_keys k where k.vpiu_keys_id = @own_keys_id)" +
                                                         "   and vpiu_keys.vpiu_keys_num = @vpiu_keys_num",
                                                                         fMainForm.fbcon);
                     // The record's own id is excluded so that keeping its current number is not a
-                    // conflict. This check is not limited to one console.
+                    // conflict. This check is limited to the record's own console.
                     cmdcheck.Parameters.AddWithValue("@vpiu_keys_id", UID);
+                    cmdcheck.Parameters.AddWithValue("@own_keys_id", UID);
                     cmdcheck.Parameters.AddWithValue("@vpiu_keys_num", cbKeyNum.Text);
                     try
                     {
