@@ -464,7 +464,7 @@ namespace RPM
             // be called past this point.
             ToLog(Resources.AppClosed, "I");
             // Закрываем файл журнала
-            sw.Close();
+            if (sw != null) sw.Close();
         }
 
         private void MainForm_Resize(object sender, EventArgs e)
