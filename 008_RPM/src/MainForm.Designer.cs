@@ -1,492 +1,183 @@
 using System;
-using System.Data;
-using System.Linq;
-using System.Text;
+using System.Drawing;
+using System.Threading;
 using System.Windows.Forms;
-using Microsoft.Win32;
 
 namespace RPM
 {
-    partial class MainForm {
-        private int syncPost(FirebirdSql.Data.FirebirdClient.FbConnection fbcon, FirebirdSql.Data.FirebirdClient.FbConnection fbcon_dest, string filialCode, string filialCode_dest)
-        {                    
-            FirebirdSql.Data.FirebirdClient.FbCommand cmd_select = null;
-            FirebirdSql.Data.FirebirdClient.FbCommand cmd_insert = null;
-            FirebirdSql.Data.FirebirdClient.FbCommand cmd_rpl_insert = null;
-            int i = 0;
-            
-            FirebirdSql.Data.FirebirdClient.FbCommand cmd_select_ids = null;
-            string id_list = "";
-            
-            try
-            {
-                cmd_select_ids = new FirebirdSql.Data.FirebirdClient.FbCommand(
-                    @"
-    select first 100 rpl_iu_id 
-      from rpl_iu_person 
-     where rpl_iu_table = 5 
-       and rpl_iu_f" + filialCode_dest + @" = 0 
-   order by 1 asc ", fbcon);
-                FirebirdSql.Data.FirebirdClient.FbDataReader reader_ids = cmd_select_ids.ExecuteReader();
-                /// выборка сгенерированных первичных ключей для последующего формирования условия where
-                /// чтобы исключить из запроса уже обработанные
-                try
-                {
-                    while (reader_ids.Read())
-                    {
-                        if (id_list == "") id_list = reader_ids.GetString(0); else id_list = id_list + ", " + reader_ids.GetString(0);
-                    }
-                }
-                finally {
-                    reader_ids.Close();
-                    reader_ids.Dispose();
-                    if(cmd_select_ids != null) cmd_select_ids.Dispose();
-                }
-            }
-            catch (Exception e)
-            {
-                ToLog(RPM.Properties.Resources.ErrorSyncPost + " (" + fbcon_dest.DataSource + ":" + fbcon_dest.Database + ") ::: " + e.Message, "W");
-                Global.DebugOut(RPM.Properties.Resources.ErrorSyncPost + " (" + fbcon_dest.DataSource + ":" + fbcon_dest.Database + ") : : " + e.Message);
-                if(cmd_select_ids != null) cmd_select_ids.Dispose();
-                return -1;
-            }
+    public partial class MainForm : Form
+    {
+        // The packet cipher table, as it stands in 009 (VALNOTRA MainForm.Global.cs); the packet queue item Data is 009's.
+        private static byte[] KeyData = { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
 
-            if (id_list == "") return 0;
-            else
-            {
-                try
-                {
-                    cmd_select = new FirebirdSql.Data.FirebirdClient.FbCommand(@" select POST_ID,  DEPT_ID,  POST_NAME,  POST_NOTE  from post  where post_id in ( " + id_list + @" ) -- order by post_id asc", fbcon);
-                    FirebirdSql.Data.FirebirdClient.FbDataReader reader = cmd_select.ExecuteReader();
-                    try
-                    {
-                        while (reader.Read())
-                        {
-                            cmd_insert = new FirebirdSql.Data.FirebirdClient.FbCommand(@"execute procedure repl_set_post(@IN_POST_ID, @IN_DEPT_ID, @IN_POST_NAME, @IN_POST_NOTE)", fbcon_dest);
-                            /// вставка зависимой строки
-                            cmd_insert.Parameters.AddWithValue("IN_POST_ID", reader.GetValue(0));
-                            cmd_insert.Parameters.AddWithValue("IN_DEPT_ID", reader.GetValue(1));
-                            cmd_insert.Parameters.AddWithValue("IN_POST_NAME", reader.GetValue(2));
-                            cmd_insert.Parameters.AddWithValue("IN_POST_NOTE", reader.GetValue(3));
-                            cmd_insert.ExecuteNonQuery();
+        public struct stZone
+        {
+            public string ZoneID;
+            public string Last_ZoneStatusTypeID;
+        };
 
-                            try
-                            {
-                                cmd_rpl_insert = new FirebirdSql.Data.FirebirdClient.FbCommand(@"execute procedure set_repl_ins_upd_person(@IN_ID, @IN_TABLE_NAME, @IN_FIELD_NAME, @IN_FILIAL_NUM, @IN_ACTION)", fbcon);
-                                cmd_rpl_insert.Parameters.AddWithValue("IN_ID", reader.GetValue(0));
-                                cmd_rpl_insert.Parameters.AddWithValue("IN_TABLE_NAME", "POST");
-                                cmd_rpl_insert.Parameters.AddWithValue("IN_FIELD_NAME", "POST_ID");
-                                cmd_rpl_insert.Parameters.AddWithValue("IN_FILIAL_NUM", Convert.ToUInt32(filialCode_dest));
-                                cmd_rpl_insert.Parameters.AddWithValue("IN_ACTION", 1);
-                                Global.DebugOut("set_repl_ins_upd_person (POST) - " + reader.GetString(0) + " - " + filialCode_dest);
-                                cmd_rpl_insert.ExecuteNonQuery();
-                                cmd_rpl_insert.Dispose();
-                            }
-                            catch (Exception e) {
-                                ToLog(RPM.Properties.Resources.ErrorSyncPost + " (" + fbcon_dest.DataSource + ":" + fbcon_dest.Database + ") : : " + e.Message, "W");
-                                Global.DebugOut(RPM.Properties.Resources.ErrorSyncPost + " (" + fbcon_dest.DataSource + ":" + fbcon_dest.Database + ") : : " + e.Message);
-                                return -1;
-                            }
-                            i++;
-                            cmd_insert.Dispose();
-                        }
+        public struct stElObject
+        {
+            public string ElObjectID;
+            public string Last_ElObjectStatusTypeID;
+        };
 
-                        return i;
-                    }
-                    finally {
-                        reader.Close();
-                        reader.Dispose();
-                    }
-                }
-                catch (Exception e)
-                {
-                    ToLog(RPM.Properties.Resources.ErrorSyncPost + " (" + fbcon_dest.DataSource + ":" + fbcon_dest.Database + ") : " + e.Message, "W");
-                    Global.DebugOut(RPM.Properties.Resources.ErrorSyncPost + " (" + fbcon_dest.DataSource + ":" + fbcon_dest.Database + ") : " + e.Message);
-                    return -1;
-                }
-                finally {
-                    /// освобождение всех ресурсов
-                    if (cmd_select != null) cmd_select.Dispose();
-                    if (cmd_insert != null) cmd_insert.Dispose();
-                }
-            }
-        }
+        private static AutoResetEvent sysReplThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent socketThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El1_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El2_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El3_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El4_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El5_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El6_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El7_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El8_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El9_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El10_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El11_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El12_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El13_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El14_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El15_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El16_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El17_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El18_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El19_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El20_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El21_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El22_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El23_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El24_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El25_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El26_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El27_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El28_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El29_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El30_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El31_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El32_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El33_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El34_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El35_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El36_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El37_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El38_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El39_ThreadStopEvent = new AutoResetEvent(false);
+        private static AutoResetEvent El40_ThreadStopEvent = new AutoResetEvent(false);
 
-        private int syncDept(FirebirdSql.Data.FirebirdClient.FbConnection fbcon, FirebirdSql.Data.FirebirdClient.FbConnection fbcon_dest, string filialCode, string filialCode_dest)
-        {                    
-            FirebirdSql.Data.FirebirdClient.FbCommand cmd_select = null;
-            FirebirdSql.Data.FirebirdClient.FbCommand cmd_insert = null;
-            FirebirdSql.Data.FirebirdClient.FbCommand cmd_rpl_insert = null;
-            int i = 0;
-            
-            FirebirdSql.Data.FirebirdClient.FbCommand cmd_select_ids = null;
-            string id_list = "";
-            
-            try
-            {
-                cmd_select_ids = new FirebirdSql.Data.FirebirdClient.FbCommand(
-                    @"
-    select first 100 rpl_iu_id 
-      from rpl_iu_person 
-     where rpl_iu_table = 4 
-       and rpl_iu_f" + filialCode_dest + @" = 0 
-   order by 1 asc ", fbcon);
-                FirebirdSql.Data.FirebirdClient.FbDataReader reader_ids = cmd_select_ids.ExecuteReader();
-                /// выборка сгенерированных первичных ключей для последующего формирования условия where
-                /// чтобы исключить из запроса уже обработанные
-                try
-                {
-                    while (reader_ids.Read())
-                    {
-                        if (id_list == "") id_list = reader_ids.GetString(0); else id_list = id_list + ", " + reader_ids.GetString(0);
-                    }
-                }
-                finally {
-                    reader_ids.Close();
-                    reader_ids.Dispose();
-                    if(cmd_select_ids != null) cmd_select_ids.Dispose();
-                }
-            }
-            catch (Exception e)
-            {
-                ToLog(RPM.Properties.Resources.ErrorSyncDept + " (" + fbcon_dest.DataSource + ":" + fbcon_dest.Database + ") ::: " + e.Message, "W");
-                Global.DebugOut(RPM.Properties.Resources.ErrorSyncDept + " (" + fbcon_dest.DataSource + ":" + fbcon_dest.Database + ") : : " + e.Message);
-                if(cmd_select_ids != null) cmd_select_ids.Dispose();
-                return -1;
-            }
-
-            if (id_list == "") return 0;
-            else
-            {
-                try
-                {
-                    cmd_select = new FirebirdSql.Data.FirebirdClient.FbCommand(@" select DEPT_ID, FIRM_ID, DEPT_NAME, DEPT_NOTE, DIVISION_ID  from dept  where dept_id in ( " + id_list + @" ) -- order by dept_id asc", fbcon);
-                    FirebirdSql.Data.FirebirdClient.FbDataReader reader = cmd_select.ExecuteReader();
-                    try
-                    {
-                        while (reader.Read())
-                        {
-                            cmd_insert = new FirebirdSql.Data.FirebirdClient.FbCommand(@"execute procedure repl_set_dept(@IN_DEPT_ID, @IN_FIRM_ID, @IN_DEPT_NAME, @IN_DEPT_NOTE, @IN_DIVISION_ID)", fbcon_dest);
-                            /// вставка зависимой строки
-                            cmd_insert.Parameters.AddWithValue("IN_DEPT_ID", reader.GetValue(0));
-                            cmd_insert.Parameters.AddWithValue("IN_FIRM_ID", reader.GetValue(1));
-                            cmd_insert.Parameters.AddWithValue("IN_DEPT_NAME", reader.GetValue(2));
-                            cmd_insert.Parameters.AddWithValue("IN_DEPT_NOTE", reader.GetValue(3));
-                            cmd_insert.Parameters.AddWithValue("IN_DIVISION_ID", reader.GetValue(4));
-                            cmd_insert.ExecuteNonQuery();
-
-                            try
-                            {
-                                cmd_rpl_insert = new FirebirdSql.Data.FirebirdClient.FbCommand(@"execute procedure set_repl_ins_upd_person(@IN_ID, @IN_TABLE_NAME, @IN_FIELD_NAME, @IN_FILIAL_NUM, @IN_ACTION)", fbcon);
-                                cmd_rpl_insert.Parameters.AddWithValue("IN_ID", reader.GetValue(0));
-                                cmd_rpl_insert.Parameters.AddWithValue("IN_TABLE_NAME", "DEPT");
-                                cmd_rpl_insert.Parameters.AddWithValue("IN_FIELD_NAME", "DEPT_ID");
-                                cmd_rpl_insert.Parameters.AddWithValue("IN_FILIAL_NUM", Convert.ToUInt32(filialCode_dest));
-                                cmd_rpl_insert.Parameters.AddWithValue("IN_ACTION", 1);
-                                Global.DebugOut("set_repl_ins_upd_person (DEPT) - " + reader.GetString(0) + " - " + filialCode_dest);
-                                cmd_rpl_insert.ExecuteNonQuery();
-                                cmd_rpl_insert.Dispose();
-                            }
-                            catch (Exception e) {
-                                ToLog(RPM.Properties.Resources.ErrorSyncDept + " (" + fbcon_dest.DataSource + ":" + fbcon_dest.Database + ") : : " + e.Message, "W");
-                                Global.DebugOut(RPM.Properties.Resources.ErrorSyncDept + " (" + fbcon_dest.DataSource + ":" + fbcon_dest.Database + ") : : " + e.Message);
-                                return -1;
-                            }
-                            i++;
-                            cmd_insert.Dispose();
-                        }
-
-                        return i;
-                    }
-                    finally {
-                        reader.Close();
-                        reader.Dispose();
-                    }
-                }
-                catch (Exception e)
-                {
-                    ToLog(RPM.Properties.Resources.ErrorSyncDept + " (" + fbcon_dest.DataSource + ":" + fbcon_dest.Database + ") : " + e.Message, "W");
-                    Global.DebugOut(RPM.Properties.Resources.ErrorSyncDept + " (" + fbcon_dest.DataSource + ":" + fbcon_dest.Database + ") : " + e.Message);
-                    return -1;
-                }
-                finally {
-                    /// освобождение всех ресурсов
-                    if (cmd_select != null) cmd_select.Dispose();
-                    if (cmd_insert != null) cmd_insert.Dispose();
-                }
-            }
-        }
-
-        private int syncDivision(FirebirdSql.Data.FirebirdClient.FbConnection fbcon, FirebirdSql.Data.FirebirdClient.FbConnection fbcon_dest, string filialCode, string filialCode_dest)
-        {                    
-            FirebirdSql.Data.FirebirdClient.FbCommand cmd_select = null;
-            FirebirdSql.Data.FirebirdClient.FbCommand cmd_insert = null;
-            FirebirdSql.Data.FirebirdClient.FbCommand cmd_rpl_insert = null;
-            int i = 0;
-            
-            FirebirdSql.Data.FirebirdClient.FbCommand cmd_select_ids = null;
-            string id_list = "";
-            
-            try
-            {
-                cmd_select_ids = new FirebirdSql.Data.FirebirdClient.FbCommand(
-                    @"
-    select first 100 rpl_iu_id 
-      from rpl_iu_person 
-     where rpl_iu_table = 3 
-       and rpl_iu_f" + filialCode_dest + @" = 0 
-   order by 1 asc ", fbcon);
-                FirebirdSql.Data.FirebirdClient.FbDataReader reader_ids = cmd_select_ids.ExecuteReader();
-                /// выборка сгенерированных первичных ключей для последующего формирования условия where
-                /// чтобы исключить из запроса уже обработанные
-                try
-                {
-                    while (reader_ids.Read())
-                    {
-                        if (id_list == "") id_list = reader_ids.GetString(0); else id_list = id_list + ", " + reader_ids.GetString(0);
-                    }
-                }
-                finally {
-                    reader_ids.Close();
-                    reader_ids.Dispose();
-                    if(cmd_select_ids != null) cmd_select_ids.Dispose();
-                }
-            }
-            catch (Exception e)
-            {
-                ToLog(RPM.Properties.Resources.ErrorSyncDivision + " (" + fbcon_dest.DataSource + ":" + fbcon_dest.Database + ") ::: " + e.Message, "W");
-                Global.DebugOut(RPM.Properties.Resources.ErrorSyncDivision + " (" + fbcon_dest.DataSource + ":" + fbcon_dest.Database + ") : : " + e.Message);
-                if(cmd_select_ids != null) cmd_select_ids.Dispose();
-                return -1;
-            }
-
-            if (id_list == "") return 0;
-            else
-            {
-                try
-                {
-                    cmd_select = new FirebirdSql.Data.FirebirdClient.FbCommand(@" select DIVISION_ID,  FIRM_ID,  DIVISION_NAME,  DIVISION_NOTE  from division  where division_id in ( " + id_list + @" ) -- order by division_id asc", fbcon);
-                    FirebirdSql.Data.FirebirdClient.FbDataReader reader = cmd_select.ExecuteReader();
-                    try
-                    {
-                        while (reader.Read())
-                        {
-                            cmd_insert = new FirebirdSql.Data.FirebirdClient.FbCommand(@"execute procedure repl_set_division(@IN_DIVISION_ID, @IN_FIRM_ID, @IN_DIVISION_NAME, @IN_DIVISION_NOTE)", fbcon_dest);
-                            /// вставка зависимой строки
-                            cmd_insert.Parameters.AddWithValue("IN_DIVISION_ID", reader.GetValue(0));
-                            cmd_insert.Parameters.AddWithValue("IN_FIRM_ID", reader.GetValue(1));
-                            cmd_insert.Parameters.AddWithValue("IN_DIVISION_NAME", reader.GetValue(2));
-                            cmd_insert.Parameters.AddWithValue("IN_DIVISION_NOTE", reader.GetValue(3));
-                            cmd_insert.ExecuteNonQuery();
-
-                            try
-                            {
-                                cmd_rpl_insert = new FirebirdSql.Data.FirebirdClient.FbCommand(@"execute procedure set_repl_ins_upd_person(@IN_ID, @IN_TABLE_NAME, @IN_FIELD_NAME, @IN_FILIAL_NUM, @IN_ACTION)", fbcon);
-                                cmd_rpl_insert.Parameters.AddWithValue("IN_ID", reader.GetValue(0));
-                                cmd_rpl_insert.Parameters.AddWithValue("IN_TABLE_NAME", "DIVISION");
-                                cmd_rpl_insert.Parameters.AddWithValue("IN_FIELD_NAME", "DIVISION_ID");
-                                cmd_rpl_insert.Parameters.AddWithValue("IN_FILIAL_NUM", Convert.ToUInt32(filialCode_dest));
-                                cmd_rpl_insert.Parameters.AddWithValue("IN_ACTION", 1);
-                                Global.DebugOut("set_repl_ins_upd_person (DIVISION) - " + reader.GetString(0) + " - " + filialCode_dest);
-                                cmd_rpl_insert.ExecuteNonQuery();
-                                cmd_rpl_insert.Dispose();
-                            }
-                            catch (Exception e) {
-                                ToLog(RPM.Properties.Resources.ErrorSyncDivision + " (" + fbcon_dest.DataSource + ":" + fbcon_dest.Database + ") : : " + e.Message, "W");
-                                Global.DebugOut(RPM.Properties.Resources.ErrorSyncDivision + " (" + fbcon_dest.DataSource + ":" + fbcon_dest.Database + ") : : " + e.Message);
-                                return -1;
-                            }
-                            i++;
-                            cmd_insert.Dispose();
-                        }
-
-                        return i;
-                    }
-                    finally {
-                        reader.Close();
-                        reader.Dispose();
-                    }
-                }
-                catch (Exception e)
-                {
-                    ToLog(RPM.Properties.Resources.ErrorSyncDivision + " (" + fbcon_dest.DataSource + ":" + fbcon_dest.Database + ") : " + e.Message, "W");
-                    Global.DebugOut(RPM.Properties.Resources.ErrorSyncDivision + " (" + fbcon_dest.DataSource + ":" + fbcon_dest.Database + ") : " + e.Message);
-                    return -1;
-                }
-                finally {
-                    /// освобождение всех ресурсов
-                    if (cmd_select != null) cmd_select.Dispose();
-                    if (cmd_insert != null) cmd_insert.Dispose();
-                }
-            }
-        }
-
-        private int syncFirm(FirebirdSql.Data.FirebirdClient.FbConnection fbcon, FirebirdSql.Data.FirebirdClient.FbConnection fbcon_dest, string filialCode, string filialCode_dest)
-        {                    
-            FirebirdSql.Data.FirebirdClient.FbCommand cmd_select = null;
-            FirebirdSql.Data.FirebirdClient.FbCommand cmd_insert = null;
-            FirebirdSql.Data.FirebirdClient.FbCommand cmd_rpl_insert = null;
-            int i = 0;
-            
-            FirebirdSql.Data.FirebirdClient.FbCommand cmd_select_ids = null;
-            string id_list = "";
-            try
-            {
-                cmd_select_ids = new FirebirdSql.Data.FirebirdClient.FbCommand(
-                    @"
-    select first 100 rpl_iu_id 
-      from rpl_iu_person 
-     where rpl_iu_table = 2 
-       and rpl_iu_f" + filialCode_dest + @" = 0 
-   order by 1 asc ", fbcon);
-                FirebirdSql.Data.FirebirdClient.FbDataReader reader_ids = cmd_select_ids.ExecuteReader();
-                /// выборка сгенерированных первичных ключей для последующего формирования условия where
-                /// чтобы исключить из запроса уже обработанные
-                try
-                {
-                    while (reader_ids.Read())
-                    {
-                        if (id_list == "") id_list = reader_ids.GetString(0); else id_list = id_list + ", " + reader_ids.GetString(0);
-                    }
-                }
-                finally {
-                    reader_ids.Close();
-                    reader_ids.Dispose();
-                    if(cmd_select_ids != null) cmd_select_ids.Dispose();
-                }
-            }
-            catch (Exception e)
-            {
-                ToLog(RPM.Properties.Resources.ErrorSyncFirm + " (" + fbcon_dest.DataSource + ":" + fbcon_dest.Database + ") ::: " + e.Message, "W");
-                Global.DebugOut(RPM.Properties.Resources.ErrorSyncFirm + " (" + fbcon_dest.DataSource + ":" + fbcon_dest.Database + ") : : " + e.Message);
-                if(cmd_select_ids != null) cmd_select_ids.Dispose();
-                return -1;
-            }
-
-            if (id_list == "") return 0;
-            else
-            {
-                try
-                {
-                    cmd_select = new FirebirdSql.Data.FirebirdClient.FbCommand(@" select FIRM_ID,  FIRM_NAME,  FIRM_NOTE,  REPL_FOR_UPDATE  from firm  where firm_id in ( " + id_list + @" ) -- order by firm_id asc", fbcon);
-                    FirebirdSql.Data.FirebirdClient.FbDataReader reader = cmd_select.ExecuteReader();
-                    try
-                    {
-                        while (reader.Read())
-                        {
-                            cmd_insert = new FirebirdSql.Data.FirebirdClient.FbCommand(@"execute procedure repl_set_firm(@IN_FIRM_ID, @IN_FIRM_NAME, @IN_FIRM_NOTE, @IN_REPL_FOR_UPDATE)", fbcon_dest);
-                            /// вставка зависимой строки
-                            cmd_insert.Parameters.AddWithValue("IN_FIRM_ID", reader.GetValue(0));
-                            cmd_insert.Parameters.AddWithValue("IN_FIRM_NAME", reader.GetValue(1));
-                            cmd_insert.Parameters.AddWithValue("IN_FIRM_NOTE", reader.GetValue(2));
-                            cmd_insert.Parameters.AddWithValue("IN_REPL_FOR_UPDATE", reader.GetValue(3));
-                            cmd_insert.ExecuteNonQuery();
-
-                            try
-                            {
-                                cmd_rpl_insert = new FirebirdSql.Data.FirebirdClient.FbCommand(@"execute procedure set_repl_ins_upd_person(@IN_ID, @IN_TABLE_NAME, @IN_FIELD_NAME, @IN_FILIAL_NUM, @IN_ACTION)", fbcon);
-                                cmd_rpl_insert.Parameters.AddWithValue("IN_ID", reader.GetValue(0));
-                                cmd_rpl_insert.Parameters.AddWithValue("IN_TABLE_NAME", "FIRM");
-                                cmd_rpl_insert.Parameters.AddWithValue("IN_FIELD_NAME", "FIRM_ID");
-                                cmd_rpl_insert.Parameters.AddWithValue("IN_FILIAL_NUM", Convert.ToUInt32(filialCode_dest));
-                                cmd_rpl_insert.Parameters.AddWithValue("IN_ACTION", 1);
-                                Global.DebugOut("set_repl_ins_upd_person (FIRM) - " + reader.GetString(0) + " - " + filialCode_dest);
-                                cmd_rpl_insert.ExecuteNonQuery();
-                                cmd_rpl_insert.Dispose();
-                            }
-                            catch (Exception e) {
-                                ToLog(RPM.Properties.Resources.ErrorSyncFirm + " (" + fbcon_dest.DataSource + ":" + fbcon_dest.Database + ") : : " + e.Message, "W");
-                                Global.DebugOut(RPM.Properties.Resources.ErrorSyncFirm + " (" + fbcon_dest.DataSource + ":" + fbcon_dest.Database + ") : : " + e.Message);
-                                return -1;
-                            }
-                            i++;
-                            cmd_insert.Dispose();
-                        }
-
-                        return i;
-                    }
-                    finally {
-                        reader.Close();
-                        reader.Dispose();
-                    }
-                }
-                catch (Exception e)
-                {
-                    ToLog(RPM.Properties.Resources.ErrorSyncFirm + " (" + fbcon_dest.DataSource + ":" + fbcon_dest.Database + ") : " + e.Message, "W");
-                    Global.DebugOut(RPM.Properties.Resources.ErrorSyncFirm + " (" + fbcon_dest.DataSource + ":" + fbcon_dest.Database + ") : " + e.Message);
-                    return -1;
-                }
-                finally {
-                    /// освобождение всех ресурсов
-                    if (cmd_select != null) cmd_select.Dispose();
-                    if (cmd_insert != null) cmd_insert.Dispose();
-                }
-            }
-        }
-        
-        private int syncReplDel(FirebirdSql.Data.FirebirdClient.FbConnection fbcon, FirebirdSql.Data.FirebirdClient.FbConnection fbcon_dest, string filialCode, string filialCode_dest)
-        {                    
-            FirebirdSql.Data.FirebirdClient.FbCommand cmd_select = null;
-            FirebirdSql.Data.FirebirdClient.FbCommand cmd_rpl_insert = null;
-            FirebirdSql.Data.FirebirdClient.FbCommand cmd_delete = null;
-            int i = 0;
-            try
-            {
-                cmd_select = new FirebirdSql.Data.FirebirdClient.FbCommand(@" select first 100 rpl_del.rpl_del_id,         rpl_del.rpl_del_table_name,         rpl_del.rpl_del_field_name    from rpl_del   where rpl_del.rpl_iu_f" + filialCode_dest + @" = 0   order by rpl_del.rpl_del_num asc ", fbcon);
-                FirebirdSql.Data.FirebirdClient.FbDataReader reader = cmd_select.ExecuteReader();
-                try
-                {
-                    while (reader.Read())
-                    {
-                        try{
-                            cmd_delete = new FirebirdSql.Data.FirebirdClient.FbCommand(@" delete from " + reader.GetValue(1) + " where " + reader.GetValue(2) + " = @ID", fbcon_dest);
-                            cmd_delete.Parameters.AddWithValue("ID", reader.GetValue(0));
-                            cmd_delete.ExecuteNonQuery();
-
-                            try
-                            {
-                                cmd_rpl_insert = new FirebirdSql.Data.FirebirdClient.FbCommand(@"execute procedure set_repl_del(@IN_ID, @IN_TABLE_NAME, @IN_FIELD_NAME, @IN_FILIAL_NUM, @IN_ACTION)", fbcon);
-                                cmd_rpl_insert.Parameters.AddWithValue("IN_ID", reader.GetValue(0));
-                                cmd_rpl_insert.Parameters.AddWithValue("IN_TABLE_NAME", reader.GetValue(1));
-                                cmd_rpl_insert.Parameters.AddWithValue("IN_FIELD_NAME", reader.GetValue(2));
-                                cmd_rpl_insert.Parameters.AddWithValue("IN_FILIAL_NUM", Convert.ToUInt32(filialCode_dest));
-                                cmd_rpl_insert.Parameters.AddWithValue("IN_ACTION", 1);
-                                Global.DebugOut("set_repl_del - " + reader.GetValue(1) + " - " + reader.GetValue(2) + " = " + reader.GetString(0) + " - " + filialCode_dest);
-                                cmd_rpl_insert.ExecuteNonQuery();
-                                cmd_rpl_insert.Dispose();
-                            }
-                            catch (Exception e) {
-                                ToLog(RPM.Properties.Resources.ErrorSyncFirm + " (" + fbcon_dest.DataSource + ":" + fbcon_dest.Database + ") : : " + e.Message, "W");
-                                return -1;
-                            }
-                        }
-                        catch (Exception e) {
-                            ToLog(RPM.Properties.Resources.ErrorSyncReplDel + " (" + fbcon_dest.DataSource + ":" + fbcon_dest.Database + ") : : " + e.Message, "W");
-                            if (cmd_delete != null) cmd_delete.Dispose();
-                            continue;
-                            
-                        }
-                        i++;
-                        cmd_delete.Dispose();
-                    }
-
-                    return i;
-                }
-                finally {
-                    reader.Close();
-                    reader.Dispose();
-                }
-            }
-            catch (Exception e)
-            {
-                ToLog(RPM.Properties.Resources.ErrorSyncReplDel + " (" + fbcon_dest.DataSource + ":" + fbcon_dest.Database + ") : " + e.Message, "E");
-                return -1;
-            }
-            finally {
-                /// освобождение всех ресурсов
-                if (cmd_select != null) cmd_select.Dispose();
-                if (cmd_delete != null) cmd_delete.Dispose();
-            }
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.menuStrip1 = new System.Windows.Forms.MenuStrip();
+            this.funcsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.statToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.usedFilialsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem3 = new System.Windows.Forms.ToolStripSeparator();
+            this.paramsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripSeparator();
+            this.closeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.nHomePageToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.nSupportToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem4 = new System.Windows.Forms.ToolStripSeparator();
+            this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.statusStrip1 = new System.Windows.Forms.StatusStrip();
+            this.toolStripStatusLabel1 = new System.Windows.Forms.ToolStripStatusLabel();
+            this.lvLog = new System.Windows.Forms.ListView();
+            this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
+            this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
+            this.ilLog = new System.Windows.Forms.ImageList(this.components);
+            this.notifyIcon = new System.Windows.Forms.NotifyIcon(this.components);
+            this.pmNotifyIcon = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.RestoreToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripSeparator();
+            this.closeToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.tPingSocket = new System.Windows.Forms.Timer(this.components);
+            this.SuspendLayout();
+            // menuStrip1
+            this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.funcsToolStripMenuItem,
+            this.helpToolStripMenuItem});
+            this.menuStrip1.Name = "menuStrip1";
+            this.funcsToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.statToolStripMenuItem,
+            this.usedFilialsToolStripMenuItem,
+            this.toolStripMenuItem3,
+            this.paramsToolStripMenuItem,
+            this.toolStripMenuItem1,
+            this.closeToolStripMenuItem});
+            this.funcsToolStripMenuItem.Text = "Функции";
+            this.statToolStripMenuItem.Text = "Статистика репликации";
+            this.statToolStripMenuItem.Click += new System.EventHandler(this.statToolStripMenuItem_Click);
+            this.usedFilialsToolStripMenuItem.Text = "Используемые филиалы";
+            this.usedFilialsToolStripMenuItem.Click += new System.EventHandler(this.usedFilialsToolStripMenuItem_Click);
+            this.paramsToolStripMenuItem.Text = "Параметры";
+            this.paramsToolStripMenuItem.Click += new System.EventHandler(this.paramsToolStripMenuItem_Click);
+            this.closeToolStripMenuItem.Text = "Выход";
+            this.closeToolStripMenuItem.Click += new System.EventHandler(this.closeToolStripMenuItem_Click);
+            this.helpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.nHomePageToolStripMenuItem,
+            this.nSupportToolStripMenuItem,
+            this.toolStripMenuItem4,
+            this.aboutToolStripMenuItem});
+            this.helpToolStripMenuItem.Text = "Помощь";
+            this.nHomePageToolStripMenuItem.Text = "Домашняя страница";
+            this.nHomePageToolStripMenuItem.Click += new System.EventHandler(this.nHomePageToolStripMenuItem_Click);
+            this.nSupportToolStripMenuItem.Text = "Техническая поддержка";
+            this.nSupportToolStripMenuItem.Click += new System.EventHandler(this.nSupportToolStripMenuItem_Click);
+            this.aboutToolStripMenuItem.Text = "О программе";
+            this.aboutToolStripMenuItem.Click += new System.EventHandler(this.aboutToolStripMenuItem_Click);
+            // statusStrip1
+            this.statusStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolStripStatusLabel1});
+            this.statusStrip1.Name = "statusStrip1";
+            // ilLog: info, ok, warning, error
+            this.ilLog.Images.Add(new Bitmap(16, 16));
+            this.ilLog.Images.Add(new Bitmap(16, 16));
+            this.ilLog.Images.Add(new Bitmap(16, 16));
+            this.ilLog.Images.Add(new Bitmap(16, 16));
+            // lvLog
+            this.lvLog.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+            this.columnHeader1,
+            this.columnHeader2});
+            this.lvLog.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.lvLog.FullRowSelect = true;
+            this.lvLog.Name = "lvLog";
+            this.lvLog.SmallImageList = this.ilLog;
+            this.lvLog.View = System.Windows.Forms.View.Details;
+            this.columnHeader1.Text = "Время";
+            this.columnHeader1.Width = 140;
+            this.columnHeader2.Text = "Сообщение";
+            this.columnHeader2.Width = 600;
+            // pmNotifyIcon
+            this.pmNotifyIcon.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.RestoreToolStripMenuItem,
+            this.toolStripMenuItem2,
+            this.closeToolStripMenuItem1});
+            this.RestoreToolStripMenuItem.Text = "Восстановить";
+            this.RestoreToolStripMenuItem.Click += new System.EventHandler(this.RestoreToolStripMenuItem_Click);
+            this.closeToolStripMenuItem1.Text = "Выход";
+            this.closeToolStripMenuItem1.Click += new System.EventHandler(this.closeToolStripMenuItem1_Click);
+            // notifyIcon
+            this.notifyIcon.ContextMenuStrip = this.pmNotifyIcon;
+            this.notifyIcon.Icon = System.Drawing.SystemIcons.Application;
+            this.notifyIcon.Visible = true;
+            this.notifyIcon.DoubleClick += new System.EventHandler(this.notifyIcon_DoubleClick);
+            // tPingSocket
+            this.tPingSocket.Interval = 25000;
+            this.tPingSocket.Tick += new System.EventHandler(this.tPingSocket_Tick);
+            // MainForm
+            this.ClientSize = new System.Drawing.Size(760, 420);
+            this.Controls.Add(this.lvLog);
+            this.Controls.Add(this.statusStrip1);
+            this.Controls.Add(this.menuStrip1);
+            this.MainMenuStrip = this.menuStrip1;
+            this.Name = "MainForm";
+            this.Shown += new System.EventHandler(this.MainForm_Shown);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainForm_FormClosing);
+            this.Resize += new System.EventHandler(this.MainForm_Resize);
+            this.ResumeLayout(false);
+            this.PerformLayout();
         }
     }
 }
