@@ -1,4 +1,4 @@
-/* Schema of the MBOX database (005_MBOXServer's dbPath): clients, their audio tracks and microphone messages. */
+/* Schema of the MBOX database (MBOXServer's dbPath): clients, their audio tracks and microphone messages. */
 create generator NEW_PKEY;
 
 /* CLIENTS_STATUS: 1 the client answered, 2 asked by the server (MainForm.getClientStatus). */

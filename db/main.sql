@@ -1,12 +1,12 @@
 /* Schema of the suite's main database (the programs' dbPath). */
 
-/* 012_UDB: the version that the update scripts raise. */
+/* UDB: the version that the update scripts raise. */
 create table db_updates (
   db_updates_ver integer not null
 );
 insert into db_updates (db_updates_ver) values (2000);
 
-/* 011_GalvaTec: core tables of the main database (elements, zones, types, statuses, journal, users)
+/* GalvaTec: core tables of the main database (elements, zones, types, statuses, journal, users)
    and the journal and status procedures that the service and the other parts call.
    Ids are partitioned by filial: filial * 10^12 + number. */
 create table object_type (
@@ -165,7 +165,7 @@ create table local_elog (
   keys_id bigint
 );
 
-/* this database's branch code (FILIAL_CODE, the first digits of its journal ids) and 008's replication switches */
+/* this database's branch code (FILIAL_CODE, the first digits of its journal ids) and RPM's replication switches */
 create table sys_config (
   sys_config_name varchar(60) not null primary key,
   sys_config_txt_value varchar(250)
@@ -228,7 +228,7 @@ begin
     (select first 1 keys_id from keys where keys_bid = :in_bid and keys_del_fl is null));
 end^
 
-/* message journal row of a program (011 passes type and text; 009 also the node id) */
+/* message journal row of a program (GalvaTec passes type and text; VALNOTRA also the node id) */
 create procedure add_elogjournal_valnotra (inelog_type_numcode integer, in_message varchar(1024), in_node_id varchar(100) = null)
 as
 declare variable v_num bigint;
@@ -273,7 +273,7 @@ end^
 
 set term ; ^
 
-/* 013_ELDEVO: control panels (VPIU) with their lamps, system lamps, lamp states by object status and buttons. */
+/* ELDEVO: control panels (VPIU) with their lamps, system lamps, lamp states by object status and buttons. */
 create generator new_pkey;
 create table vpiu (
   vpiu_id bigint not null primary key,
@@ -366,7 +366,7 @@ begin
 end^
 set term ; ^
 
-/* 009_VALNOTRA: what the script editor and runner read beyond the core tables (the address columns of
+/* VALNOTRA: what the script editor and runner read beyond the core tables (the address columns of
    objects, sectors and zones, zone membership, journal type groups, the device name), and the journal
    types of its script events (EV_SCRIPT_* numcodes 901-906). */
 alter table el_object add object_id bigint, add sector_id bigint;
@@ -410,7 +410,7 @@ end^
 
 set term ; ^
 
-/* 008_RPM: the replication between the local (master) main database and its branch databases.
+/* RPM: the replication between the local (master) main database and its branch databases.
    RPM reads the queues rpl_iu (event log), rpl_iu_person, rpl_iu_sch (staff and schedules) and rpl_del
    (deletes) here, filled by the triggers below, and writes each branch (a database of the same schema)
    through its repl_set_* procedures. The tables it copies that other parts hold get the columns
@@ -856,7 +856,7 @@ begin
   execute statement ('update rpl_del set rpl_iu_f' || in_filial_num || ' = :a where rpl_del_id = :id and rpl_del_table_name = :t') (a := :in_action, id := :in_id, t := :in_table_name);
 end^
 
-/* A resend from 008's statistics (a branch's flag set back to 0 in rpl_iu_person or rpl_iu_sch) raises that
+/* A resend from RPM's statistics (a branch's flag set back to 0 in rpl_iu_person or rpl_iu_sch) raises that
    branch's PERSON_KEYS check flag, so its worker reads the queue again on its next pass. */
 create procedure rpl_chk_resend (reset varchar(40))
 as

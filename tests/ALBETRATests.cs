@@ -14,7 +14,7 @@ using Global = VALNOTRA.Global;
 
 namespace Tests
 {
-    // 007_ALBETRA: the main window's database connection and the settings dialog Param.
+    // ALBETRA: the main window's database connection and the settings dialog Param.
     public class ALBETRATests : IDisposable
     {
         readonly string db;

@@ -255,7 +255,7 @@ namespace Tests
         [Fact]
         public void TheDefaultPathShowsTheConnectionErrorAndTheWindowOpens()
         {
-            // the path read when no settings are stored (a start from 002 on a fresh $HOME): refused by the connection string
+            // the path read when no settings are stored (a start from AutoLaunch on a fresh $HOME): refused by the connection string
             MBOXServer.Global.WriteToReg("dbPath", @"c:\Program files\taltelix\777NETA.FDB", "");
             fMainForm.fbcon.Close();
             fMainForm main = null;

@@ -141,7 +141,7 @@ namespace Tests
         [Fact]
         public void SettingsReloadAndDatabaseTestEvery20Seconds()
         {
-            // saved by another process, as 010_IXTALIAGuard does
+            // saved by another process, as IXTALIAGuard does
             System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("csharp", "-r:\"" + typeof(Svc).Assembly.Location
                 + "\" -e \"var p = new GalvaTec.vmParam(); if (p.loadParams()) { p.tcpTimeOut = 2500; p.saveParams(); }\"") { UseShellExecute = false }).WaitForExit();
             Assert.True(GalvaTecService.Wait(() => s.vmParam.tcpTimeOut == 2500, 25));

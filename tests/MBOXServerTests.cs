@@ -9,7 +9,7 @@ using static Tests.Ui;
 
 namespace Tests
 {
-    // 005_MBOXServer: MainForm opened on a fresh MBOX database (db/MBOX.sql), driven through its handlers.
+    // MBOXServer: MainForm opened on a fresh MBOX database (db/MBOX.sql), driven through its handlers.
     public class MBOXServerTests : IDisposable
     {
         readonly string db;

@@ -11,7 +11,7 @@ using RPM;
 
 namespace Tests
 {
-    // 008_RPM: a master database (branch code 1) pushed to branch databases (codes 2, 3) of the same schema.
+    // RPM: a master database (branch code 1) pushed to branch databases (codes 2, 3) of the same schema.
     public class RPMTests : IDisposable
     {
         // The forms are disposed by the test, so their tray icons do not outlive it.
@@ -21,7 +21,7 @@ namespace Tests
         public void Dispose()
         {
             foreach (Form f in forms) f.Dispose();
-            // (the product part of the key is the name of the assembly that calls Global, 009's in tests)
+            // (the product part of the key is the name of the assembly that calls Global, VALNOTRA's in tests)
             Microsoft.Win32.RegistryKey root = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software\\Drametix\\777NETA");
             foreach (string product in root.GetSubKeyNames())
                 using (Microsoft.Win32.RegistryKey k = root.CreateSubKey(product + "\\" + Application.StartupPath))

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 012_UDB: MainForm on a fresh main database (db/main.sql, version 2000); update scripts <ver>.sql written
+    // UDB: MainForm on a fresh main database (db/main.sql, version 2000); update scripts <ver>.sql written
     // into the program's folder (here the test runner's) for each test.
     public class UDBTests : IDisposable
     {

@@ -12,7 +12,7 @@ namespace Tests
 {
     public class VALNOTRATests
     {
-        static readonly string Shablons = Path.Combine(TestDb.Root, "009_VALNOTRA", "VALNOTRA_Shablons.xml");
+        static readonly string Shablons = Path.Combine(TestDb.Root, "VALNOTRA", "VALNOTRA_Shablons.xml");
 
         // Answers the next modal windows (dialogs or message boxes) in turn while the code under test waits in them.
         static void Answer(Action<Form> fill, params DialogResult[] results)
@@ -437,7 +437,7 @@ namespace Tests
         }
     }
 
-    // 009's runner against 011's SS server (behind its licence gate with the fixture's own key): the command
+    // VALNOTRA's runner against GalvaTec's SS server (behind its licence gate with the fixture's own key): the command
     // frames of an event reach a second client registered under the device's driver code.
     public class VALNOTRAWithSsServerTests : IClassFixture<GalvaTecService>
     {

@@ -1,4 +1,4 @@
-// Stand-in for the video server whose snapshot 011_GalvaTec's getimage relays
+// Stand-in for the video server whose snapshot GalvaTec's getimage relays
 // (GET /<cam_url_name>/live/media/snapshot/<cam_video_source>), which cannot be had here.
 // Usage: CameraStub.exe PORT IMAGEFILE  - answers every such path on 127.0.0.1:PORT with the file as image/jpeg.
 using System;

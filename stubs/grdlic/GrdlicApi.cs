@@ -1,5 +1,5 @@
 // Stand-in for the licence dongle's .NET API (namespace grdlic), which is not available here.
-// It carries only the members that 004 (gcfg.Guardant) and 011 (GalvaTec.Guardant) call, under
+// It carries only the members that gcfg and GalvaTec (their Guardant classes) call, under
 // both spellings they use, and stands for an absent dongle: every call answers DongleNotFound.
 namespace grdlic
 {

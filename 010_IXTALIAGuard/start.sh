@@ -1,6 +1,0 @@
-#!/bin/bash
-# 010_IXTALIAGuard: the settings program of the GalvaTec (IXTALIA) service; settings in HKLM Software\Drametix\777NETA\IXTALIA.
-. "$(dirname "$0")/../tools/env.sh"
-EXE="$ROOT/010_IXTALIAGuard/bin/Debug/net48/IXTALIAGuard.exe"
-[ -f "$EXE" ] || dotnet build "$ROOT/010_IXTALIAGuard/IXTALIAGuard.csproj" -v q
-run "$EXE"
