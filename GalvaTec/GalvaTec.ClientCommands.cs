@@ -575,7 +575,7 @@ namespace GalvaTec
             // one statement runs per wait.
             int sleepConstParam = httpLogRecsCountDefault;
             int sleepSmallParam = 25;
-            int sleepвigParam = httpLogRecsCountDefault;
+            int sleepBigParam = httpLogRecsCountDefault;
             int sleepBuffer = 0;
 
 
@@ -633,7 +633,7 @@ namespace GalvaTec
                 sleepBuffer = sleepConstParam;
                 while (!_sc.scdbThreadStopEvent.WaitOne(sleepBuffer, false))
                 {
-                    if (_sc.indbMessList.Count > sleepвigParam) { sleepBuffer = sleepSmallParam; }
+                    if (_sc.indbMessList.Count > sleepBigParam) { sleepBuffer = sleepSmallParam; }
                     else { sleepBuffer = sleepConstParam; }
 
                     // Проверка если соединение открыто

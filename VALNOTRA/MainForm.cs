@@ -418,13 +418,13 @@ namespace VALNOTRA
         {
             byte[] CommandData = new byte[MAX_BUFF_LEN];
             byte[] IPCode = new byte[4];
-            byte[] eqCodeBytes = new byte[4];
-            byte[] eqTcpCodeBytes = new byte[8];
+            byte[] tcpCodeBytes = new byte[4];
+            byte[] equCodeBytes = new byte[8];
             int Lenght = 0;
             int commandNum = 0;
             string val = "";
-            string eqCode = "";
-            string eqTcpCode = "";
+            string tcpCode = "";
+            string equCode = "";
             FbCommand fb = null;
             try
             {
@@ -434,7 +434,7 @@ namespace VALNOTRA
                 val = getParamAttribute(_rootNodeID, "1", "Value");
                 // The first ref argument receives the equipment_code column and the second
                 // receives the tcp_code column of the matched row.
-                if (!getFullAdress(val, ref eqTcpCode, ref eqCode))
+                if (!getFullAdress(val, ref equCode, ref tcpCode))
                 {
                     ToLog(Properties.Resources.ExecutingCommandError + " - " + getAttribute(System.Convert.ToInt32(_rootNodeID), "Value") + ": " + Properties.Resources.NotFindElementAddr + " (#" + _rootNodeID + ")", "E");
                     ToDBLog(EV_SCRIPT_CMD_EXECUTING_ERROR, _rootNodeID, Properties.Resources.ExecutingCommandError + " - " + getAttribute(System.Convert.ToInt32(_rootNodeID), "Value") + ": " + Properties.Resources.NotFindElementAddr);
@@ -442,8 +442,8 @@ namespace VALNOTRA
                 }
 
                 IPCode = Global.StringToBytes(Global.ReadFromReg("IPCode", "VALNOTRA1", ""));
-                eqCodeBytes = Global.StringToBytes(eqCode);
-                eqTcpCodeBytes = Global.EquCodeToBytes(eqTcpCode);
+                tcpCodeBytes = Global.StringToBytes(tcpCode);
+                equCodeBytes = Global.EquCodeToBytes(equCode);
                 commandNum = System.Convert.ToInt32(getAttribute(System.Convert.ToInt32(_rootNodeID), "CommandNum"));
 
                 // Packet layout: bytes 0-1 are the 0x01 0x02 header, bytes 2-3 the command number
@@ -458,9 +458,9 @@ namespace VALNOTRA
                 CommandData[3] = (byte)((commandNum & 0xFF00) >> 8);
                 CommandData[4] = 0;
                 System.Array.Copy(IPCode, 0, CommandData, 5, IPCode.Length);
-                System.Array.Copy(eqCodeBytes, 0, CommandData, 9, eqCodeBytes.Length);
+                System.Array.Copy(tcpCodeBytes, 0, CommandData, 9, tcpCodeBytes.Length);
 
-                System.Array.Copy(eqTcpCodeBytes, 0, CommandData, 19, eqTcpCodeBytes.Length);
+                System.Array.Copy(equCodeBytes, 0, CommandData, 19, equCodeBytes.Length);
 
                 // Parameter 2 must parse as 0-255, or Convert.ToByte throws and the catch reports
                 // a command error.
@@ -499,13 +499,13 @@ namespace VALNOTRA
         {
             byte[] CommandData = new byte[MAX_BUFF_LEN];
             byte[] IPCode = new byte[4];
-            byte[] eqCodeBytes = new byte[4];
-            byte[] eqTcpCodeBytes = new byte[8];
+            byte[] tcpCodeBytes = new byte[4];
+            byte[] equCodeBytes = new byte[8];
             int Lenght = 0;
             int commandNum = 0;
             string val = "";
-            string eqCode = "";
-            string eqTcpCode = "";
+            string tcpCode = "";
+            string equCode = "";
             FbCommand fb = null;
             try
             {
@@ -513,7 +513,7 @@ namespace VALNOTRA
                 System.Array.Clear(CommandData, 0, CommandData.Length);
 
                 val = getParamAttribute(_rootNodeID, "1", "Value");
-                if (!getFullAdress(val, ref eqTcpCode, ref eqCode))
+                if (!getFullAdress(val, ref equCode, ref tcpCode))
                 {
                     ToLog(Properties.Resources.ExecutingCommandError + " - " + getAttribute(System.Convert.ToInt32(_rootNodeID), "Value") + ": " + Properties.Resources.NotFindElementAddr + " (#" + _rootNodeID + ")", "E");
                     ToDBLog(EV_SCRIPT_CMD_EXECUTING_ERROR, _rootNodeID, Properties.Resources.ExecutingCommandError + " - " + getAttribute(System.Convert.ToInt32(_rootNodeID), "Value") + ": " + Properties.Resources.NotFindElementAddr);
@@ -521,8 +521,8 @@ namespace VALNOTRA
                 }
 
                 IPCode = Global.StringToBytes(Global.ReadFromReg("IPCode", "VALNOTRA1", ""));
-                eqCodeBytes = Global.StringToBytes(eqCode);
-                eqTcpCodeBytes = Global.EquCodeToBytes(eqTcpCode);
+                tcpCodeBytes = Global.StringToBytes(tcpCode);
+                equCodeBytes = Global.EquCodeToBytes(equCode);
                 commandNum = System.Convert.ToInt32(getAttribute(System.Convert.ToInt32(_rootNodeID), "CommandNum"));
 
                 CommandData[0] = 0x01;
@@ -531,9 +531,9 @@ namespace VALNOTRA
                 CommandData[3] = (byte)((commandNum & 0xFF00) >> 8);
                 CommandData[4] = 0;
                 System.Array.Copy(IPCode, 0, CommandData, 5, IPCode.Length);
-                System.Array.Copy(eqCodeBytes, 0, CommandData, 9, eqCodeBytes.Length);
+                System.Array.Copy(tcpCodeBytes, 0, CommandData, 9, tcpCodeBytes.Length);
 
-                System.Array.Copy(eqTcpCodeBytes, 0, CommandData, 19, eqTcpCodeBytes.Length);
+                System.Array.Copy(equCodeBytes, 0, CommandData, 19, equCodeBytes.Length);
 
                 CommandData[27] = 0x00;
                 CommandData[28] = 0x00;
@@ -569,14 +569,14 @@ namespace VALNOTRA
         {
             byte[] CommandData = new byte[MAX_BUFF_LEN];
             byte[] IPCode = new byte[4];
-            byte[] eqCodeBytes = new byte[4];
-            byte[] eqTcpCodeBytes = new byte[8];
+            byte[] tcpCodeBytes = new byte[4];
+            byte[] equCodeBytes = new byte[8];
             byte[] bbCodeBytes = new byte[7];
             string val = "";
             int Lenght = 0;
             int commandNum = 0;
-            string eqCode = "";
-            string eqTcpCode = "";
+            string tcpCode = "";
+            string equCode = "";
             string val1 = "";
             FbCommand fb = null;
             try
@@ -585,7 +585,7 @@ namespace VALNOTRA
                 System.Array.Clear(CommandData, 0, CommandData.Length);
 
                 val = getParamAttribute(_rootNodeID, "1", "Value");
-                if (!getFullAdress(val, ref eqTcpCode, ref eqCode))
+                if (!getFullAdress(val, ref equCode, ref tcpCode))
                 {
                     ToLog(Properties.Resources.ExecutingCommandError + " - " + getAttribute(System.Convert.ToInt32(_rootNodeID), "Value") + ": " + Properties.Resources.NotFindElementAddr + " (#" + _rootNodeID + ")", "E");
                     ToDBLog(EV_SCRIPT_CMD_EXECUTING_ERROR, _rootNodeID, Properties.Resources.ExecutingCommandError + " - " + getAttribute(System.Convert.ToInt32(_rootNodeID), "Value") + ": " + Properties.Resources.NotFindElementAddr);
@@ -593,8 +593,8 @@ namespace VALNOTRA
                 }
 
                 IPCode = Global.StringToBytes(Global.ReadFromReg("IPCode", "VALNOTRA1", ""));
-                eqCodeBytes = Global.StringToBytes(eqCode);
-                eqTcpCodeBytes = Global.EquCodeToBytes(eqTcpCode);
+                tcpCodeBytes = Global.StringToBytes(tcpCode);
+                equCodeBytes = Global.EquCodeToBytes(equCode);
                 commandNum = System.Convert.ToInt32(getAttribute(System.Convert.ToInt32(_rootNodeID), "CommandNum"));
 
                 val1 = getParamAttribute(_rootNodeID, "3", "Value");
@@ -606,9 +606,9 @@ namespace VALNOTRA
                 CommandData[3] = (byte)((commandNum & 0xFF00) >> 8);
                 CommandData[4] = 0;
                 System.Array.Copy(IPCode, 0, CommandData, 5, IPCode.Length);
-                System.Array.Copy(eqCodeBytes, 0, CommandData, 9, eqCodeBytes.Length);
+                System.Array.Copy(tcpCodeBytes, 0, CommandData, 9, tcpCodeBytes.Length);
 
-                System.Array.Copy(eqTcpCodeBytes, 0, CommandData, 19, eqTcpCodeBytes.Length);
+                System.Array.Copy(equCodeBytes, 0, CommandData, 19, equCodeBytes.Length);
 
                 CommandData[27] = System.Convert.ToByte(getParamAttribute(_rootNodeID, "2", "Value"));
 
@@ -647,11 +647,11 @@ namespace VALNOTRA
         /// </summary>
         public bool runComandSubtype_5(string _rootNodeID)
         {
-            byte[] eqCodeBytes = new byte[4];
-            byte[] eqTcpCodeBytes = new byte[8];
+            byte[] tcpCodeBytes = new byte[4];
+            byte[] equCodeBytes = new byte[8];
             string val = "";
-            string eqCode = "";
-            string eqTcpCode = "";
+            string tcpCode = "";
+            string equCode = "";
             byte val1 = 0;
             FbCommand fb = null;
             try
@@ -659,18 +659,18 @@ namespace VALNOTRA
                 ToLog(Properties.Resources.ExecutingCommand + ": " + getAttribute(System.Convert.ToInt32(_rootNodeID), "Value") + " (#" + _rootNodeID + ")", "I");
 
                 val = getParamAttribute(_rootNodeID, "1", "Value");
-                if (!getFullAdress(val, ref eqTcpCode, ref eqCode)) {
+                if (!getFullAdress(val, ref equCode, ref tcpCode)) {
                     ToLog(Properties.Resources.ExecutingCommandError + " - " + getAttribute(System.Convert.ToInt32(_rootNodeID), "Value") + ": " + Properties.Resources.NotFindElementAddr + " (#" + _rootNodeID + ")", "E");
                     ToDBLog(EV_SCRIPT_CMD_EXECUTING_ERROR, _rootNodeID, Properties.Resources.ExecutingCommandError + " - " + getAttribute(System.Convert.ToInt32(_rootNodeID), "Value") + ": " + Properties.Resources.NotFindElementAddr);
                     return false;
                 }
 
-                eqCodeBytes = Global.StringToBytes(eqCode);
-                eqTcpCodeBytes = Global.EquCodeToBytes(eqTcpCode);
+                tcpCodeBytes = Global.StringToBytes(tcpCode);
+                equCodeBytes = Global.EquCodeToBytes(equCode);
 
                 val1 = System.Convert.ToByte(getParamAttribute(_rootNodeID, "2", "Value"));
                 if (val1 == 2) {
-                    if (sendST_LOCK_CMD(eqCodeBytes, eqTcpCodeBytes, 0, 0)) {
+                    if (sendST_LOCK_CMD(tcpCodeBytes, equCodeBytes, 0, 0)) {
                         ToLog(Properties.Resources.ExecutedCommand + ": " + getAttribute(System.Convert.ToInt32(_rootNodeID), "Value") + " (#" + _rootNodeID + ")", "I");
                         ToDBLog(EV_SCRIPT_CMD_EXECUTED, _rootNodeID, Properties.Resources.ExecutedCommand + ": " + getAttribute(System.Convert.ToInt32(_rootNodeID), "Value"));
                         return true;
@@ -679,11 +679,11 @@ namespace VALNOTRA
                     ToDBLog(EV_SCRIPT_CMD_EXECUTING_ERROR, _rootNodeID, Properties.Resources.ExecutingCommandError + ": " + getAttribute(System.Convert.ToInt32(_rootNodeID), "Value"));
                     return false;
                 } else {
-                    if (sendST_LOCK_CMD(eqCodeBytes, eqTcpCodeBytes, 1, 0)) {
+                    if (sendST_LOCK_CMD(tcpCodeBytes, equCodeBytes, 1, 0)) {
                         // The one-second pause separates the two packets to the device. It blocks
                         // the script thread, and a stop request does not interrupt it.
                         System.Threading.Thread.Sleep(1000);
-                        if (sendST_DIRECT_CMD(eqCodeBytes, eqTcpCodeBytes, val1, 0)) {
+                        if (sendST_DIRECT_CMD(tcpCodeBytes, equCodeBytes, val1, 0)) {
                             ToLog(Properties.Resources.ExecutedCommand + ": " + getAttribute(System.Convert.ToInt32(_rootNodeID), "Value") + " (#" + _rootNodeID + ")", "I");
                             ToDBLog(EV_SCRIPT_CMD_EXECUTED, _rootNodeID, Properties.Resources.ExecutedCommand + ": " + getAttribute(System.Convert.ToInt32(_rootNodeID), "Value"));
                             return true;
