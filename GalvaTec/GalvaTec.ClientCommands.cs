@@ -91,7 +91,7 @@ namespace GalvaTec
                     mess.senderTcpCodeAr = _mess.recvTcpCodeAr;
                     mess.recvTcpCodeAr = _mess.senderTcpCodeAr;
                     mess.command = _mess.command;
-                    mess.answer = 16;
+                    mess.answer = ANS_OK;
                     mess.Data[0] = 01;
                     mess.Data[1] = 00;
                     mess.Data[2] = 01;
@@ -147,7 +147,7 @@ namespace GalvaTec
                     mess.senderTcpCodeAr = _mess.recvTcpCodeAr;
                     mess.recvTcpCodeAr = _mess.senderTcpCodeAr;
                     mess.command = _mess.command;
-                    mess.answer = 16;
+                    mess.answer = ANS_OK;
                     // Header layout: bytes 0-1 packet number, 2 last-packet flag, 3-4 total device
                     // count, 5-6 output device count, 7-8 records in this packet; all 16-bit
                     // values are low byte first.
@@ -465,7 +465,7 @@ namespace GalvaTec
                 mess.senderTcpCodeAr = _mess.recvTcpCodeAr;
                 mess.recvTcpCodeAr = _mess.senderTcpCodeAr;
                 mess.command = _mess.command;                               //функция, byte
-                mess.answer = 16;                                           //answer, byte
+                mess.answer = ANS_OK;                                           //answer, byte
                 mess.Data[0] = 0x01;
                 // Each licence value goes out as two bytes, high byte first, unlike the
                 // little-endian packet headers.

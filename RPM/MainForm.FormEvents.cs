@@ -178,8 +178,7 @@ namespace RPM
         /// </summary>
         public static string get_APP_TYPE()
         {
-            byte appType = 5;
-            return appType.ToString();
+            return APP_TYPE.ToString();
         }
 
         #region MainForm Events

@@ -451,9 +451,7 @@ namespace UDB
         /// </summary>
         public static String get_APP_TYPE()
         {
-            byte app_type = APP_TYPE;
-            String ret = app_type.ToString();
-            return (ret);
+            return APP_TYPE.ToString();
         }
 
 
