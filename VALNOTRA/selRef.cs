@@ -283,8 +283,10 @@ namespace VALNOTRA
                 {
                     if(in_IDs != "")
                     {
-                        sql_txt += " select el_object.el_object_id id, el_object.el_object_name, object_type.object_type_name  from el_object, object_type  where el_object.object_type_id = object_type.object_type_id and       object_type.object_type_isobj = 1 and       el_object.el_object_del_fl is null ";
-                        sql_txt += " and el_object.el_object_id in ( " + in_IDs + " ) ";
+                        // The IDs are the tree's tags: object IDs or equipment-code prefixes (tag mode 1
+                        // below), so each row comes back under the tag it matched.
+                        sql_txt += " select iif(cast(el_object.el_object_id as varchar(20)) in ( " + in_IDs + " ), el_object.el_object_id, substring(el_object.equipment_code from 1 for 8)) id, el_object.el_object_name, object_type.object_type_name  from el_object, object_type  where el_object.object_type_id = object_type.object_type_id and       object_type.object_type_isobj = 1 and       el_object.el_object_del_fl is null ";
+                        sql_txt += " and (cast(el_object.el_object_id as varchar(20)) in ( " + in_IDs + " ) or substring(el_object.equipment_code from 1 for 8) in ( " + in_IDs + " )) ";
                         sql_txt += " order by object_type.object_type_name, el_object.el_object_name asc ";
                         PrintDBDataReaderSel(new FbCommand(sql_txt, MainForm.fbcon).ExecuteReader(), "0");
                     }

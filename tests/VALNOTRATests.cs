@@ -265,7 +265,7 @@ namespace Tests
             string db = TestDb.Create("valnotra", "db/main.sql");
             foreach (string sql in new[] {
                 "insert into object_type (object_type_id, object_type_numcode, object_type_name) values (1000000000001, 1, 'Объект')",
-                "insert into object_type (object_type_id, object_type_numcode, object_type_name) values (1000000000009, 9, 'Прибор')",
+                "insert into object_type (object_type_id, object_type_numcode, object_type_name, object_type_isobj) values (1000000000009, 9, 'Прибор', 1)",
                 "insert into object_type (object_type_id, object_type_numcode, object_type_name) values (1000000000003, 3, 'Зона')",
                 "insert into object (object_id, object_name, object_type_id, equipment_code) values (1000000000100, 'Объект 1', 1000000000001, '0000000000000000')",
                 "insert into el_object (el_object_id, el_object_name, el_object_tcp_code, equipment_code, object_type_id, object_id) values (1000000000200, 'Прибор 1', 'DRV1', '0000000100000000', 1000000000009, 1000000000100)",
@@ -324,6 +324,13 @@ namespace Tests
             Call(f, "bbSelectClick");
             Assert.Equal("1000000000200", Attr(file, "//*[@ID='2']/@Value"));
             Assert.StartsWith("Прибор 1", Attr(file, "//*[@ID='2']/@CaptionValue"));
+
+            // DEVICES hands back quoted equipment-code prefixes; reopened with them it lists the device and gives them back
+            string devIds = "", devNames = "";
+            Answer(d => Call(d, "bbOK_Click", null, EventArgs.Empty), DialogResult.OK);
+            Assert.True(new selRef().EditFormShow("'00000001'", "", ref devIds, ref devNames, "DEVICES", "DEVICES"));
+            Assert.Equal("'00000001'", devIds);
+            Assert.Equal("Прибор 1", devNames);
             Done(f);
         }
 
